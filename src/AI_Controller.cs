@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Empty base component.
+/// </summary>
+[System.Serializable]
+public class AI_Controller : MonoBehaviour {
+}

@@ -1,0 +1,53 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+[RequireComponent(typeof (GUITexture))]
+public class GUI_Follow : MonoBehaviour
+{
+    private GUITexture gui;
+    private bool isSetup;
+    public GUITexture follow;
+    public bool centerFollow;
+    private float xOffset;
+    private float yOffset;
+
+    public GUI_Follow()
+    {
+        centerFollow = true;
+    }
+
+    public virtual void Setup()
+    {
+        gui = (GUITexture) GetComponent(typeof (GUITexture));
+    }
+
+
+    public virtual void Update()
+    {
+        // Setup runs on the first Update rather than in Awake.
+        if (!isSetup)
+        {
+            isSetup = true;
+            Setup();
+        }
+        if (centerFollow)
+        {
+            // Centres this texture on follow. For example, follow x 100 and width 200 with our
+            // width 50 gives x = 100 + 100 - 25 = 175. Each Rect is a copy and must be written
+            // back.
+            float num1 = follow.pixelInset.x + follow.pixelInset.width/2 - gui.pixelInset.width/2;
+            Rect rect1 = gui.pixelInset;
+            rect1.x = num1;
+            gui.pixelInset = rect1;
+            float num2 = follow.pixelInset.y + follow.pixelInset.height/2 - gui.pixelInset.height/2;
+            Rect rect2 = gui.pixelInset;
+            rect2.y = num2;
+            gui.pixelInset = rect2;
+        }
+    }
+
+    public virtual void Main()
+	{
+	}
+}

@@ -1,0 +1,322 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using Boo.Lang.Runtime;
+using UnityEngine;
+
+/// <summary>
+/// Full-screen offer shown over a paused game: fades in a black backdrop, then grows the ad window;
+/// on either button it shrinks, fades out and restores the pause state and time scale.
+/// </summary>
+[Serializable]
+public class TapJoyFeaturedAd : MonoBehaviour
+{
+	public TapJoy tapJoy;
+
+	public FeaturedAd adData;
+
+	public float oldTimeScale;
+
+	public float dTime;
+
+	public bool wasImmunityEnginePaused;
+
+	public Texture2D adTex;
+
+	public bool startAd;
+
+	public bool endAd;
+
+	public Texture2D gradientTex;
+
+	public Texture2D blackTex;
+
+	public float blackOpacity;
+
+	public GUISkin guiSkin;
+
+	public GUISkin smallText;
+
+	public GUISkin hiResSkin;
+
+	public GUISkin hiResSmallText;
+
+	public float speed;
+
+	public float grow;
+
+	public float xWindowSize;
+
+	public float yWindowSize;
+
+	public TapJoyFeaturedAd()
+	{
+		speed = 5.0E-1f;
+	}
+
+	public virtual IEnumerator Start()
+	{
+		// Set true by the limiter check below only when tapJoy is not null; otherwise it keeps its
+		// default false.
+		bool isLimiterSetup = default(bool);
+		if (ImmunityEngine.purchaseInProgress)
+		{
+			print("TAPJOY FEATURED AD: A purchase is in progress, destroying the featured Ad!");
+			// Destroy takes effect at the end of the frame, so this coroutine keeps running to its
+			// next yield.
+			UnityEngine.Object.Destroy(gameObject);
+		}
+		// Wider screens switch to the hi-res skins, but only when both are assigned, so the two
+		// skins are never mixed.
+		if (Screen.width > 480 && hiResSkin != null && hiResSmallText != null)
+		{
+			guiSkin = hiResSkin;
+			smallText = hiResSmallText;
+		}
+		transform.position = default(Vector3);
+		GUI.depth = 1;
+		// The assignment always yields true, so this simply tests whether the limiter is already
+		// set.
+		if (tapJoy != null && tapJoy.featuredAdLimiter == (isLimiterSetup = true))
+		{
+			print("TAPJOY FEATURED AD: Limiter is already set, destroying the Featured Ad!");
+			UnityEngine.Object.Destroy(gameObject);
+		}
+		if (tapJoy == null)
+		{
+			// The editor falls back to a scene object named "TapJoy" and fills in test ad data, so
+			// the ad can be seen without a live offer.
+			if (Application.isEditor && UnityEngine.GameObject.Find("TapJoy") != null)
+			{
+				tapJoy = (TapJoy)UnityEngine.GameObject.Find("TapJoy").GetComponent(typeof(TapJoy));
+				tapJoy.adData.ready = true;
+				tapJoy.featuredAdCount++;
+				tapJoy.featuredAdLimiter = true;
+				adData.ready = true;
+				adData.largeIconURL = "http://content.example/ad_test.jpg";
+				adData.name = "Zombie Test Ad - Debug Mode \n another line \u0007gain!";
+				adData.description = "an offer";
+				adData.cost = "Free";
+				adData.redirectURL = "http://itunes.apple.com/us/app/ninja-guy/id457861302?ls=1&mt=8";
+			}
+			else
+			{
+				print("TAPJOY FEATURED AD: References are not set, destroying the ad!");
+				UnityEngine.Object.Destroy(gameObject);
+			}
+		}
+		// Set before the download so other code can tell an ad is pending while the image loads.
+		tapJoy.featuredAdIsShowing = true;
+		print("TAPJOY FEATURED AD: Downloading Ad Image ..");
+		WWW www = new WWW(adData.largeIconURL);
+		yield return www;
+		if (www.error != null)
+		{
+			Debug.Log(RuntimeServices.op_Addition(RuntimeServices.op_Addition("TAPJOY FEATURED AD - ERROR!! -> ", www.error), " - Destroying Object!"));
+			UnityEngine.Object.Destroy(gameObject);
+		}
+		// The ad only starts when a texture arrived; on failure startAd stays false, so the game
+		// is never paused.
+		if (www.isDone && www.texture != null)
+		{
+			tapJoy.featuredAdCount++;
+			tapJoy.featuredAdLimiter = true;
+			adTex = www.texture;
+			startAd = true;
+			print("TAPJOY FEATURED AD: Download Complete!");
+			// The earlier pause state is kept so closing the ad restores it rather than always
+			// unpausing.
+			wasImmunityEnginePaused = ImmunityEngine.pauseGame;
+			ImmunityEngine.pauseGame = true;
+			ImmunityEngine.pauseScreenVisible = true;
+			// A generic "an offer" description, with or without a trailing period, is swapped for
+			// a fuller pitch.
+			if (adData.description.ToLower() == "an offer" || adData.description.ToLower() == "an offer.")
+			{
+				adData.description = "This app Looks cool, huh? Support the Ninja by downloading this App!";
+			}
+		}
+	}
+
+	public virtual void Update()
+	{
+		// Runs once: dTime is nonzero after the first capture.
+		if (startAd && !(dTime != 0f))
+		{
+			float currentTime = UnityEngine.Time.time;
+			// Waits until two seconds of game time have passed and the clock is running, so the
+			// captured frame step is nonzero.
+			if (!(currentTime <= 2f) && !(UnityEngine.Time.deltaTime <= 0f) && !(UnityEngine.Time.timeScale <= 0f))
+			{
+				// Once timeScale is 0, Time.deltaTime reads 0, so the last real step is kept here
+				// as a fixed step for the fades.
+				dTime = UnityEngine.Time.deltaTime;
+				oldTimeScale = UnityEngine.Time.timeScale;
+				UnityEngine.Time.timeScale = 0f;
+				print(RuntimeServices.op_Addition("TAPJOY FEATURED AD: Setup TimeScale! dTime = ", dTime));
+				if (Application.isEditor)
+				{
+					dTime = 5E-3f;
+				}
+			}
+		}
+	}
+
+	public virtual void OnGUI()
+	{
+		GUI.skin = guiSkin;
+		Color color;
+		// Fade-in phase: the backdrop rises first, and the window only grows once the backdrop is
+		// fully opaque.
+		if (startAd && !(dTime <= 0f) && !endAd)
+		{
+			Screen.showCursor = true;
+			if (!(blackOpacity >= 1f))
+			{
+				// With speed 0.5 and a 1/60 s step, each GUI pass adds about 0.0083, and OnGUI
+				// runs several times per frame.
+				blackOpacity += dTime * speed;
+			}
+			else
+			{
+				blackOpacity = 1f;
+			}
+			color = GUI.color;
+			color.a = blackOpacity;
+			GUI.color = color;
+			GUI.DrawTexture(new Rect(0f, 0f, Screen.width, Screen.height), blackTex, ScaleMode.StretchToFill, true, 0f);
+			color = GUI.color;
+			color.a = 1f;
+			GUI.color = color;
+			if (blackOpacity == 1f)
+			{
+				if (!(grow >= 1f))
+				{
+					grow += dTime * speed;
+				}
+				else
+				{
+					grow = 1f;
+				}
+				color = GUI.color;
+				color.a = grow;
+				GUI.color = color;
+				// The integer division runs first: a width of 1024 gives 10 * 92 = 920 pixels at
+				// grow 1.
+				xWindowSize = Screen.width / 100 * 92 * grow;
+				yWindowSize = Screen.height / 100 * 90 * grow;
+				GUI.BeginGroup(new Rect((float)(Screen.width / 2) - xWindowSize / 2f, (float)(Screen.height / 2) - yWindowSize / 2f, xWindowSize, yWindowSize));
+				DrawWindow();
+				GUI.EndGroup();
+				color = GUI.color;
+				color.a = 1f;
+				GUI.color = color;
+			}
+		}
+		if (endAd)
+		{
+			// Fade-out reverses the order: the backdrop only fades once the window has shrunk to
+			// 0.
+			if (!(grow > 0f))
+			{
+				if (!(blackOpacity <= 0f))
+				{
+					blackOpacity -= dTime * speed;
+				}
+				else
+				{
+					blackOpacity = 0f;
+				}
+			}
+			color = GUI.color;
+			color.a = blackOpacity;
+			GUI.color = color;
+			GUI.DrawTexture(new Rect(0f, 0f, Screen.width, Screen.height), blackTex, ScaleMode.StretchToFill, true, 0f);
+			color = GUI.color;
+			color.a = 1f;
+			GUI.color = color;
+			if (blackOpacity == 1f)
+			{
+				if (!(grow <= 0f))
+				{
+					grow -= dTime * speed;
+				}
+				else
+				{
+					grow = 0f;
+				}
+				color = GUI.color;
+				color.a = grow;
+				GUI.color = color;
+				xWindowSize = Screen.width / 100 * 92 * grow;
+				yWindowSize = Screen.height / 100 * 90 * grow;
+				GUI.BeginGroup(new Rect((float)(Screen.width / 2) - xWindowSize / 2f, (float)(Screen.height / 2) - yWindowSize / 2f, xWindowSize, yWindowSize));
+				DrawWindow();
+				GUI.EndGroup();
+				color = GUI.color;
+				color.a = 1f;
+				GUI.color = color;
+			}
+			// Teardown runs when the backdrop is fully clear; it restores the time scale and pause
+			// flags saved at start.
+			if (endAd && startAd && blackOpacity == 0f)
+			{
+				tapJoy.featuredAdIsShowing = false;
+				tapJoy.adData.ready = false;
+				UnityEngine.Time.timeScale = oldTimeScale;
+				ImmunityEngine.pauseGame = wasImmunityEnginePaused;
+				ImmunityEngine.pauseScreenVisible = false;
+				UnityEngine.Object.Destroy(gameObject);
+			}
+		}
+	}
+
+	public virtual void DrawWindow()
+	{
+		// Layout is in hundredths of the window: the left 67 hold the image and the right 33 hold
+		// the text and buttons.
+		float unitX = xWindowSize / 100f;
+		float unitY = yWindowSize / 100f;
+		int margin = (int)(2f * unitX);
+		int imageAreaWidth = (int)(xWindowSize / 100f * 67f - (float)margin - (float)margin);
+		int imageHeight = (int)(yWindowSize / 100f * 100f - (float)margin - (float)margin);
+		int textWidth = (int)(xWindowSize / 100f * 33f - (float)margin - (float)margin);
+		int textHeight = (int)(yWindowSize / 100f * 100f - (float)margin - (float)margin);
+		// The clamp comes after the sizes above, so they still use the unclamped margin.
+		if (margin < 1)
+		{
+			margin = 1;
+		}
+		GUI.Box(new Rect(0f, 0f, xWindowSize, yWindowSize), string.Empty);
+		GUI.DrawTexture(new Rect(xWindowSize / 100f * 67f, 0f, xWindowSize / 100f * 33f, yWindowSize), gradientTex, ScaleMode.StretchToFill, true, 10f);
+		GUI.BeginGroup(new Rect(0f, 0f, xWindowSize / 100f * 67f, yWindowSize));
+		// The ratio is height over width, so imageWidth comes out as imageHeight times
+		// height/width.
+		float aspect = (float)adTex.height * 1f / ((float)adTex.width * 1f);
+		int imageWidth = (int)((float)imageHeight * 1f * (aspect * 1f));
+		GUI.DrawTexture(new Rect((float)(margin + 2 + imageAreaWidth / 2 - imageWidth / 2), (float)margin, (float)imageWidth, (float)imageHeight), adTex, ScaleMode.ScaleToFit);
+		GUI.EndGroup();
+		GUI.BeginGroup(new Rect(xWindowSize / 100f * 67f + (float)margin, (float)margin, (float)textWidth, (float)textHeight));
+		GUI.Label(new Rect(0f, 0f, (float)textWidth, unitY * 28f), adData.name);
+		// The description, cost and "No Thanks" use the small skin, and the main skin is restored
+		// for "GET IT!".
+		GUI.skin = smallText;
+		GUI.Label(new Rect(0f, unitY * 30f, (float)textWidth, unitY * 30f), adData.description);
+		GUI.Label(new Rect(0f, unitY * 60f, (float)textWidth, unitY * 10f), adData.cost);
+		if (GUI.Button(new Rect(0f, unitY * 70f, (float)textWidth, unitY * 12f), "No Thanks"))
+		{
+			endAd = true;
+		}
+		GUI.skin = guiSkin;
+		if (GUI.Button(new Rect(0f, unitY * 82f, (float)textWidth, unitY * 12f), "GET IT!"))
+		{
+			Application.OpenURL(adData.redirectURL);
+			endAd = true;
+		}
+		GUI.EndGroup();
+	}
+
+	public virtual void Main()
+	{
+	}
+}
