@@ -2,14 +2,6 @@ using UnityEngine;
 
 // Simple script used in 'cutscenes', etc. - Initiate certain ninja speech
 
-// Determines what type of ninja speech to trigger
-public enum NinjaSpeechEnum
-{
-	Taunt,
-	Victory
-}
-
-
 [System.Serializable]  
 public class TriggerNinjaSpeech : MonoBehaviour
 {
