@@ -186,8 +186,18 @@ public class IAP_Button : MonoBehaviour
 		}
 	}
 
+	/// <summary>
+	/// Starts this button's purchase through the store; its answer reaches the Engine's
+	/// ValidateIAP, CancelIAP or FailedIAP. The purchase unlocks destroyIfThisKeyExists.
+	/// </summary>
 	public virtual void BuyButton()
 	{
+		ImmunityEngine engine = (ImmunityEngine)GameObject.Find("Engine").GetComponent(typeof(ImmunityEngine));
+		thisPurchaseInProgress = true;
+		ImmunityEngine.purchaseInProgress = true;
+		engine.purchases.currentKey = destroyIfThisKeyExists;
+		print(RuntimeServices.op_Addition(gameObject.name, RuntimeServices.op_Addition(": Buying ", productID)));
+		AppStore.purchaseProduct(productID, engine);
 	}
 
 	public virtual void Main()

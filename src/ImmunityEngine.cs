@@ -200,6 +200,7 @@ public class ImmunityEngine : MonoBehaviour
 				}
 			}
 		}
+		publisher = PlayerPrefs.GetString("PUBLISHER", publisher);
 		if (Application.isEditor)
 		{
 			// In the editor, at least one target must be simulated. A non-desktop build with no

@@ -129,6 +129,17 @@ namespace UnityEngine
             objects.Remove(go);
             foreach (Coroutine c in coroutines.Where(c => c.owner.gameObject == go)) c.done = true;
         }
+        // Takes an object and its children out of the scene, as an asset that Instantiate copies.
+        public static GameObject Prefab(GameObject go)
+        {
+            foreach (Transform t in go.transform.SelfAndDescendants())
+            {
+                objects.Remove(t.gameObject);
+                awaiting.RemoveAll(c => c.gameObject == t.gameObject);
+            }
+            return go;
+        }
+
         public static IEnumerable<GameObject> Objects() { return objects.ToArray().Where(g => !g.destroyed); }
         public static IEnumerable<Component> AllComponents() { return Objects().SelectMany(g => g.components.ToArray()).Where(c => !c.destroyed); }
 

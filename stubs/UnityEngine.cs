@@ -104,6 +104,8 @@ namespace UnityEngine
 
         public Component AddComponent(Type type)
         {
+            foreach (RequireComponent r in type.GetCustomAttributes(typeof(RequireComponent), true))
+                if (GetComponent(r.type) == null) AddComponent(r.type);
             Component c = (Component)Activator.CreateInstance(type);
             c.gameObject = this;
             c.name = name;
@@ -294,7 +296,8 @@ namespace UnityEngine
     [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
     public class RequireComponent : Attribute
     {
-        public RequireComponent(Type type) { }
+        public readonly Type type;
+        public RequireComponent(Type type) { this.type = type; }
     }
 
     public class AddComponentMenu : Attribute { public AddComponentMenu(string menu) { } }
@@ -1248,7 +1251,7 @@ namespace UnityEngine
         public static bool Button(Rect r, Texture image, string style) { return Control("Button", null, image); }
         public static void DrawTexture(Rect r, Texture image) { Control("Texture", null, image); }
         public static void DrawTexture(Rect r, Texture image, ScaleMode mode, bool alphaBlend = true, float aspect = 0f) { Control("Texture", null, image); }
-        public static void BeginGroup(Rect r) { }
+        public static void BeginGroup(Rect r) { Host.drawn.Add("Group: " + r); }
         public static void EndGroup() { }
     }
 
