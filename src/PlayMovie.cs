@@ -43,7 +43,7 @@ public class PlayMovie : MonoBehaviour {
 				movieFinished = true;
             } else {
                 print(gameObject.name + ": Playing - " + movieFilename + " with ignoreUserControl set to: " + ignoreUserControl);
-                if (!ignoreUserControl) iPhoneUtils.PlayMovie(iPadFilename, Color.black, iPhoneMovieControlMode.Full); else iPhoneUtils.PlayMovie(iPadFilename, Color.black, iPhoneMovieControlMode.Full);
+                if (!ignoreUserControl) iPhoneUtils.PlayMovie(movieFilename, Color.black, iPhoneMovieControlMode.Full); else iPhoneUtils.PlayMovie(movieFilename, Color.black, iPhoneMovieControlMode.Full);
                 movieFinished = true;
             }
         }

@@ -109,7 +109,7 @@ namespace UnityEngine
             Component c = (Component)Activator.CreateInstance(type);
             c.gameObject = this;
             c.name = name;
-            Serializer.Fill(c);
+            Serializer.Fill<object>(c);
             components.Add(c);
             Host.Added(c);
             return c;
@@ -305,11 +305,12 @@ namespace UnityEngine
     public class HideInInspector : Attribute { }
     public class SerializeField : Attribute { }
 
-    // What Unity's serializer does for an object of a scene: public fields of [Serializable] class
+    // What Unity's serializer does for an object of a scene (the host may also fill the data it
+    // builds as a scene would hold it): public fields of [Serializable] class
     // types are created, arrays are empty and strings are "" (not null), recursively.
-    static class Serializer
+    public static class Serializer
     {
-        public static void Fill(object target) { Fill(target, 0); }
+        public static T Fill<T>(T target) { Fill(target, 0); return target; }
 
         static void Fill(object target, int depth)
         {
@@ -1034,6 +1035,9 @@ namespace UnityEngine
         public WrapMode wrapMode;
         public bool playAutomatically = true;
 
+        // The default clip starts when the object wakes.
+        void Awake() { if (playAutomatically && clip != null) Play(clip.name); }
+
         public AnimationState this[string name] { get { return states.FirstOrDefault(s => s.name == name); } }
         public IEnumerator GetEnumerator() { return states.ToList().GetEnumerator(); }
         public int GetClipCount() { return states.Count; }
@@ -1054,7 +1058,7 @@ namespace UnityEngine
             AnimationState s = this[name];
             if (s == null) return false;
             foreach (AnimationState o in states)
-                if (o != s && (mode == PlayMode.StopAll || o.layer == s.layer)) { o.enabled = false; o.weight = 0; }
+                if (o != s && (mode == PlayMode.StopAll || o.layer == s.layer)) { o.enabled = false; o.weight = 0; o.time = 0; }
             if (!s.enabled) s.time = 0;
             s.enabled = true; s.weight = 1;
             return true;

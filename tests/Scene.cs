@@ -54,6 +54,41 @@ public abstract class Scene : IDisposable
         return go;
     }
 
+    // The main camera at the origin, looking along +z.
+    protected static Camera MakeCamera()
+    {
+        Camera camera = Make("Main Camera").AddComponent<Camera>();
+        camera.tag = "MainCamera";
+        return camera;
+    }
+
+    // Where a point in front of the main camera shows on the screen.
+    protected static Vector2 ScreenPointOf(Vector3 world)
+    {
+        Camera camera = Camera.main;
+        Vector3 local = world - camera.transform.position;
+        float tan = Mathf.Sin(camera.fieldOfView * 0.5f * Mathf.Deg2Rad) / Mathf.Cos(camera.fieldOfView * 0.5f * Mathf.Deg2Rad);
+        float aspect = (float)Screen.width / Screen.height;
+        return new Vector2((local.x / local.z / (tan * aspect) + 1) / 2 * Screen.width, (local.y / local.z / tan + 1) / 2 * Screen.height);
+    }
+
+    // A flat object with a box collider, as a tappable 3D tile.
+    protected static GameObject MakeTile(string name, Vector3 position)
+    {
+        GameObject tile = Make(name);
+        tile.transform.position = position;
+        tile.AddComponent<MeshRenderer>().sharedMaterial = new Material();
+        tile.AddComponent<BoxCollider>().size = new Vector3(2, 2, 0.1f);
+        return tile;
+    }
+
+    protected static GUITexture MakeButton(string name, Rect inset)
+    {
+        GUITexture button = Make(name).AddComponent<GUITexture>();
+        button.pixelInset = inset;
+        return button;
+    }
+
     // The Engine as a level holds it, with its settings left as set in the inspector.
     protected static ImmunityEngine MakeEngine(bool desktop = true)
     {
