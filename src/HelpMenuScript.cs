@@ -3,7 +3,7 @@ using UnityEngine;
 
 /// <summary>
 /// Settings overlay with a music slider and a usage-sharing toggle. OK saves both to PlayerPrefs.
-/// OK and Cancel both hand control back by disabling SettingsMenuScript and enabling
+/// OK and Cancel both hand control back by disabling this help menu and enabling
 /// HideCursorScript on the same GameObject.
 /// </summary>
 [Serializable]
@@ -115,11 +115,10 @@ public class HelpMenuScript : MonoBehaviour
             ImmunityEngine.pauseScreenVisible = false;
             ImmunityEngine.BlockDoubleClick = 1;
             ImmunityEngine.lastClick = -100;
-            // Both components must be on this GameObject. GetComponent by name returns null
+            // HideCursorScript must be on this GameObject. GetComponent by name returns null
             // otherwise, and setting enabled then throws.
-            SettingsMenuScript settingsMenuScript = (SettingsMenuScript) this
-                                                                            .GetComponent("SettingsMenuScript");
-            settingsMenuScript.enabled = false;
+            HelpMenuScript helpMenuScript = (HelpMenuScript) this.GetComponent("HelpMenuScript");
+            helpMenuScript.enabled = false;
             HideCursorScript hideCursorScript = (HideCursorScript) this.GetComponent("HideCursorScript");
             hideCursorScript.enabled = true;
             // With no saved volume, the preview keeps the volume last set by the slider.
@@ -149,9 +148,8 @@ public class HelpMenuScript : MonoBehaviour
             ImmunityEngine.pauseScreenVisible = false;
             ImmunityEngine.BlockDoubleClick = 2;
             ImmunityEngine.lastClick = -100;
-            SettingsMenuScript settingsMenuScript = (SettingsMenuScript) this
-                                                                            .GetComponent("SettingsMenuScript");
-            settingsMenuScript.enabled = false;
+            HelpMenuScript helpMenuScript = (HelpMenuScript) this.GetComponent("HelpMenuScript");
+            helpMenuScript.enabled = false;
             HideCursorScript hideCursorScript = (HideCursorScript) this.GetComponent("HideCursorScript");
             hideCursorScript.enabled = true;
         }
@@ -202,9 +200,8 @@ public class HelpMenuScript : MonoBehaviour
             ImmunityEngine.pauseScreenVisible = false;
             ImmunityEngine.BlockDoubleClick = 2;
             ImmunityEngine.lastClick = -100;
-            SettingsMenuScript settingsMenuScript = (SettingsMenuScript) this
-                                                                            .GetComponent("SettingsMenuScript");
-            settingsMenuScript.enabled = false;
+            HelpMenuScript helpMenuScript = (HelpMenuScript) this.GetComponent("HelpMenuScript");
+            helpMenuScript.enabled = false;
             HideCursorScript hideCursorScript = (HideCursorScript) this.GetComponent("HideCursorScript");
             hideCursorScript.enabled = true;
             if (previewAudio != null && PlayerPrefs.HasKey("SETTINGS_MUSIC"))
@@ -232,9 +229,8 @@ public class HelpMenuScript : MonoBehaviour
             ImmunityEngine.pauseScreenVisible = false;
             ImmunityEngine.BlockDoubleClick = 2;
             ImmunityEngine.lastClick = -100;
-            SettingsMenuScript settingsMenuScript = (SettingsMenuScript) this
-                                                                            .GetComponent("SettingsMenuScript");
-            settingsMenuScript.enabled = false;
+            HelpMenuScript helpMenuScript = (HelpMenuScript) this.GetComponent("HelpMenuScript");
+            helpMenuScript.enabled = false;
             HideCursorScript hideCursorScript = (HideCursorScript) this.GetComponent("HideCursorScript");
             hideCursorScript.enabled = true;
         }

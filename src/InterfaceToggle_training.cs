@@ -14,8 +14,8 @@ public class InterfaceToggle_training : MonoBehaviour {
 
 	// set the 'InterfaceHider' references and then destroy this script
 	public virtual void  Start (){
-		// Needs an object named "Interface Hider" carrying an InterfaceHider component.
-		InterfaceHider script = (InterfaceHider) GameObject.Find("Interface Hider").GetComponent(typeof(InterfaceHider));
+		// Needs an object named "Interface Hider" carrying an InterfaceHider_training component.
+		InterfaceHider_training script = (InterfaceHider_training) GameObject.Find("Interface Hider").GetComponent(typeof(InterfaceHider_training));
 		script.showJump = jumpButton;
 		script.showAttack = attackButton;
 		script.showKunai = kunaiButton;

@@ -725,6 +725,7 @@ public class PlayerController : MonoBehaviour
                         !flags.specialAttacking)
                     {
                         flags.kunaiAttackFlag = true;
+                        references.kunai.isThrowingKunai = false;
                         references.animationTarget.Rewind(animationNames.animationAttackKunai);
                         references.animationTarget.CrossFade(animationNames.animationAttackKunai);
                         references.animationTarget[animationNames.animationAttackKunai].speed = playerAttacks.kunaiAttackSpeed;

@@ -102,11 +102,11 @@ namespace UnityEngine
 
         public static void Frames(int count, float dt = 0.02f) { for (int i = 0; i < count; i++) Frame(dt); }
 
-        // Runs frames for the given game seconds (at least one frame).
+        // Runs frames for the given real seconds (at least one frame).
         public static void Seconds(float seconds, float dt = 0.02f)
         {
-            float end = Time.time + seconds;
-            do Frame(dt); while (Time.time < end && Time.timeScale > 0);
+            float end = Time.realtimeSinceStartup + seconds;
+            do Frame(dt); while (Time.realtimeSinceStartup < end);
         }
 
         static void Message(string name)

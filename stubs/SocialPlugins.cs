@@ -16,7 +16,7 @@ public static class TwitterAndroid
 public static class FacebookAndroid
 {
     static bool sessionValid;
-    public static void init(string appId) { Debug.Log("FacebookAndroid.init"); }
+    public static bool init(string appId) { Debug.Log("FacebookAndroid.init"); return sessionValid; }
     public static bool isSessionValid() { return sessionValid; }
     public static void showLoginDialog(string[] permissions) { sessionValid = true; Debug.Log("FacebookAndroid: login dialog (" + string.Join(", ", permissions) + ")"); }
     public static void logout() { sessionValid = false; Debug.Log("FacebookAndroid: logged out"); }

@@ -89,6 +89,81 @@ public abstract class Scene : IDisposable
         return button;
     }
 
+    // A level as the game's levels hold it: ground, spawn, camera, joystick, HUD, the player with
+    // its animations, the ninja's voice and the spawn manager.
+    protected class Level
+    {
+        public PlayerController player;
+        public UI_Controller ui;
+        public Controls controls;
+        public GUITexture attackButton, jumpButton, kunaiButton, specialButton;
+        public SpawnManager spawnManager;
+        public GameObject kunaiPrefab;
+    }
+
+    protected static Level MakeLevel()
+    {
+        var level = new Level();
+        if (GameObject.Find("Engine") == null) MakeEngine(desktop: false).gameOverPrefab = Host.Prefab(Make("Game Over"));
+        GameObject ground = Make("Ground");
+        ground.transform.position = new Vector3(0, -0.5f, 0);
+        ground.AddComponent<BoxCollider>().size = new Vector3(20, 1, 20);
+        Make("01 - Default Spawn");
+        GameObject camera = Make("Camera");
+        camera.tag = "MainCamera";
+        camera.AddComponent<Camera>();
+        camera.transform.position = new Vector3(0, 5, -10);
+        level.controls = Make("Controls").AddComponent<Controls>();
+        level.controls.guiTexture.pixelInset = new Rect(20, 20, 60, 60);
+        level.attackButton = MakeButton("Attack Button", new Rect(400, 20, 60, 60));
+        level.jumpButton = MakeButton("Jump Button", new Rect(330, 20, 60, 60));
+        level.kunaiButton = MakeButton("Kunai Button", new Rect(400, 90, 60, 60));
+        level.specialButton = MakeButton("Special Button", new Rect(330, 90, 60, 60));
+        level.ui = Make("The UI").AddComponent<UI_Controller>();
+        level.ui.attackButton = level.attackButton;
+        level.ui.jumpButton = level.jumpButton;
+        level.ui.kunaiButton = level.kunaiButton;
+        level.ui.specialButton = level.specialButton;
+        level.ui.controls = level.controls.guiTexture;
+        level.ui.iphoneLivesAndCoins = Make("Lives").AddComponent<GUIText>();
+        level.ui.retinaLivesAndCoins = Make("Retina Lives").AddComponent<GUIText>();
+        level.ui.desktopLivesAndCoins = Make("Desktop Lives").AddComponent<GUIText>();
+        level.spawnManager = Make("SpawnManager").AddComponent<SpawnManager>();
+        NinjaSpeech speech = Make("Ninja Speech").AddComponent<NinjaSpeech>();
+        speech.deaths = new[] { new AudioClip { name = "Ninja Down" } };
+        speech.extraLives = new[] { new AudioClip { name = "One More" } };
+
+        GameObject go = Make("Player");
+        PlayerController player = level.player = go.AddComponent<PlayerController>();
+        go.AddComponent<CameraRelativeControl>();
+        Animation animation = go.AddComponent<Animation>();
+        PlayerAnimationNames names = player.animationNames;
+        foreach (string clip in new[] { names.animationIdle, names.animationRun, names.animationJump, names.animationJumpLand, names.animationJumpAttack,
+            names.animationFalling, names.animationStartedFalling, names.animationHit, names.animationHit2, names.animationAttack1, names.animationAttack2,
+            names.animationAttack3, names.animationAttack4, names.animationAttack5, names.animationAttack6, names.animationAttack7, names.animationAttack8,
+            names.animationAttack9, names.animationAttack12, names.animationAttack13, names.animationAttack15, names.animationAttackRun,
+            names.animationAttackKunai, names.animationAttackSpecial, names.animationDazed, names.animationDeath })
+            animation.AddClip(new AnimationClip { name = clip, length = 0.5f }, clip);
+        player.references.theCharacter = go.GetComponent<CharacterController>();
+        player.references.crc = go.GetComponent<CameraRelativeControl>();
+        player.references.animationTarget = animation;
+        player.references.thisTransform = go.transform;
+        player.references.normalPlayerMaterial = new Material { name = "Ninja" };
+        player.references.stealthPlayerMaterial = new Material { name = "Ninja Stealth" };
+        player.references.playerRenderer = go.AddComponent<SkinnedMeshRenderer>();
+        player.references.playerRenderer.sharedMaterial = player.references.normalPlayerMaterial;
+        player.references.stealthUI = Make("Stealth UI").AddComponent<MeshRenderer>();
+        player.references.ninjaSenseUI = Make("Ninja Sense UI").AddComponent<MeshRenderer>();
+        GameObject special = Make("Special Effect", go.transform);
+        player.references.specialRenderer = special.AddComponent<MeshRenderer>();
+        special.AddComponent<AudioSource>().clip = new AudioClip { name = "Spin" };
+        Kunai kunai = player.references.kunai = Make("Kunai Launcher", go.transform).AddComponent<Kunai>();
+        kunai.kunaiPrefab = level.kunaiPrefab = Host.Prefab(Make("Thrown Kunai"));
+        player.references.jumpAttackTarget = Make("Jump Attack Target").transform;
+        player.references.jumpAttackSFX = Host.Prefab(Make("Jump Attack Whoosh"));
+        return level;
+    }
+
     // The Engine as a level holds it, with its settings left as set in the inspector.
     protected static ImmunityEngine MakeEngine(bool desktop = true)
     {
