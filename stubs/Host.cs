@@ -214,6 +214,8 @@ namespace UnityEngine
                     f.SetValue(dst, CopyValue(v, map, 0));
                 }
             if (src is Transform st && dst is Transform dt) { dt.localPosition = st.localPosition; dt.localRotation = st.localRotation; dt.localScale = st.localScale; }
+            if (src is Animation sa && dst is Animation da)
+                da.states = sa.states.Select(s => new AnimationState { name = s.name, clip = s.clip, speed = s.speed, wrapMode = s.wrapMode, layer = s.layer }).ToList();
         }
 
         static object CopyValue(object v, Dictionary<object, object> map, int depth)

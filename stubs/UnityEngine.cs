@@ -1030,7 +1030,7 @@ namespace UnityEngine
 
     public class Animation : Behaviour, IEnumerable
     {
-        internal readonly List<AnimationState> states = new List<AnimationState>();
+        internal List<AnimationState> states = new List<AnimationState>();
         public AnimationClip clip;
         public WrapMode wrapMode;
         public bool playAutomatically = true;

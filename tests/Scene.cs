@@ -136,21 +136,22 @@ public abstract class Scene : IDisposable
         GameObject go = Make("Player");
         PlayerController player = level.player = go.AddComponent<PlayerController>();
         go.AddComponent<CameraRelativeControl>();
-        Animation animation = go.AddComponent<Animation>();
+        GameObject mesh = Make("Ninja Mesh", go.transform);
+        Animation animation = mesh.AddComponent<Animation>();
         PlayerAnimationNames names = player.animationNames;
         foreach (string clip in new[] { names.animationIdle, names.animationRun, names.animationJump, names.animationJumpLand, names.animationJumpAttack,
             names.animationFalling, names.animationStartedFalling, names.animationHit, names.animationHit2, names.animationAttack1, names.animationAttack2,
             names.animationAttack3, names.animationAttack4, names.animationAttack5, names.animationAttack6, names.animationAttack7, names.animationAttack8,
             names.animationAttack9, names.animationAttack12, names.animationAttack13, names.animationAttack15, names.animationAttackRun,
             names.animationAttackKunai, names.animationAttackSpecial, names.animationDazed, names.animationDeath })
-            animation.AddClip(new AnimationClip { name = clip, length = 0.5f }, clip);
+            animation.AddClip(new AnimationClip { name = clip, length = 1f }, clip);
         player.references.theCharacter = go.GetComponent<CharacterController>();
         player.references.crc = go.GetComponent<CameraRelativeControl>();
         player.references.animationTarget = animation;
         player.references.thisTransform = go.transform;
         player.references.normalPlayerMaterial = new Material { name = "Ninja" };
         player.references.stealthPlayerMaterial = new Material { name = "Ninja Stealth" };
-        player.references.playerRenderer = go.AddComponent<SkinnedMeshRenderer>();
+        player.references.playerRenderer = mesh.AddComponent<SkinnedMeshRenderer>();
         player.references.playerRenderer.sharedMaterial = player.references.normalPlayerMaterial;
         player.references.stealthUI = Make("Stealth UI").AddComponent<MeshRenderer>();
         player.references.ninjaSenseUI = Make("Ninja Sense UI").AddComponent<MeshRenderer>();
