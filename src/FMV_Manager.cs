@@ -73,9 +73,8 @@ public class FMV_Manager : UnityEngine.MonoBehaviour
         this.references.thePlayer = (PlayerController)GameObject.Find("Player").GetComponent(typeof(PlayerController));
         this.references.theControls = (Controls)GameObject.Find("Controls").GetComponent(typeof(Controls));
         this.references.listener = (AudioListenerManager)GameObject.Find("Engine/Audio").GetComponent(typeof(AudioListenerManager));
-        // A non-null findTarget must name an object that exists. An empty string is still searched
-        // for.
-        if (this.motion.setupTarget.findTarget != null)
+        // A non-empty findTarget must name an object that exists.
+        if (!string.IsNullOrEmpty(this.motion.setupTarget.findTarget))
         {
             this.motion.setupTarget.target = (Transform)GameObject.Find(this.motion.setupTarget.findTarget).GetComponent(typeof(Transform));
         }

@@ -25,7 +25,7 @@ public class LocationSpot : MonoBehaviour
 		if (GameObject.Find("SpawnManager") != null)
 		{ 
 			theSpawnManager = (SpawnManager) GameObject.Find("SpawnManager").GetComponent(typeof(SpawnManager));
-			// Read once at Start. Update uses this copy, not the manager's current value.
+			// Update refreshes this from the manager every frame.
 			currentSpawnPoint = this.theSpawnManager.currentSpawnPoint; //Set VIA SpawnManager.cs, On Game Start...
 		}
 		
@@ -53,6 +53,8 @@ public class LocationSpot : MonoBehaviour
 		pointer.hideProximity = hideProximity;
 		
 	
+		if (theSpawnManager != null) currentSpawnPoint = theSpawnManager.currentSpawnPoint;
+
 		//Hide Mesh While Player is Dead...
 		if (theMeshRenderer != null && theSpawnManager != null && currentSpawnPoint != null)
 		{ 

@@ -12,21 +12,21 @@ public class MainMenuTests : Scene
         {
             new EpisodeClass { episodeName = "Forest", levels = new[]
             {
-                Level(new LevelsClass { levelName = "Level 1", uiFilePath = "UI/L1", uiFilePathLegacy = "UI/L1_Legacy", levelToLoad = "Forest 1" }),
-                Level(new LevelsClass { levelName = "Level 2", uiFilePath = "UI/L2", unlockedWithKeys = new[] { "L1_DONE" }, levelToLoad = "Forest 2" }),
-                Level(new LevelsClass { levelName = "Level 3", uiFilePath = "UI/L3", buyKey = "EPISODE_PACK", levelToLoad = "Forest 3" }),
+                Entry(new LevelsClass { levelName = "Level 1", uiFilePath = "UI/L1", uiFilePathLegacy = "UI/L1_Legacy", levelToLoad = "Forest 1" }),
+                Entry(new LevelsClass { levelName = "Level 2", uiFilePath = "UI/L2", unlockedWithKeys = new[] { "L1_DONE" }, levelToLoad = "Forest 2" }),
+                Entry(new LevelsClass { levelName = "Level 3", uiFilePath = "UI/L3", buyKey = "EPISODE_PACK", levelToLoad = "Forest 3" }),
             } },
-            new EpisodeClass { episodeName = "Temple", levels = new[] { Level(new LevelsClass { levelName = "Temple 1", levelToLoad = "Temple 1" }) } },
+            new EpisodeClass { episodeName = "Temple", levels = new[] { Entry(new LevelsClass { levelName = "Temple 1", levelToLoad = "Temple 1" }) } },
         };
         levels.arenas = new[]
         {
-            Level(new LevelsClass { levelName = "Arena 1", levelToLoad = "Arena 1" }),
-            Level(new LevelsClass { levelName = "Arena 2", levelToLoad = "Arena 2" }),
+            Entry(new LevelsClass { levelName = "Arena 1", levelToLoad = "Arena 1" }),
+            Entry(new LevelsClass { levelName = "Arena 2", levelToLoad = "Arena 2" }),
         };
         return levels;
     }
 
-    static LevelsClass Level(LevelsClass level) { return Serializer.Fill(level); }
+    static LevelsClass Entry(LevelsClass level) { return Serializer.Fill(level); }
 
     static T MakeSelectScreen<T>(string name, Vector3 picturePosition) where T : LevelSelectTransitions
     {
