@@ -26,6 +26,7 @@ public class TJ_IAdGUIPositioning : MonoBehaviour
 	public int iPadOffset;
 
 	private int currentOffset;
+	private bool onTheBottom;
 
 	public TJ_IAdGUIPositioning()
 	{
@@ -91,6 +92,7 @@ public class TJ_IAdGUIPositioning : MonoBehaviour
 		if (this.tj != null && this.iAdIsShowing != this.tj.iAdIsShowing)
 		{
 			this.iAdIsShowing = this.tj.iAdIsShowing;
+			this.onTheBottom = this.tj.bannerPlacement.showIAdOnTheBottom;
 			// With the iAd at the bottom the element is raised while it shows and lowered when it
 			// hides, the reverse of top placement.
 			if (this.tj.bannerPlacement.showIAdOnTheBottom == flag)
@@ -182,13 +184,14 @@ public class TJ_IAdGUIPositioning : MonoBehaviour
 				}
 			}
 		}
-		// This restore always adds the offset, which matches only the top placement; for a bottom
-		// iAd it moves the element further up.
+		// The restore undoes the shift of the placement that was applied: down for a bottom iAd,
+		// up for a top one.
 		if (!(Time.time <= 5) && this.tj == null && this.iAdIsShowing == flag)
 		{
+			int restore = this.onTheBottom ? -this.currentOffset : this.currentOffset;
 			if (this.theGUITexture != null)
 			{
-				float _ = this.theGUITexture.pixelInset.y + this.currentOffset;
+				float _ = this.theGUITexture.pixelInset.y + restore;
 				Rect theInset = this.theGUITexture.pixelInset;
 				theInset.y = _;
 				this.theGUITexture.pixelInset = theInset;
@@ -197,7 +200,7 @@ public class TJ_IAdGUIPositioning : MonoBehaviour
 			{
 				if (this.theGUIText != null)
 				{
-					float _ = this.theGUIText.pixelOffset.y + this.currentOffset;
+					float _ = this.theGUIText.pixelOffset.y + restore;
 					Vector2 thePixelOffset = this.theGUIText.pixelOffset;
 					thePixelOffset.y = _;
 					this.theGUIText.pixelOffset = thePixelOffset;

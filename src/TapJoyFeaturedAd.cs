@@ -62,9 +62,9 @@ public class TapJoyFeaturedAd : MonoBehaviour
 		if (ImmunityEngine.purchaseInProgress)
 		{
 			print("TAPJOY FEATURED AD: A purchase is in progress, destroying the featured Ad!");
-			// Destroy takes effect at the end of the frame, so this coroutine keeps running to its
-			// next yield.
+			// Destroy takes effect at the end of the frame, so the coroutine stops here itself.
 			UnityEngine.Object.Destroy(gameObject);
+			yield break;
 		}
 		// Wider screens switch to the hi-res skins, but only when both are assigned, so the two
 		// skins are never mixed.
@@ -81,6 +81,7 @@ public class TapJoyFeaturedAd : MonoBehaviour
 		{
 			print("TAPJOY FEATURED AD: Limiter is already set, destroying the Featured Ad!");
 			UnityEngine.Object.Destroy(gameObject);
+			yield break;
 		}
 		if (tapJoy == null)
 		{
@@ -103,6 +104,7 @@ public class TapJoyFeaturedAd : MonoBehaviour
 			{
 				print("TAPJOY FEATURED AD: References are not set, destroying the ad!");
 				UnityEngine.Object.Destroy(gameObject);
+				yield break;
 			}
 		}
 		// Set before the download so other code can tell an ad is pending while the image loads.
@@ -114,6 +116,7 @@ public class TapJoyFeaturedAd : MonoBehaviour
 		{
 			Debug.Log(RuntimeServices.op_Addition(RuntimeServices.op_Addition("TAPJOY FEATURED AD - ERROR!! -> ", www.error), " - Destroying Object!"));
 			UnityEngine.Object.Destroy(gameObject);
+			yield break;
 		}
 		// The ad only starts when a texture arrived; on failure startAd stays false, so the game
 		// is never paused.
@@ -290,9 +293,8 @@ public class TapJoyFeaturedAd : MonoBehaviour
 		GUI.Box(new Rect(0f, 0f, xWindowSize, yWindowSize), string.Empty);
 		GUI.DrawTexture(new Rect(xWindowSize / 100f * 67f, 0f, xWindowSize / 100f * 33f, yWindowSize), gradientTex, ScaleMode.StretchToFill, true, 10f);
 		GUI.BeginGroup(new Rect(0f, 0f, xWindowSize / 100f * 67f, yWindowSize));
-		// The ratio is height over width, so imageWidth comes out as imageHeight times
-		// height/width.
-		float aspect = (float)adTex.height * 1f / ((float)adTex.width * 1f);
+		// The ratio is width over height, so imageWidth keeps the image's proportions.
+		float aspect = (float)adTex.width * 1f / ((float)adTex.height * 1f);
 		int imageWidth = (int)((float)imageHeight * 1f * (aspect * 1f));
 		GUI.DrawTexture(new Rect((float)(margin + 2 + imageAreaWidth / 2 - imageWidth / 2), (float)margin, (float)imageWidth, (float)imageHeight), adTex, ScaleMode.ScaleToFit);
 		GUI.EndGroup();

@@ -57,6 +57,11 @@ namespace UnityEngine
         public static void KeyUp(string key) { Input.keysHeld.Remove(key); }
         public static void MouseDown(Vector3 position, int button = 0) { Input.mousePosition = position; Input.mouseDown[button] = Input.mouseHeld[button] = true; }
         public static void MouseUp(Vector3 position, int button = 0) { Input.mousePosition = position; Input.mouseUp[button] = true; Input.mouseHeld[button] = false; }
+        // The device sends the app to the background (true) or brings it back (false).
+        public static void ApplicationPause(bool paused)
+        {
+            foreach (MonoBehaviour mb in Live()) Call(mb, "OnApplicationPause", paused);
+        }
         public static void Press(string controlText) { pressed.Add(controlText); }
         public static void SetSlider(float value) { sliderValue = value; }
 

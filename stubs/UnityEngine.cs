@@ -1253,8 +1253,12 @@ namespace UnityEngine
         public static bool Button(Rect r, string text, string style) { return Control("Button", text); }
         public static bool Button(Rect r, Texture image) { return Control("Button", null, image); }
         public static bool Button(Rect r, Texture image, string style) { return Control("Button", null, image); }
-        public static void DrawTexture(Rect r, Texture image) { Control("Texture", null, image); }
-        public static void DrawTexture(Rect r, Texture image, ScaleMode mode, bool alphaBlend = true, float aspect = 0f) { Control("Texture", null, image); }
+        public static void DrawTexture(Rect r, Texture image) { DrawTexture(r, image, ScaleMode.StretchToFill); }
+        public static void DrawTexture(Rect r, Texture image, ScaleMode mode, bool alphaBlend = true, float aspect = 0f)
+        {
+            Control("Texture", null, image);
+            if (image != null) Host.drawn.Add("Texture rect: " + image.name + " " + r);
+        }
         public static void BeginGroup(Rect r) { Host.drawn.Add("Group: " + r); }
         public static void EndGroup() { }
     }
