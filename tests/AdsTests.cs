@@ -143,19 +143,27 @@ public class AdsTests : Scene
         Assert.InRange(int.Parse(size.Groups[1].Value) - 2 * int.Parse(size.Groups[2].Value), -1, 1);
     }
 
-    [Fact]
-    public void IAdGivesWayToTapJoyAfterTenSecondsAndTheHudFollowsTheIAd()
+    // A HUD element on an iOS build, raised while a bottom iAd shows.
+    static TapJoy ShowBottomIAd(out GUITexture coins)
     {
         MakeEngine(desktop: false);
         ImmunityEngine.buildForAndroid = false;
         TapJoy tapJoy = MakeTapJoy();
         tapJoy.bannerPlacement.showIAdOnTheBottom = true;
-        GUITexture coins = MakeButton("Coins HUD", new Rect(10, 10, 100, 50));
+        coins = MakeButton("Coins HUD", new Rect(10, 10, 100, 50));
         coins.gameObject.AddComponent<TJ_IAdGUIPositioning>();
         Host.Frame();
         tapJoy.gameObject.SendMessage("AdIsShowing", true);
         Host.Frame();
         Assert.Equal(42f, coins.pixelInset.y);
+        return tapJoy;
+    }
+
+    [Fact]
+    public void IAdGivesWayToTapJoyAfterTenSecondsAndTheHudFollowsTheIAd()
+    {
+        GUITexture coins;
+        TapJoy tapJoy = ShowBottomIAd(out coins);
         tapJoy.gameObject.SendMessage("AdIsShowing", false);
         Host.Frame();
         Assert.Equal(10f, coins.pixelInset.y);
@@ -169,16 +177,8 @@ public class AdsTests : Scene
     [Fact]
     public void HudShiftIsUndoneWhenTapJoyGoesWhileABottomIAdShows()
     {
-        MakeEngine(desktop: false);
-        ImmunityEngine.buildForAndroid = false;
-        TapJoy tapJoy = MakeTapJoy();
-        tapJoy.bannerPlacement.showIAdOnTheBottom = true;
-        GUITexture coins = MakeButton("Coins HUD", new Rect(10, 10, 100, 50));
-        coins.gameObject.AddComponent<TJ_IAdGUIPositioning>();
-        Host.Frame();
-        tapJoy.gameObject.SendMessage("AdIsShowing", true);
-        Host.Frame();
-        Assert.Equal(42f, coins.pixelInset.y);
+        GUITexture coins;
+        TapJoy tapJoy = ShowBottomIAd(out coins);
         UnityEngine.Object.Destroy(tapJoy.gameObject);
         Host.Seconds(5.1f);
         Assert.Equal(10f, coins.pixelInset.y);
