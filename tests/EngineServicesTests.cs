@@ -85,6 +85,24 @@ public class EngineServicesTests : Scene
     }
 
     [Fact]
+    public void LanguageCodesMapToTheSevenLanguagesAndTheEditorUsesItsDebugLanguage()
+    {
+        ImmunityEngine engine = MakeEngine();
+        Assert.Equal("Chinese", engine.LanguageCodeToString("zh-Hans"));
+        Assert.Equal("German", engine.LanguageCodeToString("GSW"));
+        Assert.Equal("Korean", engine.LanguageCodeToString("kor"));
+        Assert.Equal("English", engine.LanguageCodeToString("Portuguese"));
+
+        Application.isEditor = true;
+        engine.build.setBuildTemplate = true;
+        engine.build.usingLocalizations = true;
+        engine.build.useLanugage = DebugLanguage.Japanese;
+        Application.systemLanguage = SystemLanguage.French;
+        Host.Frame();
+        Assert.Equal("Japanese", ImmunityEngine.language);
+    }
+
+    [Fact]
     public void LevelEndWritesItsKeysAndTheNextLevelPostsToTheLoggedInNetwork()
     {
         ModifyPlayerPrefs levelEnd = Make("Level End").AddComponent<ModifyPlayerPrefs>();
