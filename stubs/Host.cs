@@ -184,11 +184,6 @@ namespace UnityEngine
             }
         }
 
-        public static Type FindType(string name)
-        {
-            return AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType(name)).FirstOrDefault(t => t != null);
-        }
-
         // Calls a message by name, with or without its argument; true if the component has it.
         internal static bool Call(Component c, string name, object arg)
         {

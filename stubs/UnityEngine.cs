@@ -59,10 +59,6 @@ namespace UnityEngine
             return o;
         }
 
-        public static Object FindObjectOfType(Type type)
-        {
-            return Host.AllComponents().FirstOrDefault(c => type.IsInstanceOfType(c) && c.gameObject.activeInHierarchy);
-        }
     }
 
     public class GameObject : Object
@@ -115,16 +111,10 @@ namespace UnityEngine
             return c;
         }
         public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
-        public Component AddComponent(string className) { return AddComponent(Host.FindType(className)); }
 
         public Component GetComponent(Type type) { return components.FirstOrDefault(c => !c.destroyed && type.IsInstanceOfType(c)); }
         public T GetComponent<T>() where T : Component { return (T)GetComponent(typeof(T)); }
         public Component GetComponent(string type) { return components.FirstOrDefault(c => !c.destroyed && c.GetType().Name == type); }
-        public Component[] GetComponents(Type type) { return components.Where(c => !c.destroyed && type.IsInstanceOfType(c)).ToArray(); }
-        public Component[] GetComponentsInChildren(Type type)
-        {
-            return transform.SelfAndDescendants().SelectMany(t => t.gameObject.GetComponents(type)).ToArray();
-        }
 
         public Renderer renderer { get { return GetComponent<Renderer>(); } }
         public GUITexture guiTexture { get { return GetComponent<GUITexture>(); } }
@@ -170,7 +160,6 @@ namespace UnityEngine
             return null;
         }
         public static GameObject FindWithTag(string tag) { return FindGameObjectsWithTag(tag).FirstOrDefault(); }
-        public static GameObject FindGameObjectWithTag(string tag) { return FindWithTag(tag); }
         public static GameObject[] FindGameObjectsWithTag(string tag)
         {
             return Host.Objects().Where(g => g.activeInHierarchy && g.tag == tag).ToArray();
@@ -225,8 +214,6 @@ namespace UnityEngine
         public Component GetComponent(Type type) { return gameObject.GetComponent(type); }
         public T GetComponent<T>() where T : Component { return gameObject.GetComponent<T>(); }
         public Component GetComponent(string type) { return gameObject.GetComponent(type); }
-        public Component[] GetComponents(Type type) { return gameObject.GetComponents(type); }
-        public Component[] GetComponentsInChildren(Type type) { return gameObject.GetComponentsInChildren(type); }
 
         public Renderer renderer { get { return gameObject.renderer; } }
         public GUITexture guiTexture { get { return gameObject.guiTexture; } }
@@ -274,8 +261,6 @@ namespace UnityEngine
 
         public Coroutine StartCoroutine(IEnumerator routine) { return Host.StartCoroutine(this, routine); }
         public Coroutine StartCoroutine_Auto(IEnumerator routine) { return StartCoroutine(routine); }
-        public Coroutine StartCoroutine(string method) { return StartCoroutine((IEnumerator)GetType().GetMethod(method).Invoke(this, null)); }
-        public void StopAllCoroutines() { foreach (Coroutine c in coroutines) c.done = true; coroutines.Clear(); }
     }
 
     public sealed class Coroutine
@@ -300,10 +285,6 @@ namespace UnityEngine
         public RequireComponent(Type type) { this.type = type; }
     }
 
-    public class AddComponentMenu : Attribute { public AddComponentMenu(string menu) { } }
-    public class ExecuteInEditMode : Attribute { }
-    public class HideInInspector : Attribute { }
-    public class SerializeField : Attribute { }
 
     // What Unity's serializer does for an object of a scene (the host may also fill the data it
     // builds as a scene would hold it): public fields of [Serializable] class
@@ -376,7 +357,6 @@ namespace UnityEngine
         public Vector3 right { get { return rotation * Vector3.right; } }
         public Vector3 up { get { return rotation * Vector3.up; } }
         public int childCount { get { return children.Count; } }
-        public Transform root { get { return parentTransform == null ? this : parentTransform.root; } }
 
         public Vector3 TransformPoint(Vector3 p) { return position + rotation * Vector3.Scale(lossyScale, p); }
         public Vector3 InverseTransformPoint(Vector3 p)
@@ -386,14 +366,7 @@ namespace UnityEngine
             return new Vector3(s.x == 0 ? 0 : local.x / s.x, s.y == 0 ? 0 : local.y / s.y, s.z == 0 ? 0 : local.z / s.z);
         }
         public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
-        public Vector3 InverseTransformDirection(Vector3 d) { return Quaternion.Inverse(rotation) * d; }
 
-        public void Translate(Vector3 d) { position += rotation * d; }
-        public void Translate(Vector3 d, Space space) { position += space == Space.World ? d : rotation * d; }
-        public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z)); }
-        public void Rotate(Vector3 euler) { localRotation = localRotation * Quaternion.Euler(euler); }
-        public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z)); }
-        public void Rotate(Vector3 axis, float angle) { localRotation = localRotation * Quaternion.AngleAxis(angle, axis); }
         public void RotateAround(Vector3 point, Vector3 axis, float angle)
         {
             Quaternion q = Quaternion.AngleAxis(angle, axis);
@@ -417,7 +390,6 @@ namespace UnityEngine
             }
             return t;
         }
-        public Transform GetChild(int i) { return children[i]; }
         public IEnumerator GetEnumerator() { return children.ToList().GetEnumerator(); }
         internal IEnumerable<Transform> SelfAndDescendants()
         {
@@ -427,7 +399,6 @@ namespace UnityEngine
         }
     }
 
-    public enum Space { World, Self }
 
     // ---------------------------------------------------------------- math
 
@@ -445,7 +416,6 @@ namespace UnityEngine
         public static bool operator !=(Vector2 a, Vector2 b) { return !(a == b); }
         public static implicit operator Vector3(Vector2 v) { return new Vector3(v.x, v.y, 0); }
         public static implicit operator Vector2(Vector3 v) { return new Vector2(v.x, v.y); }
-        public static float Distance(Vector2 a, Vector2 b) { return (a - b).magnitude; }
         public override bool Equals(object o) { return o is Vector2 v && this == v; }
         public override int GetHashCode() { return x.GetHashCode() ^ y.GetHashCode(); }
         public override string ToString() { return "(" + x.ToString("F1") + ", " + y.ToString("F1") + ")"; }
@@ -463,7 +433,6 @@ namespace UnityEngine
         public static Vector3 forward { get { return new Vector3(0, 0, 1); } }
         public static Vector3 back { get { return new Vector3(0, 0, -1); } }
         public static Vector3 right { get { return new Vector3(1, 0, 0); } }
-        public static Vector3 left { get { return new Vector3(-1, 0, 0); } }
         public float this[int i]
         {
             get { return i == 0 ? x : i == 1 ? y : z; }
@@ -490,11 +459,6 @@ namespace UnityEngine
         {
             Vector3 d = b - a; float m = d.magnitude;
             return m <= step || m == 0 ? b : a + d / m * step;
-        }
-        public static float Angle(Vector3 a, Vector3 b)
-        {
-            float d = a.magnitude * b.magnitude;
-            return d == 0 ? 0 : (float)(Math.Acos(Mathf.Clamp(Dot(a, b) / d, -1, 1)) * Mathf.Rad2Deg);
         }
         public override bool Equals(object o) { return o is Vector3 v && this == v; }
         public override int GetHashCode() { return x.GetHashCode() ^ y.GetHashCode() << 2 ^ z.GetHashCode() >> 2; }
@@ -614,7 +578,6 @@ namespace UnityEngine
         public static Color white { get { return new Color(1, 1, 1, 1); } }
         public static Color red { get { return new Color(1, 0, 0, 1); } }
         public static Color green { get { return new Color(0, 1, 0, 1); } }
-        public static Color gray { get { return new Color(0.5f, 0.5f, 0.5f, 1); } }
         public static Color clear { get { return new Color(0, 0, 0, 0); } }
         public static Color Lerp(Color x, Color y, float t)
         {
@@ -638,15 +601,9 @@ namespace UnityEngine
         public static int Abs(int i) { return Math.Abs(i); }
         public static float Sin(float f) { return (float)Math.Sin(f); }
         public static float Cos(float f) { return (float)Math.Cos(f); }
-        public static float Sqrt(float f) { return (float)Math.Sqrt(f); }
         public static float Floor(float f) { return (float)Math.Floor(f); }
-        public static int FloorToInt(float f) { return (int)Math.Floor(f); }
-        public static int RoundToInt(float f) { return (int)Math.Round(f); }
-        public static float Round(float f) { return (float)Math.Round(f); }
         public static float Min(float a, float b) { return a < b ? a : b; }
-        public static float Max(float a, float b) { return a > b ? a : b; }
         public static int Min(int a, int b) { return a < b ? a : b; }
-        public static int Max(int a, int b) { return a > b ? a : b; }
         public static float Clamp(float v, float min, float max) { return v < min ? min : v > max ? max : v; }
         public static int Clamp(int v, int min, int max) { return v < min ? min : v > max ? max : v; }
         public static float Clamp01(float v) { return Clamp(v, 0, 1); }
@@ -656,20 +613,6 @@ namespace UnityEngine
             return Math.Abs(target - current) <= step ? target : current + Math.Sign(target - current) * step;
         }
         public static float Repeat(float t, float length) { return t - Floor(t / length) * length; }
-        public static float PingPong(float t, float length) { t = Repeat(t, length * 2); return length - Abs(t - length); }
-        public static float LerpAngle(float a, float b, float t)
-        {
-            float d = Repeat(b - a, 360); if (d > 180) d -= 360;
-            return a + d * Clamp01(t);
-        }
-        public static float DeltaAngle(float a, float b) { float d = Repeat(b - a, 360); return d > 180 ? d - 360 : d; }
-        public static float SmoothDamp(float current, float target, ref float velocity, float smoothTime)
-        {
-            float t = smoothTime <= 0 ? 1 : Clamp01(Time.deltaTime / smoothTime);
-            float next = current + (target - current) * t;
-            velocity = Time.deltaTime > 0 ? (next - current) / Time.deltaTime : 0;
-            return next;
-        }
     }
 
     public static class Random
@@ -677,7 +620,6 @@ namespace UnityEngine
         static readonly System.Random rng = new System.Random(1);
         public static float Range(float min, float max) { return min + (float)rng.NextDouble() * (max - min); }
         public static int Range(int min, int max) { return max <= min ? min : rng.Next(min, max); }
-        public static float value { get { return (float)rng.NextDouble(); } }
     }
 
     public struct LayerMask
@@ -695,7 +637,6 @@ namespace UnityEngine
         public static float deltaTime { get; internal set; }
         public static float timeScale = 1f;
         public static float realtimeSinceStartup { get; internal set; }
-        public static float fixedDeltaTime = 0.02f;
         public static int frameCount { get; internal set; }
     }
 
@@ -784,7 +725,6 @@ namespace UnityEngine
         public static float GetFloat(string key, float defaultValue) { return values.TryGetValue(key, out object v) && v is float f ? f : defaultValue; }
         public static string GetString(string key) { return GetString(key, ""); }
         public static string GetString(string key, string defaultValue) { return values.TryGetValue(key, out object v) && v is string s ? s : defaultValue; }
-        public static void Save() { }
     }
 
     public static class Resources
@@ -913,13 +853,11 @@ namespace UnityEngine
             }
             set { own = shared = value; }
         }
-        public Material[] materials { get { return material == null ? new Material[0] : new[] { material }; } set { material = value.Length > 0 ? value[0] : null; } }
-        public Material[] sharedMaterials { get { return shared == null ? new Material[0] : new[] { shared }; } set { sharedMaterial = value.Length > 0 ? value[0] : null; } }
     }
     public class MeshRenderer : Renderer { }
     public class SkinnedMeshRenderer : Renderer { }
 
-    public class Light : Behaviour { public float intensity = 1f; public Color color = Color.white; }
+    public class Light : Behaviour { }
     public class AudioListener : Behaviour { }
     public class GUILayer : Behaviour { }
 
@@ -941,8 +879,6 @@ namespace UnityEngine
         public bool HitTest(Vector2 screenPoint) { return HitTest((Vector3)screenPoint); }
     }
 
-    public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
-    public enum TextAlignment { Left, Center, Right }
 
     public class GUIText : GUIElement
     {
@@ -950,22 +886,13 @@ namespace UnityEngine
         public Vector2 pixelOffset;
         public Material material = new Material();
         public Font font;
-        public int fontSize;
-        public TextAnchor anchor;
-        public TextAlignment alignment;
     }
 
-    public enum CameraClearFlags { Skybox = 1, SolidColor = 2, Depth = 3, Nothing = 4 }
 
     public class Camera : Behaviour
     {
         public float depth;
         public float fieldOfView = 60f;
-        public float nearClipPlane = 0.3f;
-        public float farClipPlane = 1000f;
-        public Color backgroundColor = Color.black;
-        public CameraClearFlags clearFlags = CameraClearFlags.Skybox;
-        public int cullingMask = -1;
 
         public static Camera main
         {
@@ -988,8 +915,6 @@ namespace UnityEngine
         public float volume = 1f;
         public float pitch = 1f;
         public bool loop;
-        public bool mute;
-        public bool playOnAwake = true;
         internal float playedUntil = -1f;
         internal bool playing;
 
@@ -1003,15 +928,12 @@ namespace UnityEngine
         }
         public void Play() { playing = clip != null; playedUntil = Time.time + (clip != null ? clip.length : 0); }
         public void Stop() { playing = false; }
-        public void Pause() { playing = false; }
         public void PlayOneShot(AudioClip c) { PlayOneShot(c, 1f); }
         public void PlayOneShot(AudioClip c, float volumeScale) { if (c != null) Debug.Log("Sound: " + c.name); }
     }
 
     public enum WrapMode { Default = 0, Once = 1, Clamp = 1, Loop = 2, PingPong = 4, ClampForever = 8 }
     public enum PlayMode { StopSameLayer = 0, StopAll = 4 }
-    public enum QueueMode { CompleteOthers = 0, PlayNow = 2 }
-    public enum AnimationBlendMode { Blend, Additive }
 
     public class AnimationState
     {
@@ -1023,7 +945,6 @@ namespace UnityEngine
         public bool enabled;
         public int layer;
         public WrapMode wrapMode;
-        public AnimationBlendMode blendMode;
         public float length { get { return clip != null ? clip.length : 1f; } }
         public float normalizedTime { get { return length > 0 ? time / length : 0; } set { time = value * length; } }
     }
@@ -1040,7 +961,6 @@ namespace UnityEngine
 
         public AnimationState this[string name] { get { return states.FirstOrDefault(s => s.name == name); } }
         public IEnumerator GetEnumerator() { return states.ToList().GetEnumerator(); }
-        public int GetClipCount() { return states.Count; }
         public bool isPlaying { get { return states.Any(s => s.enabled); } }
 
         public void AddClip(AnimationClip c, string name)
@@ -1066,13 +986,11 @@ namespace UnityEngine
         public void CrossFade(string name) { Play(name); }
         public void CrossFade(string name, float fade) { Play(name); }
         public void CrossFade(string name, float fade, PlayMode mode) { Play(name, mode); }
-        public void Blend(string name, float weight = 1f, float fade = 0.3f) { AnimationState s = this[name]; if (s != null) { s.enabled = true; s.weight = weight; } }
         public void Rewind() { foreach (AnimationState s in states) s.time = 0; }
         public void Rewind(string name) { AnimationState s = this[name]; if (s != null) s.time = 0; }
         public void Stop() { foreach (AnimationState s in states) { s.enabled = false; s.weight = 0; s.time = 0; } }
         public void Stop(string name) { AnimationState s = this[name]; if (s != null) { s.enabled = false; s.weight = 0; s.time = 0; } }
         public bool IsPlaying(string name) { AnimationState s = this[name]; return s != null && s.enabled; }
-        public void Sample() { }
 
         internal void Advance(float dt)
         {
@@ -1217,12 +1135,6 @@ namespace UnityEngine
 
     public enum ScaleMode { StretchToFill, ScaleAndCrop, ScaleToFit }
 
-    public class GUIStyle { }
-    public class GUIContent
-    {
-        public string text = "";
-        public GUIContent(string text) { this.text = text; }
-    }
     public sealed class GUILayoutOption { }
 
     // What OnGUI draws is kept for the host; a control that the host pressed by its text answers true.
@@ -1244,7 +1156,6 @@ namespace UnityEngine
         public static void Label(Rect r, string text) { Control("Label", text); }
         public static void Label(Rect r, string text, string style) { Control("Label", text); }
         public static void Label(Rect r, Texture image) { Control("Label", null, image); }
-        public static void Label(Rect r, string text, GUIStyle style) { Control("Label", text); }
         public static void Box(Rect r, string text) { Control("Box", text); }
         public static void Box(Rect r, string text, string style) { Control("Box", text); }
         public static void Box(Rect r, Texture image) { Control("Box", null, image); }
@@ -1286,8 +1197,6 @@ namespace UnityEngine
         public static void Space(float pixels) { }
         public static GUILayoutOption MaxWidth(float w) { return new GUILayoutOption(); }
         public static GUILayoutOption MinHeight(float h) { return new GUILayoutOption(); }
-        public static GUILayoutOption Width(float w) { return new GUILayoutOption(); }
-        public static GUILayoutOption Height(float h) { return new GUILayoutOption(); }
     }
 
     // ---------------------------------------------------------------- legacy device API
@@ -1295,7 +1204,6 @@ namespace UnityEngine
     public enum iPhoneGeneration { Unknown, iPhone, iPhone3G, iPhone3GS, iPodTouch1Gen, iPodTouch2Gen, iPodTouch3Gen, iPad1Gen, iPhone4, iPodTouch4Gen }
     public enum LocationServiceStatus { Stopped, Initializing, Running, Failed }
     public enum iPhoneMovieControlMode { Full, Minimal, CancelOnInput, Hidden }
-    public enum iPhoneMovieScalingMode { None, AspectFit, AspectFill, Fill }
 
     public static class iPhoneSettings
     {
@@ -1320,6 +1228,5 @@ namespace UnityEngine
             Debug.Log("iPhoneUtils.PlayMovie: " + path + " (" + controlMode + ")");
             playedMovies.Add(path);
         }
-        public static void PlayMovie(string path, Color bgColor, iPhoneMovieControlMode controlMode, iPhoneMovieScalingMode scaling) { PlayMovie(path, bgColor, controlMode); }
     }
 }
