@@ -75,12 +75,19 @@ public class AdsTests : Scene
         return tapJoy;
     }
 
-    [Fact]
-    public void FeaturedAdShowsOnceAndNoThanksRestoresTheGame()
+    // The ad network's offer arrives once the level has run for a while.
+    static TapJoy OfferFeaturedAd()
     {
         TapJoy tapJoy = MakeFeaturedAdScene();
         Host.Seconds(2.5f);
         tapJoy.gameObject.SendMessage("SetFeaturedAdData", Offer());
+        return tapJoy;
+    }
+
+    [Fact]
+    public void FeaturedAdShowsOnceAndNoThanksRestoresTheGame()
+    {
+        TapJoy tapJoy = OfferFeaturedAd();
         tapJoy.gameObject.SendMessage("SetFeaturedAdData", Offer());
         Assert.Single(Host.Objects(), g => g.name == "Featured Ad(Clone)");
         Assert.Equal("http://ads.example/icon.png", tapJoy.adData.largeIconURL);
@@ -107,9 +114,7 @@ public class AdsTests : Scene
     [Fact]
     public void GetItOpensTheOfferAndAnAdDuringAPurchaseGoesAtOnce()
     {
-        TapJoy tapJoy = MakeFeaturedAdScene();
-        Host.Seconds(2.5f);
-        tapJoy.gameObject.SendMessage("SetFeaturedAdData", Offer());
+        TapJoy tapJoy = OfferFeaturedAd();
         Host.Seconds(5f);
         Host.Press("GET IT!");
         Host.Seconds(5f);
@@ -131,9 +136,7 @@ public class AdsTests : Scene
     [Fact]
     public void FeaturedAdImageKeepsItsProportions()
     {
-        TapJoy tapJoy = MakeFeaturedAdScene();
-        Host.Seconds(2.5f);
-        tapJoy.gameObject.SendMessage("SetFeaturedAdData", Offer());
+        TapJoy tapJoy = OfferFeaturedAd();
         Host.Seconds(5f);
         TapJoyFeaturedAd ad = GameObject.Find("Featured Ad(Clone)").GetComponent<TapJoyFeaturedAd>();
         ad.adTex = new Texture2D(200, 100) { name = "Wide" };
