@@ -945,6 +945,7 @@ namespace UnityEngine
         public bool enabled;
         public int layer;
         public WrapMode wrapMode;
+        internal float fadeOut;   // weight lost a second while a cross-fade stops this state
         public float length { get { return clip != null ? clip.length : 1f; } }
         public float normalizedTime { get { return length > 0 ? time / length : 0; } set { time = value * length; } }
     }
@@ -978,18 +979,29 @@ namespace UnityEngine
             AnimationState s = this[name];
             if (s == null) return false;
             foreach (AnimationState o in states)
-                if (o != s && (mode == PlayMode.StopAll || o.layer == s.layer)) { o.enabled = false; o.weight = 0; o.time = 0; }
+                if (o != s && (mode == PlayMode.StopAll || o.layer == s.layer)) Halt(o);
             if (!s.enabled) s.time = 0;
-            s.enabled = true; s.weight = 1;
+            s.enabled = true; s.weight = 1; s.fadeOut = 0;
             return true;
         }
-        public void CrossFade(string name) { Play(name); }
-        public void CrossFade(string name, float fade) { Play(name); }
-        public void CrossFade(string name, float fade, PlayMode mode) { Play(name, mode); }
+        // The clips faded out go on playing while their weight falls to 0 over the fade.
+        public void CrossFade(string name) { CrossFade(name, 0.3f); }
+        public void CrossFade(string name, float fade) { CrossFade(name, fade, PlayMode.StopSameLayer); }
+        public void CrossFade(string name, float fade, PlayMode mode)
+        {
+            AnimationState s = this[name];
+            if (s == null) return;
+            foreach (AnimationState o in states)
+                if (o != s && o.enabled && o.fadeOut == 0 && (mode == PlayMode.StopAll || o.layer == s.layer))
+                    o.fadeOut = fade > 0 ? o.weight / fade : float.MaxValue;
+            if (!s.enabled) s.time = 0;
+            s.enabled = true; s.weight = 1; s.fadeOut = 0;
+        }
         public void Rewind() { foreach (AnimationState s in states) s.time = 0; }
         public void Rewind(string name) { AnimationState s = this[name]; if (s != null) s.time = 0; }
-        public void Stop() { foreach (AnimationState s in states) { s.enabled = false; s.weight = 0; s.time = 0; } }
-        public void Stop(string name) { AnimationState s = this[name]; if (s != null) { s.enabled = false; s.weight = 0; s.time = 0; } }
+        public void Stop() { foreach (AnimationState s in states) Halt(s); }
+        public void Stop(string name) { AnimationState s = this[name]; if (s != null) Halt(s); }
+        static void Halt(AnimationState s) { s.enabled = false; s.weight = 0; s.time = 0; s.fadeOut = 0; }
         public bool IsPlaying(string name) { AnimationState s = this[name]; return s != null && s.enabled; }
 
         internal void Advance(float dt)
@@ -998,7 +1010,8 @@ namespace UnityEngine
             {
                 s.time += dt * s.speed;
                 WrapMode mode = s.wrapMode == WrapMode.Default ? wrapMode : s.wrapMode;
-                if ((mode == WrapMode.Once || mode == WrapMode.Default) && s.time >= s.length) { s.enabled = false; s.weight = 0; s.time = 0; }
+                if (s.fadeOut > 0) s.weight -= s.fadeOut * dt;
+                if ((mode == WrapMode.Once || mode == WrapMode.Default) && s.time >= s.length || s.fadeOut > 0 && s.weight <= 0) Halt(s);
             }
         }
     }

@@ -252,6 +252,13 @@ public class PlayerTests : Scene
         Watch(player, 60);
         Assert.Contains("Jump Attack", animations);
         Assert.True(ahead.health + below.health < before);
+
+        // After landing the attack ends, and an enemy's hit hurts again.
+        Watch(player, 120, () => !player.flags.jumpAttacking);
+        Assert.False(player.flags.jumpAttacking);
+        Assert.False(player.flags.jumpAttackFlag);
+        player.InflictDamage(30, ahead.transform);
+        Assert.Equal(70, player.playerStats.health);
     }
 
     [Fact]
