@@ -57,6 +57,7 @@ public class FMV_Manager : UnityEngine.MonoBehaviour
             references.thePlayer.flags.kunaiAttackFlag = false;
             references.thePlayer.flags.specialAttacking = false;
             references.thePlayer.flags.specialAttackFlag = false;
+            references.thePlayer.references.moveJoystick.tempMoveIgnore = false;
             references.thePlayer.references.specialRenderer.enabled = false;
             references.thePlayer.references.animationTarget.CrossFade(references.thePlayer.animationNames.animationIdle);
             references.thePlayer.references.animationTarget[references.thePlayer.animationNames.animationIdle].wrapMode = UnityEngine.WrapMode.Loop;

@@ -330,8 +330,9 @@ public class LevelTests : Scene
         fmv.setup.unhideControlsUiOnEnd = true;
         fmv.setup.unpauseOnEnd = true;
         fmv.setup.createObjectsAtEnd = new[] { Serializer.Fill(new DS_ObjectCreation { createObject = Host.Prefab(Make("Boss Intro")) }) };
-        level.player.flags.attacking = true;
-        Host.Seconds(1.1f);
+        Host.Seconds(0.8f);
+        Host.Touch(TouchPhase.Began, new Vector2(430, 50));
+        Host.Seconds(0.3f);
         Assert.True(ImmunityEngine.pauseGame);
         Assert.False(level.player.flags.attacking);
         Host.Seconds(0.42f);
@@ -348,6 +349,13 @@ public class LevelTests : Scene
         Assert.False(ImmunityEngine.pauseGame);
         Assert.NotNull(GameObject.Find("Controls UI"));
         Assert.NotNull(GameObject.Find("Boss Intro(Clone)"));
+
+        // The attack the cutscene cut off leaves the stick free.
+        Vector3 before = level.player.transform.position;
+        Host.Touch(TouchPhase.Began, new Vector2(50, 50));
+        Host.Frame();
+        for (int i = 0; i < 10; i++) { Host.Touch(TouchPhase.Moved, new Vector2(50, 90)); Host.Frame(); }
+        Assert.True(Vector3.Distance(before, level.player.transform.position) > 0.5f);
     }
 
     [Fact]
