@@ -187,7 +187,7 @@ public class MainMenuTests : Scene
     {
         MakeEngine();
         MakeCamera();
-        EpisodeList list = Make("Episode List").AddComponent<EpisodeList>();
+        Make("Episode List").AddComponent<EpisodeList>();
         MakeButton("Episode Next Button", new Rect(400, 0, 80, 60));
         MakeButton("Episode Back Button", new Rect(0, 0, 80, 60));
         GameObject forestTile = MakeTile("Forest", new Vector3(-3, 0, 10));
@@ -221,22 +221,56 @@ public class MainMenuTests : Scene
         Tap(ScreenPointOf(templeTile.transform.position));
         Assert.Equal(0, ScreenController.selectedEpisode);
 
-        // A drag over the list is not a tap.
-        Vector2 onForest = ScreenPointOf(forestTile.transform.position);
-        Host.Touch(TouchPhase.Began, onForest);
-        Host.Frame();
-        Host.Touches(new Touch { phase = TouchPhase.Moved, position = onForest + new Vector2(40, 0), deltaPosition = new Vector2(40, 0) });
-        Host.Frame();
-        Assert.True(list.isScrolling);
-        Host.Touch(TouchPhase.Ended, onForest + new Vector2(40, 0));
-        Host.Frame();
-        Assert.False(list.isScrolling);
-
         // A double tap opens level select.
-        Host.Touch(TouchPhase.Began, onForest, 2);
+        Host.Touch(TouchPhase.Began, ScreenPointOf(forestTile.transform.position), 2);
         Host.Frame();
         Assert.Equal(2, ScreenController.currentScreen);
         Assert.False(ScreenController.fadeIn);
+    }
+
+    [Fact]
+    public void EpisodeListScrollsATileStepByButtonOrDragBetweenItsEnds()
+    {
+        MakeEngine();
+        MakeCamera();
+        EpisodeList list = Make("Episode List").AddComponent<EpisodeList>();
+        list.transform.position = new Vector3(0, 0, 10);
+        MakeButton("Episode Next Button", new Rect(400, 0, 80, 60));
+        MakeButton("Episode Back Button", new Rect(0, 0, 80, 60));
+        for (int i = 0; i < 3; i++)
+        {
+            GameObject tile = MakeTile("Episode " + i, new Vector3(3 * i, 0, 10));
+            tile.transform.parent = list.transform;
+            tile.AddComponent<TouchEpisode>().lockIcon = Make("Lock " + i);
+        }
+        ScreenController.currentScreen = 1;
+        Host.Frame();
+
+        Tap(new Vector2(440, 30));
+        Assert.True(list.isScrolling);
+        Host.Seconds(0.5f);
+        Assert.False(list.isScrolling);
+        Assert.Equal(-3f, list.transform.position.x, 3);
+        Tap(new Vector2(440, 30));
+        Host.Seconds(0.5f);
+        Tap(new Vector2(440, 30));
+        Host.Seconds(0.5f);
+        Assert.Equal(-6f, list.transform.position.x, 3);
+        Tap(new Vector2(40, 30));
+        Host.Seconds(0.5f);
+        Assert.Equal(-3f, list.transform.position.x, 3);
+
+        // A drag to the left brings on the next tile when the finger lifts.
+        Host.Touch(TouchPhase.Began, new Vector2(240, 160));
+        Host.Frame();
+        Host.Touches(new Touch { phase = TouchPhase.Moved, position = new Vector2(200, 160), deltaPosition = new Vector2(-40, 0) });
+        Host.Frame();
+        Assert.True(list.isScrolling);
+        Assert.Equal(-3f, list.transform.position.x, 3);
+        Host.Touch(TouchPhase.Ended, new Vector2(200, 160));
+        Host.Seconds(0.5f);
+        Assert.False(list.isScrolling);
+        Assert.Equal(-6f, list.transform.position.x, 3);
     }
 
     [Fact]
