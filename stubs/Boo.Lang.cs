@@ -41,5 +41,4 @@ namespace UnityScript.Lang
 namespace Boo.Lang
 {
     // UnityScript's hash literal type.
-    public class Hash : System.Collections.Hashtable { }
 }

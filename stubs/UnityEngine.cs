@@ -122,7 +122,6 @@ namespace UnityEngine
         public Animation animation { get { return GetComponent<Animation>(); } }
         public AudioSource audio { get { return GetComponent<AudioSource>(); } }
         public Camera camera { get { return GetComponent<Camera>(); } }
-        public Light light { get { return GetComponent<Light>(); } }
         public Collider collider { get { return GetComponent<Collider>(); } }
 
         public void SendMessage(string method) { SendMessage(method, null, SendMessageOptions.RequireReceiver); }
@@ -159,7 +158,6 @@ namespace UnityEngine
             }
             return null;
         }
-        public static GameObject FindWithTag(string tag) { return FindGameObjectsWithTag(tag).FirstOrDefault(); }
         public static GameObject[] FindGameObjectsWithTag(string tag)
         {
             return Host.Objects().Where(g => g.activeInHierarchy && g.tag == tag).ToArray();
@@ -221,7 +219,6 @@ namespace UnityEngine
         public Animation animation { get { return gameObject.animation; } }
         public AudioSource audio { get { return gameObject.audio; } }
         public Camera camera { get { return gameObject.camera; } }
-        public Light light { get { return gameObject.light; } }
         public Collider collider { get { return gameObject.collider; } }
 
         public void SendMessage(string method) { gameObject.SendMessage(method); }
@@ -351,12 +348,10 @@ namespace UnityEngine
             set { localRotation = parentTransform == null ? value : Quaternion.Inverse(parentTransform.rotation) * value; }
         }
         public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
-        public Vector3 localEulerAngles { get { return localRotation.eulerAngles; } set { localRotation = Quaternion.Euler(value); } }
         public Vector3 lossyScale { get { return parentTransform == null ? localScale : Vector3.Scale(parentTransform.lossyScale, localScale); } }
         public Vector3 forward { get { return rotation * Vector3.forward; } set { rotation = Quaternion.LookRotation(value); } }
         public Vector3 right { get { return rotation * Vector3.right; } }
         public Vector3 up { get { return rotation * Vector3.up; } }
-        public int childCount { get { return children.Count; } }
 
         public Vector3 TransformPoint(Vector3 p) { return position + rotation * Vector3.Scale(lossyScale, p); }
         public Vector3 InverseTransformPoint(Vector3 p)
@@ -380,16 +375,6 @@ namespace UnityEngine
             if (d.sqrMagnitude > 0) rotation = Quaternion.LookRotation(d);
         }
 
-        public Transform Find(string path)
-        {
-            Transform t = this;
-            foreach (string part in path.Split('/'))
-            {
-                t = t.children.FirstOrDefault(c => c.name == part);
-                if (t == null) return null;
-            }
-            return t;
-        }
         public IEnumerator GetEnumerator() { return children.ToList().GetEnumerator(); }
         internal IEnumerable<Transform> SelfAndDescendants()
         {
@@ -425,13 +410,11 @@ namespace UnityEngine
     {
         public float x, y, z;
         public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
-        public Vector3(float x, float y) { this.x = x; this.y = y; z = 0; }
         public static Vector3 zero { get { return new Vector3(0, 0, 0); } }
         public static Vector3 one { get { return new Vector3(1, 1, 1); } }
         public static Vector3 up { get { return new Vector3(0, 1, 0); } }
         public static Vector3 down { get { return new Vector3(0, -1, 0); } }
         public static Vector3 forward { get { return new Vector3(0, 0, 1); } }
-        public static Vector3 back { get { return new Vector3(0, 0, -1); } }
         public static Vector3 right { get { return new Vector3(1, 0, 0); } }
         public float this[int i]
         {
@@ -441,7 +424,6 @@ namespace UnityEngine
         public float sqrMagnitude { get { return x * x + y * y + z * z; } }
         public float magnitude { get { return (float)Math.Sqrt(sqrMagnitude); } }
         public Vector3 normalized { get { float m = magnitude; return m > 1e-5f ? this / m : zero; } }
-        public void Normalize() { this = normalized; }
         public static Vector3 operator +(Vector3 a, Vector3 b) { return new Vector3(a.x + b.x, a.y + b.y, a.z + b.z); }
         public static Vector3 operator -(Vector3 a, Vector3 b) { return new Vector3(a.x - b.x, a.y - b.y, a.z - b.z); }
         public static Vector3 operator -(Vector3 a) { return new Vector3(-a.x, -a.y, -a.z); }
@@ -454,7 +436,6 @@ namespace UnityEngine
         public static float Dot(Vector3 a, Vector3 b) { return a.x * b.x + a.y * b.y + a.z * b.z; }
         public static Vector3 Cross(Vector3 a, Vector3 b) { return new Vector3(a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x); }
         public static Vector3 Scale(Vector3 a, Vector3 b) { return new Vector3(a.x * b.x, a.y * b.y, a.z * b.z); }
-        public static Vector3 Lerp(Vector3 a, Vector3 b, float t) { t = Mathf.Clamp01(t); return a + (b - a) * t; }
         public static Vector3 MoveTowards(Vector3 a, Vector3 b, float step)
         {
             Vector3 d = b - a; float m = d.magnitude;
@@ -573,17 +554,8 @@ namespace UnityEngine
     {
         public float r, g, b, a;
         public Color(float r, float g, float b, float a) { this.r = r; this.g = g; this.b = b; this.a = a; }
-        public Color(float r, float g, float b) : this(r, g, b, 1) { }
         public static Color black { get { return new Color(0, 0, 0, 1); } }
         public static Color white { get { return new Color(1, 1, 1, 1); } }
-        public static Color red { get { return new Color(1, 0, 0, 1); } }
-        public static Color green { get { return new Color(0, 1, 0, 1); } }
-        public static Color clear { get { return new Color(0, 0, 0, 0); } }
-        public static Color Lerp(Color x, Color y, float t)
-        {
-            t = Mathf.Clamp01(t);
-            return new Color(x.r + (y.r - x.r) * t, x.g + (y.g - x.g) * t, x.b + (y.b - x.b) * t, x.a + (y.a - x.a) * t);
-        }
         public static bool operator ==(Color x, Color y) { return x.r == y.r && x.g == y.g && x.b == y.b && x.a == y.a; }
         public static bool operator !=(Color x, Color y) { return !(x == y); }
         public override bool Equals(object o) { return o is Color c && this == c; }
@@ -598,16 +570,13 @@ namespace UnityEngine
         public const float Deg2Rad = PI / 180f;
         public const float Rad2Deg = 180f / PI;
         public static float Abs(float f) { return Math.Abs(f); }
-        public static int Abs(int i) { return Math.Abs(i); }
         public static float Sin(float f) { return (float)Math.Sin(f); }
         public static float Cos(float f) { return (float)Math.Cos(f); }
         public static float Floor(float f) { return (float)Math.Floor(f); }
         public static float Min(float a, float b) { return a < b ? a : b; }
-        public static int Min(int a, int b) { return a < b ? a : b; }
         public static float Clamp(float v, float min, float max) { return v < min ? min : v > max ? max : v; }
         public static int Clamp(int v, int min, int max) { return v < min ? min : v > max ? max : v; }
         public static float Clamp01(float v) { return Clamp(v, 0, 1); }
-        public static float Lerp(float a, float b, float t) { return a + (b - a) * Clamp01(t); }
         public static float MoveTowards(float current, float target, float step)
         {
             return Math.Abs(target - current) <= step ? target : current + Math.Sign(target - current) * step;
@@ -685,10 +654,7 @@ namespace UnityEngine
     public static class Debug
     {
         public static void Log(object message) { Console.WriteLine(message); }
-        public static void LogWarning(object message) { Console.WriteLine(message); }
-        public static void LogError(object message) { Console.WriteLine(message); }
         public static void DrawLine(Vector3 a, Vector3 b) { }
-        public static void DrawLine(Vector3 a, Vector3 b, Color c) { }
     }
 
     public static class Gizmos
@@ -732,7 +698,6 @@ namespace UnityEngine
         // Assets the host registered under their Resources path.
         public static readonly Dictionary<string, Object> assets = new Dictionary<string, Object>();
         public static Object Load(string path) { return assets.TryGetValue(path, out Object o) ? o : null; }
-        public static Object Load(string path, Type type) { Object o = Load(path); return type.IsInstanceOfType(o) ? o : null; }
         public static void UnloadUnusedAssets() { }
     }
 
@@ -928,7 +893,6 @@ namespace UnityEngine
         }
         public void Play() { playing = clip != null; playedUntil = Time.time + (clip != null ? clip.length : 0); }
         public void Stop() { playing = false; }
-        public void PlayOneShot(AudioClip c) { PlayOneShot(c, 1f); }
         public void PlayOneShot(AudioClip c, float volumeScale) { if (c != null) Debug.Log("Sound: " + c.name); }
     }
 
@@ -984,22 +948,18 @@ namespace UnityEngine
             s.enabled = true; s.weight = 1; s.fadeOut = 0;
             return true;
         }
-        // The clips faded out go on playing while their weight falls to 0 over the fade.
-        public void CrossFade(string name) { CrossFade(name, 0.3f); }
-        public void CrossFade(string name, float fade) { CrossFade(name, fade, PlayMode.StopSameLayer); }
-        public void CrossFade(string name, float fade, PlayMode mode)
+        // The clips of the layer faded out go on playing while their weight falls to 0 over 0.3 s.
+        public void CrossFade(string name)
         {
             AnimationState s = this[name];
             if (s == null) return;
             foreach (AnimationState o in states)
-                if (o != s && o.enabled && o.fadeOut == 0 && (mode == PlayMode.StopAll || o.layer == s.layer))
-                    o.fadeOut = fade > 0 ? o.weight / fade : float.MaxValue;
+                if (o != s && o.enabled && o.fadeOut == 0 && o.layer == s.layer) o.fadeOut = o.weight / 0.3f;
             if (!s.enabled) s.time = 0;
             s.enabled = true; s.weight = 1; s.fadeOut = 0;
         }
         public void Rewind() { foreach (AnimationState s in states) s.time = 0; }
         public void Rewind(string name) { AnimationState s = this[name]; if (s != null) s.time = 0; }
-        public void Stop() { foreach (AnimationState s in states) Halt(s); }
         public void Stop(string name) { AnimationState s = this[name]; if (s != null) Halt(s); }
         static void Halt(AnimationState s) { s.enabled = false; s.weight = 0; s.time = 0; s.fadeOut = 0; }
         public bool IsPlaying(string name) { AnimationState s = this[name]; return s != null && s.enabled; }
@@ -1028,7 +988,6 @@ namespace UnityEngine
     public struct RaycastHit
     {
         public Vector3 point;
-        public Vector3 normal;
         public float distance;
         public Collider collider;
         public Transform transform { get { return collider != null ? collider.transform : null; } }
@@ -1075,7 +1034,6 @@ namespace UnityEngine
         public static Vector3 gravity = new Vector3(0, -9.81f, 0);
 
         public static bool Raycast(Ray ray, out RaycastHit hit) { return Raycast(ray, out hit, Mathf.Infinity, -1); }
-        public static bool Raycast(Ray ray, out RaycastHit hit, float distance) { return Raycast(ray, out hit, distance, -1); }
         public static bool Raycast(Ray ray, out RaycastHit hit, float distance, int layerMask)
         {
             hit = new RaycastHit();
@@ -1088,10 +1046,7 @@ namespace UnityEngine
             return found;
         }
         public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit) { return Raycast(new Ray(origin, direction), out hit, Mathf.Infinity, -1); }
-        public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit, float distance) { return Raycast(new Ray(origin, direction), out hit, distance, -1); }
         public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit, float distance, int layerMask) { return Raycast(new Ray(origin, direction), out hit, distance, layerMask); }
-        public static bool Raycast(Vector3 origin, Vector3 direction, float distance) { return Raycast(new Ray(origin, direction), out _, distance, -1); }
-        public static bool Raycast(Vector3 origin, Vector3 direction) { return Raycast(new Ray(origin, direction), out _, Mathf.Infinity, -1); }
     }
 
     public enum CollisionFlags { None = 0, Sides = 1, Above = 2, Below = 4 }
@@ -1099,8 +1054,6 @@ namespace UnityEngine
     // Moves its transform; it stands on the top of the box colliders under it.
     public class CharacterController : Collider
     {
-        public float height = 2f;
-        public float radius = 0.5f;
         public float stepOffset = 0.3f;
         public Vector3 velocity { get; private set; }
         public bool isGrounded { get; private set; }
@@ -1167,16 +1120,11 @@ namespace UnityEngine
         }
 
         public static void Label(Rect r, string text) { Control("Label", text); }
-        public static void Label(Rect r, string text, string style) { Control("Label", text); }
         public static void Label(Rect r, Texture image) { Control("Label", null, image); }
         public static void Box(Rect r, string text) { Control("Box", text); }
-        public static void Box(Rect r, string text, string style) { Control("Box", text); }
         public static void Box(Rect r, Texture image) { Control("Box", null, image); }
         public static void Box(Rect r, Texture image, string style) { Control("Box", null, image); }
         public static bool Button(Rect r, string text) { return Control("Button", text); }
-        public static bool Button(Rect r, string text, string style) { return Control("Button", text); }
-        public static bool Button(Rect r, Texture image) { return Control("Button", null, image); }
-        public static bool Button(Rect r, Texture image, string style) { return Control("Button", null, image); }
         public static void DrawTexture(Rect r, Texture image) { DrawTexture(r, image, ScaleMode.StretchToFill); }
         public static void DrawTexture(Rect r, Texture image, ScaleMode mode, bool alphaBlend = true, float aspect = 0f)
         {
@@ -1192,7 +1140,6 @@ namespace UnityEngine
         public static void Label(string text, params GUILayoutOption[] o) { GUI.Control("Label", text); }
         public static void Label(Texture image, params GUILayoutOption[] o) { GUI.Control("Label", null, image); }
         public static bool Button(string text, params GUILayoutOption[] o) { return GUI.Control("Button", text); }
-        public static bool Button(Texture image, params GUILayoutOption[] o) { return GUI.Control("Button", null, image); }
         public static bool Toggle(bool value, string text, params GUILayoutOption[] o) { return GUI.Control("Button", text) ? !value : value; }
         public static float HorizontalSlider(float value, float min, float max, params GUILayoutOption[] o)
         {

@@ -59,8 +59,8 @@ public class AdsTests : Scene
 
     static Hashtable Offer()
     {
-        return new Hashtable { { "name", "Zombie Farm" }, { "iconURL", "http://ads.example/icon.png" }, { "description", "an offer" },
-            { "cost", "Free" }, { "redirectURL", "http://ads.example/zombie-farm" }, { "amount", 5 } };
+        return new Hashtable { { "name", "Pebble Garden" }, { "iconURL", "http://ads.example/icon.png" }, { "description", "an offer" },
+            { "cost", "Free" }, { "redirectURL", "http://ads.example/pebble-garden" }, { "amount", 5 } };
     }
 
     static TapJoy MakeFeaturedAdScene()
@@ -97,7 +97,7 @@ public class AdsTests : Scene
         Assert.True(ImmunityEngine.pauseGame);
         Assert.Equal(0f, Time.timeScale);
         Host.Seconds(5f);
-        Assert.Contains("Label: Zombie Farm", Host.drawn);
+        Assert.Contains("Label: Pebble Garden", Host.drawn);
         Assert.Contains("Label: This app Looks cool, huh? Support the Ninja by downloading this App!", Host.drawn);
         Assert.Contains("Label: Free", Host.drawn);
         Assert.Contains("Texture: http://ads.example/icon.png", Host.drawn);
@@ -118,7 +118,7 @@ public class AdsTests : Scene
         Host.Seconds(5f);
         Host.Press("GET IT!");
         Host.Seconds(5f);
-        Assert.Equal(new[] { "http://ads.example/zombie-farm" }, Application.openedURLs);
+        Assert.Equal(new[] { "http://ads.example/pebble-garden" }, Application.openedURLs);
         Assert.Null(GameObject.Find("Featured Ad(Clone)"));
         Assert.Equal(1f, Time.timeScale);
 

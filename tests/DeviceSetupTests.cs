@@ -136,7 +136,6 @@ public class DeviceSetupTests : Scene
         bar.progressBarFull = new Texture2D { name = "Full" };
 
         VectorLine line = Make("Camera").AddComponent<VectorLine>();
-        line.numberOfPoints = 5;
         Make("Line Test").AddComponent<TestLine>();
 
         Animation animation = Make("Ninja").AddComponent<Animation>();

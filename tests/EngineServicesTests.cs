@@ -19,7 +19,7 @@ public class EngineServicesTests : Scene
     public void EngineShowsAQueuedNoticeOnceAndTheNoticeFadesAway()
     {
         ImmunityEngine engine = MakeEngine();
-        Resources.assets[engine.notifications.getPrefabPath()] = NotificationPrefab("Line B");
+        Resources.assets["Notification"] = NotificationPrefab("Line B");
         PlayerPrefs.SetString("AUTO_ENGINE_NOTIFICATION", "Welcome back");
         Host.Seconds(3f);
         Assert.Null(GameObject.Find("Notification(Clone)"));

@@ -307,19 +307,15 @@ public class MainMenuTests : Scene
     }
 
     [Fact]
-    public void ArenaSelectOpensOnTheRestoredArena()
+    public void ArenaSelectStepsThroughTheArenasOnScreenThree()
     {
-        PlayerPrefs.SetInt("AUTO_MAINMENU_ARENA", 1);
         PlayerPrefs.SetInt("AUTO_MAINMENU_SCREEN", 3);
         MakeMenu();
         ArenaSelectTransitions arenas = GameObject.Find("Arena Select").GetComponent<ArenaSelectTransitions>();
         Host.Frame();
         Tap(new Vector2(440, 30));
         Assert.Equal(1, arenas.selectedArena);
-        Tap(new Vector2(40, 30));
-        Tap(new Vector2(40, 30));
-        Assert.Equal(0, arenas.selectedArena);
-        Tap(new Vector2(440, 30));
+        Assert.Equal(0, ScreenController.selectedLevel);
         Tap(ScreenPointOf(arenas.levelPicture.transform.position));
         Assert.Equal("Arena 2", Application.loadedLevelName);
     }

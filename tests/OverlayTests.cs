@@ -213,6 +213,13 @@ public class OverlayTests : Scene
         return menu;
     }
 
+    static GUIText MakeSocialStatus()
+    {
+        GUIText status = Make("Social Status").AddComponent<GUIText>();
+        status.gameObject.AddComponent<SocialStatus>().localizations.english = new SocialTexts { allowThisLanguage = true };
+        return status;
+    }
+
     [Fact]
     public void SocialMenuLogsInAndOutAndOpensTheSite()
     {
@@ -220,9 +227,7 @@ public class OverlayTests : Scene
         Screen.width = 800;
         Screen.height = 480;
         SocialMenuScript menu = MakeSocialMenu();
-        GUIText status = Make("Social Status").AddComponent<GUIText>();
-        SocialStatus socialStatus = status.gameObject.AddComponent<SocialStatus>();
-        socialStatus.localizations.english = new SocialTexts { allowThisLanguage = true };
+        GUIText status = MakeSocialStatus();
         Host.Seconds(5.5f);
         Assert.Equal(" - Twitter is NOT active.  \n - Facebook is NOT active. ", status.text);
 
@@ -237,16 +242,17 @@ public class OverlayTests : Scene
         Assert.Contains("Label: Tap to connect", Host.drawn);
         Click("Login");
         Host.Seconds(2f);
-        Assert.True(FacebookAndroid.isSessionValid());
         Assert.Contains("Label: Facebook is connected", Host.drawn);
         Assert.Equal(" - Twitter is NOT active.  \n - Facebook is activated. ", status.text);
         Click("Logout");
-        Assert.False(FacebookAndroid.isSessionValid());
+        Host.Seconds(2f);
+        Assert.Contains("Label: Tap to connect", Host.drawn);
 
         Click("Back");
         Click("Twitter");
         Click("Login");
-        Assert.True(TwitterAndroid.isLoggedIn());
+        Host.Seconds(2f);
+        Assert.Contains("Label: Twitter is connected", Host.drawn);
         Click("Back");
         Click("Back");
         Click("Resume");
@@ -264,12 +270,13 @@ public class OverlayTests : Scene
         Host.Frame();
         Host.MouseDown(new Vector3(50, 50, 0));
         Host.Frame();
-        Assert.True(TwitterBinding.isLoggedIn());
-        Assert.True(TwitterAndroid.isLoggedIn());
         Assert.Equal("Main Menu", Application.loadedLevelName);
 
+        // The next level's status line shows the login.
         SocialMenuScript overlay = MakeSocialMenu();
-        Host.Frame();
+        GUIText status = MakeSocialStatus();
+        Host.Seconds(5.5f);
+        Assert.Equal(" - Twitter is activated. \n - Facebook is NOT active. ", status.text);
         overlay.GetComponent<SocialUpdateScript>().SUS_SocialNetworking("Shared a score");
         Assert.Contains("logEvent Social Networking: Shared a score=true", FlurryAndroid.calls);
     }

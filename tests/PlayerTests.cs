@@ -153,7 +153,6 @@ public class PlayerTests : Scene
         Assert.Contains("Death 03 Falling", animations);
         Assert.Equal(2, player.playerStats.lives);
         Assert.Equal(Vector3.zero, player.transform.position);
-        Assert.Contains("SpawnManager: player respawned at 01 - Default Spawn", Printed);
         Watch(player, 5);
         Assert.Equal(0f, player.transform.position.y, 3);
         Assert.Equal(2, player.playerStats.lives);
@@ -220,13 +219,7 @@ public class PlayerTests : Scene
         AI_Controller_Simple ahead = Enemy("Grunt", new Vector3(0, 0, 4), 20);
         Host.Frames(3);
 
-        Host.Touch(TouchPhase.Began, stickCentre);
-        Host.Frame();
-        for (int i = 0; i < 5; i++)
-        {
-            Stick(new Vector2(50, 90));
-            Watch(player, 1);
-        }
+        Drag(player, new Vector2(50, 90), 5);
         Stick(new Vector2(50, 90), new Touch { fingerId = 1, phase = TouchPhase.Began, position = attackButton });
         Watch(player, 1);
         for (int i = 0; i < 30; i++)
@@ -290,9 +283,14 @@ public class PlayerTests : Scene
         Watch(player, 60);
         Assert.Equal("Idle 01", player.animationNames.currentAnimation);
 
+        // A death calls off the wave under way.
+        SpawnPoint wave = Make("Wave").AddComponent<SpawnPoint>();
+        wave.transform.position = new Vector3(10, 0, 10);
+        wave.enemyPrefabs = new[] { Host.Prefab(Make("Bandit")) };
         player.transform.position = new Vector3(3, 0, 3);
         player.InflictDamage(100, grunt);
         Watch(player, 3);
+        Assert.Same(wave, level.spawnManager.currentSpawnPoint);
         Assert.True(player.flags.isDead);
         Assert.True(player.references.animationTarget.IsPlaying("Death 01"));
         Assert.Equal("Ninja Down", voice.clip.name);
@@ -300,7 +298,8 @@ public class PlayerTests : Scene
         Assert.Equal(4, player.playerStats.lives);
         Assert.Equal(100, player.playerStats.health);
         Assert.Equal(Vector3.zero, player.transform.position);
-        Assert.Contains("SpawnManager: player respawned at 01 - Default Spawn", Printed);
+        Assert.Null(level.spawnManager.currentSpawnPoint);
+        Assert.Null(GameObject.Find("Bandit(Clone)"));
 
         // After the last life the game-over screen comes, once.
         player.playerStats.lives = 1;
@@ -521,7 +520,7 @@ public class PlayerTests : Scene
         Host.Seconds(1f);
         Assert.Null(GameObject.Find("Player/Ninja Mesh"));
         Assert.NotNull(GameObject.Find("Player/Ninja Model 2(Clone)"));
-        Assert.Same(list.playerRenderer.GetType(), player.references.playerRenderer.GetType());
+        Assert.Same(GameObject.Find("Player/Ninja Model 2(Clone)").renderer, player.references.playerRenderer);
         Assert.Equal("Idle 2", player.animationNames.currentAnimation);
 
         Drag(player, new Vector2(50, 90), 20);
