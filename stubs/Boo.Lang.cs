@@ -37,8 +37,3 @@ namespace UnityScript.Lang
         public static int get_length(Array a) { return a.Length; }
     }
 }
-
-namespace Boo.Lang
-{
-    // UnityScript's hash literal type.
-}

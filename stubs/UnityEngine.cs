@@ -944,8 +944,7 @@ namespace UnityEngine
             if (s == null) return false;
             foreach (AnimationState o in states)
                 if (o != s && (mode == PlayMode.StopAll || o.layer == s.layer)) Halt(o);
-            if (!s.enabled) s.time = 0;
-            s.enabled = true; s.weight = 1; s.fadeOut = 0;
+            Begin(s);
             return true;
         }
         // The clips of the layer faded out go on playing while their weight falls to 0 over 0.3 s.
@@ -955,12 +954,13 @@ namespace UnityEngine
             if (s == null) return;
             foreach (AnimationState o in states)
                 if (o != s && o.enabled && o.fadeOut == 0 && o.layer == s.layer) o.fadeOut = o.weight / 0.3f;
-            if (!s.enabled) s.time = 0;
-            s.enabled = true; s.weight = 1; s.fadeOut = 0;
+            Begin(s);
         }
         public void Rewind() { foreach (AnimationState s in states) s.time = 0; }
         public void Rewind(string name) { AnimationState s = this[name]; if (s != null) s.time = 0; }
         public void Stop(string name) { AnimationState s = this[name]; if (s != null) Halt(s); }
+        // A clip that is already playing goes on from where it is.
+        static void Begin(AnimationState s) { if (!s.enabled) s.time = 0; s.enabled = true; s.weight = 1; s.fadeOut = 0; }
         static void Halt(AnimationState s) { s.enabled = false; s.weight = 0; s.time = 0; s.fadeOut = 0; }
         public bool IsPlaying(string name) { AnimationState s = this[name]; return s != null && s.enabled; }
 
