@@ -55,6 +55,7 @@ namespace UnityEngine
         public static void KeyDown(string key) { Input.keysHeld.Add(key); Input.keysDown.Add(key); }
         public static void KeyUp(string key) { Input.keysHeld.Remove(key); }
         public static void MouseDown(Vector3 position, int button = 0) { Input.mousePosition = position; Input.mouseDown[button] = Input.mouseHeld[button] = true; }
+        public static void MouseUp(Vector3 position, int button = 0) { Input.mousePosition = position; Input.mouseUp[button] = true; Input.mouseHeld[button] = false; }
         // The device sends the app to the background (true) or brings it back (false).
         public static void ApplicationPause(bool paused)
         {

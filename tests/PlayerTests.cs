@@ -136,6 +136,28 @@ public class PlayerTests : Scene
     }
 
     [Fact]
+    public void MouseDragOnTheStickRunsTheNinjaUntilTheButtonIsReleased()
+    {
+        Level level = MakeLevel();
+        PlayerController player = level.player;
+        Host.Frames(3);
+        Host.MouseDown(stickCentre);
+        Host.Frame();
+        Input.mousePosition = new Vector2(50, 90);
+        Host.Frames(20);
+        Assert.True(level.controls.joystickIsMoving);
+        Assert.True(player.transform.position.z > 1);
+
+        Host.MouseUp(new Vector2(50, 90));
+        Host.Frames(5);
+        Assert.False(level.controls.joystickIsMoving);
+        Assert.Equal(Vector2.zero, level.controls.direction);
+        float stopped = player.transform.position.z;
+        Host.Frames(10);
+        Assert.Equal(stopped, player.transform.position.z, 3);
+    }
+
+    [Fact]
     public void OffTheEdgeTheNinjaFallsAndRespawnsWithALifeLess()
     {
         Level level = MakeLevel();
