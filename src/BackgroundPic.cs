@@ -48,8 +48,8 @@ public class BackgroundPic : MonoBehaviour
 		if (Screen.width > 480 && hiResImagePath != string.Empty)
 			if (!iPadOnly)
 				gui.texture = (Texture)Resources.Load(hiResImagePath);
-		// Android builds wider than 480 load hiResImagePath regardless of iPadOnly.
-		if (Screen.width > 480 && ImmunityEngine.buildForAndroid)
+		// Android builds wider than 480 load hiResImagePath regardless of iPadOnly, when one is set.
+		if (Screen.width > 480 && ImmunityEngine.buildForAndroid && hiResImagePath != string.Empty)
 			gui.texture = (Texture)Resources.Load(hiResImagePath);
 	}
 

@@ -90,11 +90,14 @@ public class ScreenFade : MonoBehaviour
         {
             foreach (GUITextureSetup guiObject in theGuiObjects)
             {
-                Color tempColor = guiObject.theGuiTexture.color;
-                float r;
-				tempColor.a = r = 0;
-                Color r1;
-				guiObject.theGuiTexture.color = r1 = tempColor;
+                if (guiObject.theGuiTexture != (GUITexture)null)
+                {
+                    Color tempColor = guiObject.theGuiTexture.color;
+                    float r;
+					tempColor.a = r = 0;
+                    Color r1;
+					guiObject.theGuiTexture.color = r1 = tempColor;
+                }
             }
         }
 

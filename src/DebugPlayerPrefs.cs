@@ -39,9 +39,10 @@ public class DebugPlayerPrefs : MonoBehaviour {
 	/// </summary>
 	public void Awake()
 	{
-		// This only forces isActive on. Leaving the flag off never disables the script.
+		// With activeAndroidOnly the script runs on Android only. Leaving the flag off never
+		// disables the script.
 		if(activeAndroidOnly == true)
-			isActive = true;
+			isActive = Application.platform == RuntimePlatform.Android;
 		
 		if(isActive == true)
 		{

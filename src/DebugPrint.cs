@@ -26,7 +26,7 @@ public class DebugPrint : MonoBehaviour {
 		_="";
 		originalSecs = printAfterXsecs;
 		// Destroy takes effect at the end of the frame, so the printAtStart line below still runs.
-		if(destroyComponentInIDE == true)
+		if(destroyComponentInIDE == true && Application.isEditor)
 			Destroy(this);
 		
 		// Run functions when loaded

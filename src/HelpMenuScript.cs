@@ -180,7 +180,7 @@ public class HelpMenuScript : MonoBehaviour
                                            new GUILayoutOption[]
                                                {GUILayout.MinHeight(100f), GUILayout.MaxWidth(200f)});
         if (previewAudio != null)
-            previewAudio.volume = 1*music;
+            previewAudio.volume = 0.65f*music;
         GUILayout.EndVertical();
         GUILayout.FlexibleSpace();
         GUILayout.BeginVertical();

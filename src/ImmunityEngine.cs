@@ -454,7 +454,7 @@ public class ImmunityEngine : MonoBehaviour
 		if (usingOlderDevice && Time.frameCount % 30 == 0) GC.Collect();
 		// A release only registers as a click while the double-click block has run out.
 		// BlockDoubleClick is a countdown in seconds that stops at zero.
-		if (Input.GetMouseButtonUp(0) && BlockDoubleClick == 0) lastClick = Time.time;
+		if (Input.GetMouseButtonUp(0) && BlockDoubleClick <= 0) lastClick = Time.time;
 		if (!(BlockDoubleClick <= 0)) BlockDoubleClick -= Time.deltaTime;
 		else BlockDoubleClick = 0;
 		// Only the two landscape orientations are followed. Portrait, face-up and other readings

@@ -190,12 +190,12 @@ public class desktopGuiPositioning : MonoBehaviour {
 		//-----------------------------------------------------------------
 		else if(location == dguiLocations.Left){
 			inset.x = inset.x + 0 + spaceX;
-			inset.y = inset.y + (Screen.height / 2 - guiSizeY / 2) - spaceY;
+			inset.y = inset.y + (Screen.height / 2 - guiSizeY / 2) + spaceY;
 		}
 		//-----------------------------------------------------------------
 		else if(location == dguiLocations.Middle){
 			inset.x = inset.x + (Screen.width / 2 - guiSizeX / 2) + spaceX;
-			// Middle, Right, Bottom rows add spaceY (upward), while the top rows subtract it.
+			// The middle and bottom rows add spaceY (upward), while the top rows subtract it.
 			inset.y = inset.y + (Screen.height / 2 - guiSizeY / 2) + spaceY;
 		}
 		//-----------------------------------------------------------------

@@ -39,7 +39,7 @@ public class PauseUpdateScript : MonoBehaviour {
 		}
 		
 		// pauseScreen only needs to be initiated if NOT pauseScreenVisible and NOT escCooldown
-		if (Input.GetKey("escape") || (Input.GetMouseButtonDown(0) && pauseGui.HitTest(Input.mousePosition))) {
+		if (Input.GetKey("escape") || (Input.GetMouseButtonDown(0) && pauseGui != null && pauseGui.HitTest(Input.mousePosition))) {
 			// GetKey stays true while Escape is held, so escCooldown is what stops the pause
 			// screen reopening on every frame.
 			if (!ImmunityEngine.pauseScreenVisible && !(escCooldown>0)){

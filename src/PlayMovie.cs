@@ -33,7 +33,7 @@ public class PlayMovie : MonoBehaviour {
             Object.Destroy(desktopMovieSound);
             if (SystemInfo.deviceModel == "iPad") {
                 print(gameObject.name + ": Playing - " + iPadFilename + " with ignoreUserControl set to: " + ignoreUserControl);
-                if (!ignoreUserControl) iPhoneUtils.PlayMovie(iPadFilename, Color.black, iPhoneMovieControlMode.Full); else iPhoneUtils.PlayMovie(iPadFilename, Color.black, iPhoneMovieControlMode.Full);
+                if (!ignoreUserControl) iPhoneUtils.PlayMovie(iPadFilename, Color.black, iPhoneMovieControlMode.Full); else iPhoneUtils.PlayMovie(iPadFilename, Color.black, iPhoneMovieControlMode.Hidden);
                 movieFinished = true;
             } else if (ImmunityEngine.buildForAndroid) {
                 print(gameObject.name + ": Playing - " + androidFilename + " (Android) with ignoreUserControl set to: " + ignoreUserControl);
@@ -43,7 +43,7 @@ public class PlayMovie : MonoBehaviour {
 				movieFinished = true;
             } else {
                 print(gameObject.name + ": Playing - " + movieFilename + " with ignoreUserControl set to: " + ignoreUserControl);
-                if (!ignoreUserControl) iPhoneUtils.PlayMovie(movieFilename, Color.black, iPhoneMovieControlMode.Full); else iPhoneUtils.PlayMovie(movieFilename, Color.black, iPhoneMovieControlMode.Full);
+                if (!ignoreUserControl) iPhoneUtils.PlayMovie(movieFilename, Color.black, iPhoneMovieControlMode.Full); else iPhoneUtils.PlayMovie(movieFilename, Color.black, iPhoneMovieControlMode.Hidden);
                 movieFinished = true;
             }
         }

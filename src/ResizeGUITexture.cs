@@ -16,9 +16,9 @@ public class ResizeGUITexture : MonoBehaviour
 
     public virtual void Start()
     {
-        // Applies only on screens at most resizeIfScreenWiderThan pixels wide, 480 by default. The
+        // Applies only on screens wider than resizeIfScreenWiderThan pixels, 480 by default. The
         // values go into pixelInset x and y.
-        if (Screen.width <= resizeIfScreenWiderThan)
+        if (Screen.width > resizeIfScreenWiderThan)
         {
             // pixelInset returns a copy, so the Rect is read, changed and written back.
             Rect rect1 = guiTexture.pixelInset;

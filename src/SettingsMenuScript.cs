@@ -287,8 +287,8 @@ public class SettingsMenuScript : MonoBehaviour
 		music = GUILayout.HorizontalSlider(music, 0f, 1f, GUILayout.MinHeight(100f), GUILayout.MaxWidth(200f));
 		if (previewAudio != null)
 		{
-			// Previews at the full slider value, while Cancel restores at 65% of the stored value.
-			previewAudio.volume = 1 * music;
+			// Previews at 65% of the slider value, as Cancel restores 65% of the stored value.
+			previewAudio.volume = 0.65f * music;
 		}
 		GUILayout.EndVertical();
 		GUILayout.FlexibleSpace();
@@ -384,7 +384,7 @@ public class SettingsMenuScript : MonoBehaviour
 			music = GUILayout.HorizontalSlider(music, 0f, 1f, GUILayout.MinHeight(100f), GUILayout.MaxWidth(200f));
 			if (previewAudio != null)
 			{
-				previewAudio.volume = 1 * music;
+				previewAudio.volume = 0.65f * music;
 			}
 			GUILayout.EndVertical();
 			GUILayout.FlexibleSpace();

@@ -196,10 +196,9 @@ public class SocialMenuScript : UnityEngine.MonoBehaviour
 
         if (UnityEngine.GUI.Button(new UnityEngine.Rect(55f, (float)(90 + this.desktopSpace), (float)this.xButtonSize, (float)this.yButtonSize), "Website"))
         {
-            // Clears the pause flags but, unlike Resume, does not restore Time.timeScale or
-            // disable this component.
-            ImmunityEngine.pauseGame = false;
-            ImmunityEngine.pauseScreenVisible = false;
+            // Logs the tap, then opens the site in the system browser; the menu stays open.
+            Flurry.LogEvent("Social Networking", "Website - User tapped to view", "true");
+            UnityEngine.Application.OpenURL("http://www.game-site.example");
         }
 
         // Escape counts only after the cooldown expires, so the key press that opened the menu

@@ -79,7 +79,7 @@ public class SoundTrack : MonoBehaviour
 	void Start ()
 	{
 		if (GameObject.Find("SpawnManager") != null) spawnManager = (SpawnManager)GameObject.Find("SpawnManager").GetComponent(typeof(SpawnManager));
-		UIController = (UI_Controller)GameObject.Find("The UI").GetComponent(typeof(UI_Controller));
+		if (GameObject.Find("The UI") != null) UIController = (UI_Controller)GameObject.Find("The UI").GetComponent(typeof(UI_Controller));
 	}
 	
 	void SetFlags()

@@ -248,9 +248,9 @@ public class TouchNinjaGuy : MonoBehaviour {
 			
 			//Fix Idle state if we are done with our hit animation.
 			if (isInteracting == true) {
-				// Either hit clip reaching its end ends the hit. Both hit clips clamp, so a clip
-				// that has already finished also passes this test.
-				if (anim[animationHit1].normalizedTime >= 1.0f || anim[animationHit2].normalizedTime >= 1.0f) {
+				// Either hit clip reaching its end ends the hit. Both hit clips clamp, so only a
+				// clip that is still playing counts; a taunt is not ended by an old hit.
+				if (anim.IsPlaying(animationHit1) && anim[animationHit1].normalizedTime >= 1.0f || anim.IsPlaying(animationHit2) && anim[animationHit2].normalizedTime >= 1.0f) {
 					if (debug == true) {
 						print ("Play Anime: Idle");
 					}

@@ -39,7 +39,7 @@ public class DeviceSetupTests : Scene
         Assert.True(gizmo);
         Assert.Null(gizmo.GetComponent<SetupGizmos>());
         Assert.Contains("DEBUG PRINT: Debug Marker exists at Start..", Printed);
-        Assert.False(debugPrint);
+        Assert.True(debugPrint);
     }
 
     [Fact]
@@ -61,6 +61,7 @@ public class DeviceSetupTests : Scene
         RenderSettings.fog = true;
         Make("Effects").AddComponent<DesktopSceneEffects>();
         ResizeGUITexture resize = Make("Small Button").AddComponent<ResizeGUITexture>();
+        resize.resizeIfScreenWiderThan = 400;
         resize.newSizeX = 12;
         resize.newSizeY = 34;
         CameraDepth depth = Make("HUD Camera").AddComponent<CameraDepth>();

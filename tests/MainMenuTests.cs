@@ -102,7 +102,7 @@ public class MainMenuTests : Scene
         ScreenFade levels = Make("Level Screen").AddComponent<ScreenFade>();
         levels.menuID = 2;
         GUITexture levelTitle = Make("Level Title").AddComponent<GUITexture>();
-        levels.theGuiObjects = new[] { new GUITextureSetup { theGuiTexture = levelTitle } };
+        levels.theGuiObjects = new[] { new GUITextureSetup { theGuiTexture = levelTitle }, new GUITextureSetup() };
         ScreenController.currentScreen = 1;
 
         Host.Seconds(1.2f);
@@ -358,12 +358,18 @@ public class MainMenuTests : Scene
         Resources.assets["UI/Help_Retina"] = retina;
         BackgroundPic background = Make("Background").AddComponent<BackgroundPic>();
         background.hiResImagePath = "UI/Menu_HiRes";
+        // On Android a background without a hi-res path keeps its own picture.
+        ImmunityEngine.buildForAndroid = true;
+        BackgroundPic plain = Make("Plain Background").AddComponent<BackgroundPic>();
+        Texture2D own = new Texture2D { name = "Plain" };
+        plain.guiTexture.texture = own;
         HelpScreen help = Make("Help").AddComponent<HelpScreen>();
         help.legacyPath = "UI/Help_Legacy";
         help.retinaPath = "UI/Help_Retina";
         Host.Frame();
         Assert.Equal(new Rect(0, 0, 960, 640), background.guiTexture.pixelInset);
         Assert.Same(hiRes, background.guiTexture.texture);
+        Assert.Same(own, plain.guiTexture.texture);
         Assert.Equal(new Rect(0, 0, 960, 640), help.guiTexture.pixelInset);
         Assert.Same(retina, help.guiTexture.texture);
         Assert.False(help.guiTexture.enabled);
