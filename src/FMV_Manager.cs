@@ -98,8 +98,9 @@ public class FMV_Manager : UnityEngine.MonoBehaviour
         // Keeps the animated camera inactive until the fade to black finishes.
         this.references.fmvCamAnim.Rewind();
         this.references.fmvCamAnim.gameObject.active = false;
-        // Any other FMV-tagged object running a cutscene is told to end on black and pass control
-        // to this one. This one then waits, starting already at black with no delay.
+        // Any other FMV-tagged object with a cutscene that has not ended is told to end on black
+        // and pass control to this one. This one then waits, starting already at black with no
+        // delay.
         GameObject[] gameObjectArray = GameObject.FindGameObjectsWithTag("FMV");
         for (int index = 0; index < gameObjectArray.Length; index++)
         {
@@ -107,7 +108,7 @@ public class FMV_Manager : UnityEngine.MonoBehaviour
             if (current != null && current != this.gameObject)
             {
                 FMV_Manager fmVManager = (FMV_Manager)current.GetComponent(typeof(FMV_Manager));
-                if (fmVManager != null)
+                if (fmVManager != null && !fmVManager.hasEnded)
                 {
                     MonoBehaviour.print(RuntimeServices.op_Addition(RuntimeServices.op_Addition(this.gameObject.name, ": telling another FMV object to quit - object to stop is called "), fmVManager.gameObject.name));
                     this.waitingForOtherFMV = true;
@@ -158,6 +159,7 @@ public class FMV_Manager : UnityEngine.MonoBehaviour
         if (this.setup.waitToStartInSeconds <= 0f && !this.activated && !this.waitingForOtherFMV)
         {
             this.PauseEngine();
+            if (this.setup.bindAudioListener) this.references.listener.theTarget = this.gameObject.transform;
             this.setup.waitToStartInSeconds = 0f;
             this.activated = true;
             this.references.mainCamera.enabled = false;
@@ -233,9 +235,9 @@ public class FMV_Manager : UnityEngine.MonoBehaviour
                 }
                 this.cameraFades.step = 1;
             }
-            // A cutscene started by a handover keeps re-pausing, since the outgoing one may
-            // unpause the game in its onEnd.
-            if (this.waitingForOtherFMV) this.PauseEngine();
+            // A cutscene started by a handover keeps re-pausing until its own end, since the
+            // outgoing one may unpause the game in its onEnd.
+            if (this.waitingForOtherFMV && !this.hasEnded) this.PauseEngine();
             if (this.cameraFades.step == 1 && this.cameraFades.fadeValue > 0f) this.cameraFades.fadeValue = this.cameraFades.fadeValue - Time.deltaTime / this.cameraFades.fadeDurationInSeconds;
             if (this.cameraFades.step == 1 && this.cameraFades.fadeValue <= 0f)
             {

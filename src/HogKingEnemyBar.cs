@@ -36,7 +36,7 @@ public class HogKingEnemyBar : MonoBehaviour {
 	// also, if the boss is destroyed, destroy this gameobject
 	public virtual void  Update (){
 		// A destroyed Unity object tests false here, so this branch stops once the boss is gone.
-		if (hogKing) {
+		if (hogKing && extraUIController) {
 			if (extraBarToUse == barLetter.A) {
 				extraUIController.barA.isActive	= true;
 				extraUIController.barA.barMode = barModeToUse;

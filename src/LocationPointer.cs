@@ -15,13 +15,16 @@ public class LocationPointer : MonoBehaviour
 
 	public virtual void  Start () 
 	{	
-		theCamera = (Camera) GameObject.Find("Camera").GetComponent(typeof(Camera));
-		pointer = (Renderer) GameObject.Find("Location_Indicator").GetComponent(typeof(Renderer));
-		theSpawnManager = (SpawnManager) GameObject.Find("SpawnManager").GetComponent(typeof(SpawnManager));
+		if (GameObject.Find("Camera") != null) theCamera = (Camera) GameObject.Find("Camera").GetComponent(typeof(Camera));
+		if (GameObject.Find("Location_Indicator") != null) pointer = (Renderer) GameObject.Find("Location_Indicator").GetComponent(typeof(Renderer));
+		if (GameObject.Find("SpawnManager") != null) theSpawnManager = (SpawnManager) GameObject.Find("SpawnManager").GetComponent(typeof(SpawnManager));
 			
 		if (theCamera == null || pointer == null || theSpawnManager == null) //Don't Display Pointers If The Are No Cameras Attached...
 		{ 
+			// Destroy waits for the end of the frame, so the pointer stops here and now.
 			Destroy(gameObject);
+			enabled = false;
+			return;
 		}
 		
 		//Turn The Pointer Off...

@@ -18,6 +18,7 @@ public class LocationSpot : MonoBehaviour
 		if (pointer == null)
 		{ 
 			Destroy(gameObject); //If Misssing a Pointer Object Then Cancel Location Spot...
+			enabled = false; // Destroy waits for the end of the frame; Update must not run before it.
 		}
 		
 

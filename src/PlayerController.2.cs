@@ -191,7 +191,8 @@ public class PlayerController : MonoBehaviour
                 references.animationTarget[animationNames.animationDeath].wrapMode =
                     WrapMode.Once;
                 references.animationTarget.CrossFade(animationNames.animationDeath);
-                references.theNinjaSpeech.NinjaDie();
+                if (references.theNinjaSpeech != null)
+                    references.theNinjaSpeech.NinjaDie();
             }
             if (!flags.isDead && !dazed.isDazed)
             {

@@ -131,6 +131,13 @@ public class LevelTests : Scene
         Assert.False(bars.barA.isActive);
         Assert.False(barA.gameObject.active);
         Assert.Null(GameObject.Find("Hog King Bar"));
+
+        // In a level without the bars the boss bar waits and throws nothing.
+        Host.Reset();
+        Make("HogKing").AddComponent<AI_Controller_HogKing>();
+        HogKingEnemyBar lone = Make("Hog King Bar").AddComponent<HogKingEnemyBar>();
+        Host.Frames(2);
+        Assert.True(lone);
     }
 
     [Fact]
@@ -195,6 +202,18 @@ public class LevelTests : Scene
         level.spawnManager.enabled = false;
         Host.Seconds(1f);
         Assert.Equal(0f, indicator.material.color.a, 1);
+
+        // An arrow in a level without its indicator, and a spot whose pivot has no arrow, remove
+        // themselves and throw nothing.
+        Host.Reset();
+        GameObject arrow = Make("Arrow Pivot");
+        arrow.AddComponent<LocationPointer>();
+        Make("Location_Pivot");
+        GameObject spot = Make("Objective");
+        spot.AddComponent<LocationSpot>();
+        Host.Frames(2);
+        Assert.False(arrow);
+        Assert.False(spot);
     }
 
     [Fact]
@@ -363,6 +382,7 @@ public class LevelTests : Scene
         orbit.setup.waitToStartInSeconds = 0;
         Host.Seconds(1.5f);
         Assert.Same(statue.transform, orbit.motion.setupTarget.target);
+        Assert.Same(orbit.transform, listener.GetComponent<AudioListenerManager>().theTarget);
         Transform orbitCamera = orbit.references.fmvCamera.transform;
         Vector3 first = orbitCamera.position;
         Host.Seconds(1f);
@@ -370,17 +390,30 @@ public class LevelTests : Scene
         Assert.Equal(0.2f, orbitCamera.position.y, 3);
         Assert.Equal(Vector3.Distance(new Vector3(5, 1, 5), new Vector3(5, 0.2f, 2)), Vector3.Distance(new Vector3(5, 1, 5), orbitCamera.position), 3);
 
-        // Another cutscene with its own empty target name starts and takes over at black.
+        // Another cutscene with its own empty target name starts and takes over at black; it
+        // stays once it has ended, and the game stays unpaused.
         FMV_Manager next = MakeCutscene("Ending Cutscene");
         next.setup.bindAudioListener = true;
         next.setup.unpauseOnEnd = true;
+        next.setup.destroyOnEnd = false;
         Host.Frames(2);
         Assert.Same(next.transform, listener.GetComponent<AudioListenerManager>().theTarget);
         Host.Seconds(0.6f);
         Assert.False(orbit);
         Assert.True(next.references.fmvCamera.gameObject.active);
         Host.Seconds(3f);
-        Assert.False(next);
+        Assert.True(next);
+        Assert.False(ImmunityEngine.pauseGame);
+
+        // A later cutscene runs without waiting on the one that has ended.
+        FMV_Manager credits = MakeCutscene("Credits Cutscene");
+        credits.setup.bindAudioListener = true;
+        credits.setup.unpauseOnEnd = true;
+        Host.Seconds(1.1f);
+        Assert.True(ImmunityEngine.pauseGame);
+        Assert.Same(credits.transform, listener.GetComponent<AudioListenerManager>().theTarget);
+        Host.Seconds(3.5f);
+        Assert.False(credits);
         Assert.Null(listener.GetComponent<AudioListenerManager>().theTarget);
         Assert.False(ImmunityEngine.pauseGame);
     }
