@@ -20,6 +20,8 @@ public class Flurry : MonoBehaviour
 
 	private bool ResumedFromPause;
 
+	private bool resumed;
+
 	public bool startupEvents;
 
 	public bool trackPauseEvents;
@@ -53,6 +55,7 @@ public class Flurry : MonoBehaviour
 		else
 		{
 			appIsPaused = false;
+			resumed = true;
 			print("FLURRY: Application Resumed");
 			FlurryAndroid.onStartSession(key.android);
 			print("FLURRY (ANDROID): Starting New Session ..");
@@ -77,11 +80,11 @@ public class Flurry : MonoBehaviour
 
 	public virtual void Update()
 	{
-		// Runs after a resume has set appIsPaused: it clears the flag and resends the startup and
-		// level events tagged as resumed.
-		if (appIsPaused && trackPauseEvents)
+		// Runs once after a resume: it clears the resume flag and resends the startup and level
+		// events tagged as resumed.
+		if (resumed && trackPauseEvents)
 		{
-			appIsPaused = false;
+			resumed = false;
 			ResumedFromPause = true;
 			startupEvents = true;
 			trackThisLevel = true;

@@ -82,9 +82,9 @@ public class TapJoy : MonoBehaviour
 		if (!ImmunityEngine.useAds)
 		{
 			print("TAPJOY: Destroyed because Engine defined no Ads.");
-			// Destroy takes effect at the end of the frame, so TJConnect below still runs this
-			// time.
+			// Destroy takes effect at the end of the frame, so Setup stops here before TJConnect.
 			UnityEngine.Object.Destroy(base.gameObject);
+			return;
 		}
 		TJConnect();
 	}

@@ -115,6 +115,7 @@ public class TapJoyFeaturedAd : MonoBehaviour
 		if (www.error != null)
 		{
 			Debug.Log(RuntimeServices.op_Addition(RuntimeServices.op_Addition("TAPJOY FEATURED AD - ERROR!! -> ", www.error), " - Destroying Object!"));
+			tapJoy.featuredAdIsShowing = false;
 			UnityEngine.Object.Destroy(gameObject);
 			yield break;
 		}

@@ -1092,7 +1092,8 @@ namespace UnityEngine
         public string url;
         public WWW(string url) { this.url = url; Debug.Log("WWW: " + url); }
         public bool isDone { get { return true; } }
-        public string error { get { return null; } }
+        // Only an address that is not a whole URL fails.
+        public string error { get { return Uri.IsWellFormedUriString(url, UriKind.Absolute) ? null : "Malformed URL: " + url; } }
         // No network is reached: a blank placeholder texture.
         public Texture2D texture { get { return new Texture2D(57, 57) { name = url }; } }
     }

@@ -131,6 +131,18 @@ public class AdsTests : Scene
         Assert.Null(GameObject.Find("Featured Ad(Clone)"));
         Assert.False(tapJoy.featuredAdIsShowing);
         Assert.False(ImmunityEngine.pauseGame);
+
+        // An ad whose image can't be downloaded removes itself and no longer counts as showing.
+        ImmunityEngine.purchaseInProgress = false;
+        tapJoy.adData.ready = false;
+        Hashtable broken = Offer();
+        broken["largeIconURL"] = "icon.png";
+        tapJoy.gameObject.SendMessage("SetFeaturedAdData", broken);
+        Host.Frames(2);
+        Assert.Contains("TAPJOY FEATURED AD - ERROR!! -> Malformed URL: icon.png", Printed);
+        Assert.Null(GameObject.Find("Featured Ad(Clone)"));
+        Assert.False(tapJoy.featuredAdIsShowing);
+        Assert.False(ImmunityEngine.pauseGame);
     }
 
     [Fact]
