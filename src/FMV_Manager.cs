@@ -255,7 +255,9 @@ public class FMV_Manager : UnityEngine.MonoBehaviour
                 this.references.fmvCamAnim[this.getClipName].speed = this.motion.setupAnimation.speed;
                 this.references.fmvCamAnim.Play();
             }
-            if (this.motion.start && this.motion.useAnimation && this.references.fmvCamAnim[this.getClipName].normalizedTime >= 1f && !this.motion.finished)
+            // The clip is looked up by its own name, since a clip that plays automatically never
+            // passes the block above that sets getClipName.
+            if (this.motion.start && this.motion.useAnimation && this.references.fmvCamAnim[this.references.fmvCamAnim.clip.name].normalizedTime >= 1f && !this.motion.finished)
             {
                 // With infinateLoop set, the animation never finishes by itself. Only EndNow or a
                 // newer cutscene ends it.

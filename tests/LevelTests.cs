@@ -311,7 +311,6 @@ public class LevelTests : Scene
         GameObject camera = Make(name + " Camera");
         fmv.references.fmvCamera = camera.AddComponent<Camera>();
         fmv.references.fmvCamAnim = camera.AddComponent<Animation>();
-        fmv.references.fmvCamAnim.playAutomatically = false;
         fmv.references.fmvCamAnim.AddClip(new AnimationClip { name = "Fly By", length = 1f }, "Fly By");
         fmv.references.newTarget = Make(name + " Target").transform;
         fmv.motion.setupAnimation.playMode = WrapMode.ClampForever;
