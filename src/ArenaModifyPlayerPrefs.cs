@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 [Serializable]
@@ -21,40 +20,38 @@ public class ArenaModifyPlayerPrefs : MonoBehaviour
 		if (setTheseKeys.Length > 0)
 		{
 			int index = 0;
-			PlayerPrefs_Class[] keys = setTheseKeys;
-			int count = keys.Length;
-			while (index < count)
+			while (index < setTheseKeys.Length)
 			{
-				if (keys[index].nameOfKey != string.Empty && PlayerPrefs.HasKey(keys[index].nameOfKey))
+				if (setTheseKeys[index].nameOfKey != string.Empty && PlayerPrefs.HasKey(setTheseKeys[index].nameOfKey))
 				{
-					PlayerPrefs.DeleteKey(keys[index].nameOfKey);
-					print(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(gameObject.name, " "), keys[index].nameOfKey), " Exists - Original Key Deleted."));
+					PlayerPrefs.DeleteKey(setTheseKeys[index].nameOfKey);
+					print(gameObject.name + " " + setTheseKeys[index].nameOfKey + " Exists - Original Key Deleted.");
 				}
 				// A value of -1 or below means unset. A float of -0.5 is still saved, while an int
 				// of -1 is not.
-				if (keys[index].nameOfKey != string.Empty && keys[index].intValueOfKey > -1)
+				if (setTheseKeys[index].nameOfKey != string.Empty && setTheseKeys[index].intValueOfKey > -1)
 				{
-					PlayerPrefs.SetInt(keys[index].nameOfKey, keys[index].intValueOfKey);
-					print(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(gameObject.name, " "), keys[index].nameOfKey), " Saved with Int Value: "), keys[index].intValueOfKey));
+					PlayerPrefs.SetInt(setTheseKeys[index].nameOfKey, setTheseKeys[index].intValueOfKey);
+					print(gameObject.name + " " + setTheseKeys[index].nameOfKey + " Saved with Int Value: " + setTheseKeys[index].intValueOfKey);
 				}
-				else if (keys[index].nameOfKey != string.Empty && !(keys[index].floatValueOfKey <= -1f))
+				else if (setTheseKeys[index].nameOfKey != string.Empty && !(setTheseKeys[index].floatValueOfKey <= -1f))
 				{
-					PlayerPrefs.SetFloat(keys[index].nameOfKey, keys[index].floatValueOfKey);
-					print(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(gameObject.name, " "), keys[index].nameOfKey), " Saved with Float Value: "), keys[index].floatValueOfKey));
+					PlayerPrefs.SetFloat(setTheseKeys[index].nameOfKey, setTheseKeys[index].floatValueOfKey);
+					print(gameObject.name + " " + setTheseKeys[index].nameOfKey + " Saved with Float Value: " + setTheseKeys[index].floatValueOfKey);
 				}
-				else if (keys[index].nameOfKey != string.Empty && keys[index].stringValueOfKey != string.Empty)
+				else if (setTheseKeys[index].nameOfKey != string.Empty && setTheseKeys[index].stringValueOfKey != string.Empty)
 				{
-					PlayerPrefs.SetString(keys[index].nameOfKey, keys[index].stringValueOfKey);
-					print(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(gameObject.name, " "), keys[index].nameOfKey), " Saved with String: "), keys[index].stringValueOfKey));
+					PlayerPrefs.SetString(setTheseKeys[index].nameOfKey, setTheseKeys[index].stringValueOfKey);
+					print(gameObject.name + " " + setTheseKeys[index].nameOfKey + " Saved with String: " + setTheseKeys[index].stringValueOfKey);
 				}
-				index = checked(index + 1);
+				index = index + 1;
 			}
 		}
 		// If the arena flag exists, the main menu is told to open screen 3.
 		if (PlayerPrefs.HasKey("AUTO_MAINMENU_ARENA"))
 		{
 			PlayerPrefs.SetInt("AUTO_MAINMENU_SCREEN", 3);
-			print(RuntimeServices.op_Addition(gameObject.name, " - Main Menu Defaults Saved From Arena."));
+			print(gameObject.name + " - Main Menu Defaults Saved From Arena.");
 		}
 	}
 
@@ -64,7 +61,7 @@ public class ArenaModifyPlayerPrefs : MonoBehaviour
 		// each time the scene starts.
 		if (changeLevelOnEnd != string.Empty)
 		{
-			print(RuntimeServices.op_Addition(RuntimeServices.op_Addition(gameObject.name, " - Loading Level: "), changeLevelOnEnd));
+			print(gameObject.name + " - Loading Level: " + changeLevelOnEnd);
 			Application.LoadLevel(changeLevelOnEnd);
 		}
 	}

@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 [Serializable]
@@ -22,29 +21,27 @@ public class ChangeMaterialOnLocalization : MonoBehaviour
 			// English. If loadEnglish is also empty, the texture stays as it was.
 			if (ImmunityEngine.language.ToLower() == "chinese" && loadChinese != string.Empty)
 			{
-				print(RuntimeServices.op_Addition(gameObject.name, ": (ChangeMaterialOnLocalization) - replacing with Chinese Texture"));
+				print(gameObject.name + ": (ChangeMaterialOnLocalization) - replacing with Chinese Texture");
 				theMaterial.mainTexture = (Texture)Resources.Load(loadChinese);
 			}
 			else if (ImmunityEngine.language.ToLower() == "korean" && loadKorean != string.Empty)
 			{
-				print(RuntimeServices.op_Addition(gameObject.name, ": (ChangeMaterialOnLocalization) - replacing with Korean Texture"));
+				print(gameObject.name + ": (ChangeMaterialOnLocalization) - replacing with Korean Texture");
 				theMaterial.mainTexture = (Texture)Resources.Load(loadKorean);
 			}
 			else if (ImmunityEngine.language.ToLower() == "japanese" && loadJapanese != string.Empty)
 			{
-				print(RuntimeServices.op_Addition(gameObject.name, ": (ChangeMaterialOnLocalization) - replacing with Japanese Texture"));
+				print(gameObject.name + ": (ChangeMaterialOnLocalization) - replacing with Japanese Texture");
 				theMaterial.mainTexture = (Texture)Resources.Load(loadJapanese);
 			}
 			else if (loadEnglish != string.Empty)
 			{
-				print(RuntimeServices.op_Addition(gameObject.name,
-					": (ChangeMaterialOnLocalization) - replacing with English Texture"));
+				print(gameObject.name + ": (ChangeMaterialOnLocalization) - replacing with English Texture");
 				theMaterial.mainTexture = (Texture)Resources.Load(loadEnglish);
 			}
 		}
 		else
-			print(RuntimeServices.op_Addition(gameObject.name,
-				": (ChangeMaterialOnLocalization) - Error, Can't find material!"));
+			print(gameObject.name + ": (ChangeMaterialOnLocalization) - Error, Can't find material!");
 	}
 
 	public virtual void Main()

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using Boo.Lang.Runtime;
 
 /// <summary>
 /// Start-up scene redirect: loads loadThisLevelInstead on first run (or always in the editor),
@@ -19,18 +18,18 @@ public class MenuOrSocial : MonoBehaviour
 
         if (Application.isEditor)
         {
-            print(RuntimeServices.op_Addition("Loading Level: (Debug For Editor) ", loadThisLevelInstead));
+            print("Loading Level: (Debug For Editor) " + loadThisLevelInstead);
             Application.LoadLevel(loadThisLevelInstead);
         }
         else if (ifKeyDoesNotExist != string.Empty  && !PlayerPrefs.HasKey(ifKeyDoesNotExist))
         {
             PlayerPrefs.SetString(ifKeyDoesNotExist, "true");
-            print(RuntimeServices.op_Addition("Loading Level: ", loadThisLevelInstead));
+            print("Loading Level: " + loadThisLevelInstead);
             Application.LoadLevel(loadThisLevelInstead);
         }
         else
         {
-            print(RuntimeServices.op_Addition("Loading Level: ", levelToLoad));
+            print("Loading Level: " + levelToLoad);
             Application.LoadLevel(levelToLoad);
         }
     }

@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 [Serializable]
@@ -21,12 +20,12 @@ public class SplashLoad : MonoBehaviour
 			// The editor loads desktopLoadLevel; every player build loads mobileLoadLevel.
 			if (Application.isEditor)
 			{
-				print(RuntimeServices.op_Addition("LOADING LEVEL: ", desktopLoadLevel));
+				print("LOADING LEVEL: " + desktopLoadLevel);
 				Application.LoadLevel(desktopLoadLevel);
 			}
 			if (!Application.isEditor)
 			{
-				print(RuntimeServices.op_Addition("LOADING LEVEL: ", mobileLoadLevel));
+				print("LOADING LEVEL: " + mobileLoadLevel);
 				Application.LoadLevel(mobileLoadLevel);
 			}
 		}
