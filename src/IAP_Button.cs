@@ -92,46 +92,20 @@ public class IAP_Button : MonoBehaviour
 			if (!(gui.color.a <= 0f))
 				if (!(cooldown <= 0f))
 				{
-					float _r3 = 0.8f;
 					Color color = gui.color;
-					float _r1 = _r3;
-					Color _r2 = color;
-					_r2.r = _r1;
-					gui.color = _r2;
-					float _g3 = 0.8f;
-					Color color2 = gui.color;
-					float _g1 = _g3;
-					Color _g2 = color2;
-					_g2.g = _g1;
-					gui.color = _g2;
-					float _b3 = 0.8f;
-					Color color3 = gui.color;
-					float _b1 = _b3;
-					Color _b2 = color3;
-					_b2.b = _b1;
-					gui.color = _b2;
+					color.r = 0.8f;
+					color.g = 0.8f;
+					color.b = 0.8f;
+					gui.color = color;
 					cooldown -= Time.deltaTime;
 				}
 				else
 				{
-					float _r5 = 0.5f;
-					Color color4 = gui.color;
-					float _r4 = _r5;
-					Color _r6 = color4;
-					_r6.r = _r4;
-					gui.color = _r6;
-					float _g5 = 0.5f;
-					Color color5 = gui.color;
-					float _g4 = _g5;
-					Color _g6 = color5;
-					_g6.g = _g4;
-					gui.color = _g6;
-					float _b5 = 0.5f;
-					Color color6 = gui.color;
-					float _b4 = _b5;
-					Color _b6 = color6;
-					_b6.b = _b4;
-					gui.color = _b6;
+					Color color = gui.color;
+					color.r = 0.5f;
+					color.g = 0.5f;
+					color.b = 0.5f;
+					gui.color = color;
 					cooldown = 0f;
 				}
 			if (!(purchaseDelay <= 0f))
@@ -150,33 +124,24 @@ public class IAP_Button : MonoBehaviour
 				if (thisPurchaseInProgress)
 					if (!(buyInfo.color.a >= 0.4f))
 					{
-						float _a3 = buyInfo.color.a + Time.deltaTime;
-						Color color7 = buyInfo.color;
-						float _a1 = _a3;
-						Color _a2 = color7;
-						_a2.a = _a1;
-						buyInfo.color = _a2;
+						Color color = buyInfo.color;
+						color.a = buyInfo.color.a + Time.deltaTime;
+						buyInfo.color = color;
 					}
 				if (!thisPurchaseInProgress)
 					if (!(buyInfo.color.a <= 0f))
 					{
-						float _a5 = buyInfo.color.a - Time.deltaTime;
-						Color color8 = buyInfo.color;
-						float _a4 = _a5;
-						Color _a6 = color8;
-						_a6.a = _a4;
-						buyInfo.color = _a6;
+						Color color = buyInfo.color;
+						color.a = buyInfo.color.a - Time.deltaTime;
+						buyInfo.color = color;
 					}
 			}
 			else
 			{
 				buyInfo.enabled = false;
-				int _a7 = 0;
-				Color color9 = buyInfo.color;
-				float _a8 = _a7;
-				Color _a9 = color9;
-				_a9.a = _a8;
-				buyInfo.color = _a9;
+				Color color = buyInfo.color;
+				color.a = 0f;
+				buyInfo.color = color;
 			}
 			if (destroyIfThisKeyExists != string.Empty && PlayerPrefs.HasKey(destroyIfThisKeyExists) == _hasKey)
 			{
