@@ -14,6 +14,6 @@ public class CameraDepth : MonoBehaviour
 	public virtual void  Awake ()
 	{ 
 		theCamera = (Camera) GetComponent(typeof(Camera)); //get Camera Component...
-		theCamera.depth = (float)depth;
+		theCamera.depth = depth;
 	}
 }

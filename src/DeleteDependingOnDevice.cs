@@ -89,7 +89,7 @@ public class DeleteDependingOnDevice : MonoBehaviour
         {
             // Reading renderer.material gives this renderer's own material instance. It is
             // destroyed explicitly because destroying the object does not free it.
-            if ((Component)this.GetComponent(typeof (Renderer)) != null)
+            if (GetComponent(typeof (Renderer)) != null)
                 Destroy(renderer.material);
             OnEnd();
         }
@@ -110,7 +110,7 @@ public class DeleteDependingOnDevice : MonoBehaviour
             currentiPhoneGeneration = "Desktop";
             if (desktopDelete)
             {
-                if ((Component)this.GetComponent(typeof (Renderer)) != null)
+                if (GetComponent(typeof (Renderer)) != null)
                     Destroy(renderer.material);
                 OnEnd();
             }
@@ -120,7 +120,7 @@ public class DeleteDependingOnDevice : MonoBehaviour
             currentiPhoneGeneration = "Unknown";
             if (unknownDelete)
             {
-                if ((Component)this.GetComponent(typeof (Renderer)) != null)
+                if (GetComponent(typeof (Renderer)) != null)
                     Destroy(renderer.material);
                 OnEnd();
             }
@@ -138,7 +138,7 @@ public class DeleteDependingOnDevice : MonoBehaviour
             currentiPhoneGeneration = "Desktop";
             if (desktopDelete)
             {
-                if ((Component)this.GetComponent(typeof (Renderer)) != null)
+                if (GetComponent(typeof (Renderer)) != null)
                     Destroy(renderer.material);
                 OnEnd();
             }
@@ -148,7 +148,7 @@ public class DeleteDependingOnDevice : MonoBehaviour
             currentiPhoneGeneration = "Unknown";
             if (unknownDelete)
             {
-                if ((Component)this.GetComponent(typeof (Renderer)) != null)
+                if (GetComponent(typeof (Renderer)) != null)
                     Destroy(renderer.material);
                 OnEnd();
             }

@@ -58,11 +58,9 @@ public class DeleteOnDevicesSimple : MonoBehaviour
 
     public virtual void DeleteRenderers()
     {
-        if (this.deleteRenderersFirst.Length > 0)
+        if (deleteRenderersFirst.Length > 0)
         {
-            int index = 0;
-            Renderer[] deleteRenderersFirst = this.deleteRenderersFirst;
-            for (int length = deleteRenderersFirst.Length; index < length; ++index)
+            for (int index = 0; index < deleteRenderersFirst.Length; ++index)
                 Destroy(deleteRenderersFirst[index].material);
         }
     }

@@ -36,14 +36,10 @@ public class GUI_Follow : MonoBehaviour
             // Centres this texture on follow. For example, follow x 100 and width 200 with our
             // width 50 gives x = 100 + 100 - 25 = 175. Each Rect is a copy and must be written
             // back.
-            float num1 = follow.pixelInset.x + follow.pixelInset.width/2 - gui.pixelInset.width/2;
-            Rect rect1 = gui.pixelInset;
-            rect1.x = num1;
-            gui.pixelInset = rect1;
-            float num2 = follow.pixelInset.y + follow.pixelInset.height/2 - gui.pixelInset.height/2;
-            Rect rect2 = gui.pixelInset;
-            rect2.y = num2;
-            gui.pixelInset = rect2;
+            Rect inset = gui.pixelInset;
+            inset.x = follow.pixelInset.x + follow.pixelInset.width/2 - gui.pixelInset.width/2;
+            inset.y = follow.pixelInset.y + follow.pixelInset.height/2 - gui.pixelInset.height/2;
+            gui.pixelInset = inset;
         }
     }
 

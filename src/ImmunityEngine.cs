@@ -647,11 +647,9 @@ public class ImmunityEngine : MonoBehaviour
 	/// </summary>
 	public virtual void SocialPost()
 	{
-		bool twitterLoggedIn = false;
-		bool facebookSessionValid = false;
+		bool twitterLoggedIn = TwitterAndroid.isLoggedIn();
+		bool facebookSessionValid = FacebookAndroid.isSessionValid();
 		string message = string.Empty;
-		twitterLoggedIn = global::TwitterAndroid.isLoggedIn();
-		facebookSessionValid = global::FacebookAndroid.isSessionValid();
 		if (PlayerPrefs.HasKey("SOCIAL_POST"))
 		{
 			message = PlayerPrefs.GetString("SOCIAL_POST");
@@ -663,12 +661,12 @@ public class ImmunityEngine : MonoBehaviour
 		{
 			if (twitterLoggedIn)
 			{
-				global::TwitterAndroid.postUpdate("#NinjaGuy - " + message + " - www.game-site.example");
+				TwitterAndroid.postUpdate("#NinjaGuy - " + message + " - www.game-site.example");
 				Flurry.LogEvent("Social Networking", "Twitter - posted to user's wall", "true");
 			}
 			if (facebookSessionValid)
 			{
-				global::FacebookAndroid.showPostMessageDialogWithOptions("http://www.game-site.example", message, "http://www.game-site.example/social/appicon_90.png", "NinjaGuy For Android");
+				FacebookAndroid.showPostMessageDialogWithOptions("http://www.game-site.example", message, "http://www.game-site.example/social/appicon_90.png", "NinjaGuy For Android");
 				Flurry.LogEvent("Social Networking", "Facebook - posted to user's wall", "true");
 			}
 		}
@@ -699,20 +697,18 @@ public class ImmunityEngine : MonoBehaviour
 				DeleteDependingOnLocalization deleteDependingOnLocalization;
 				DeleteDependingOnResolution deleteDependingOnResolution;
 				int index = 0;
-				GameObject[] objectsToSetup = unicodeObjects;
-				int objectCount = objectsToSetup.Length;
-				while (index < objectCount)
+				while (index < unicodeObjects.Length)
 				{
 					// Objects may carry either component, both, or neither. Each one found is set
 					// up independently.
-					if (objectsToSetup[index] != null && (DeleteDependingOnLocalization)objectsToSetup[index].GetComponent(typeof(DeleteDependingOnLocalization)) != null)
+					if (unicodeObjects[index] != null && unicodeObjects[index].GetComponent(typeof(DeleteDependingOnLocalization)) != null)
 					{
-						deleteDependingOnLocalization = (DeleteDependingOnLocalization)objectsToSetup[index].GetComponent(typeof(DeleteDependingOnLocalization));
+						deleteDependingOnLocalization = (DeleteDependingOnLocalization)unicodeObjects[index].GetComponent(typeof(DeleteDependingOnLocalization));
 						deleteDependingOnLocalization.SetupUnicode();
 					}
-					if (objectsToSetup[index] != null && (DeleteDependingOnResolution)objectsToSetup[index].GetComponent(typeof(DeleteDependingOnResolution)) != null)
+					if (unicodeObjects[index] != null && unicodeObjects[index].GetComponent(typeof(DeleteDependingOnResolution)) != null)
 					{
-						deleteDependingOnResolution = (DeleteDependingOnResolution)objectsToSetup[index].GetComponent(typeof(DeleteDependingOnResolution));
+						deleteDependingOnResolution = (DeleteDependingOnResolution)unicodeObjects[index].GetComponent(typeof(DeleteDependingOnResolution));
 						deleteDependingOnResolution.SetupUnicode();
 					}
 					index = index + 1;

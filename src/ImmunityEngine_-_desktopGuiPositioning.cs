@@ -74,9 +74,6 @@ public class desktopGuiPositioning : MonoBehaviour {
 	
 	public virtual void Setup(){
 		
-		var Uisprite = true;
-		
-		
 		//Set the original size of the texture GUI
 		guiSizeX = (int)gui.pixelInset.width;
 		guiSizeY = (int)gui.pixelInset.height;
@@ -115,9 +112,8 @@ public class desktopGuiPositioning : MonoBehaviour {
 		if(desktopBuildsOnly && ImmunityEngine.buildForDesktops || !desktopBuildsOnly){ isActive = true; }
 		
 		
-		// Uisprite is always true here, so each device check simply requires its override flag to
-		// be set. The Android case reads the HD flag.
-		if(overide.overideALL || (ImmunityEngine.buildForDesktops && overide.overideForDesktops == Uisprite) || (ImmunityEngine.buildForHD && overide.overideForHD == Uisprite) || (ImmunityEngine.buildForAndroid && overide.overideForHD == Uisprite) || (ImmunityEngine.buildForHD && overide.overrideForHdIOS && Application.platform == RuntimePlatform.IPhonePlayer)){
+		// Each device check requires its override flag to be set. The Android case reads the HD flag.
+		if(overide.overideALL || (ImmunityEngine.buildForDesktops && overide.overideForDesktops) || (ImmunityEngine.buildForHD && overide.overideForHD) || (ImmunityEngine.buildForAndroid && overide.overideForHD) || (ImmunityEngine.buildForHD && overide.overrideForHdIOS && Application.platform == RuntimePlatform.IPhonePlayer)){
 			// The override is applied even when isActive is false, but nothing is placed in that
 			// case.
 			location = overide.overideLocation;

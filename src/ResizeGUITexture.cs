@@ -21,12 +21,10 @@ public class ResizeGUITexture : MonoBehaviour
         if (Screen.width > resizeIfScreenWiderThan)
         {
             // pixelInset returns a copy, so the Rect is read, changed and written back.
-            Rect rect1 = guiTexture.pixelInset;
-            rect1.x = newSizeX;
-            guiTexture.pixelInset = rect1;
-            Rect rect2 = guiTexture.pixelInset;
-            rect2.y = newSizeY;
-            guiTexture.pixelInset = rect2;
+            Rect inset = guiTexture.pixelInset;
+            inset.x = newSizeX;
+            inset.y = newSizeY;
+            guiTexture.pixelInset = inset;
         }
         Destroy(this);
     }
