@@ -57,7 +57,7 @@ public class PauseMenuScript : MonoBehaviour
 
 	public virtual void Start()
 	{
-		buildForDesktops = global::ImmunityEngine.buildForDesktops;
+		buildForDesktops = ImmunityEngine.buildForDesktops;
 		wasImmunityEnginePaused = false;
 		thePauseUpdateScript = (GetComponent(typeof(PauseUpdateScript)) as PauseUpdateScript);
 		// Must run before the resolution check, because it may replace hiResSkin with a
@@ -68,17 +68,17 @@ public class PauseMenuScript : MonoBehaviour
 		if (Screen.width > 480 && hiResSkin != null)
 		{
 			newSkin = hiResSkin;
-			xWindowSize = checked(xWindowSize * 2);
-			yWindowSize = checked(yWindowSize * 2);
-			xButtonSize = checked(xButtonSize * 2);
-			yButtonSize = checked(yButtonSize * 2);
+			xWindowSize = xWindowSize * 2;
+			yWindowSize = yWindowSize * 2;
+			xButtonSize = xButtonSize * 2;
+			yButtonSize = yButtonSize * 2;
 			logoTexture = (Resources.Load("UI/Menu UI/GUITextures/Hi Res/NinjaGuyTitle_HiRes") as Texture2D);
 		}
 	}
 
 	public virtual void ReduceCooldown()
 	{
-		if (!((double)escCooldown <= 0.0))
+		if (!(escCooldown <= 0f))
 		{
 			escCooldown -= 0.1f;
 		}
@@ -94,7 +94,7 @@ public class PauseMenuScript : MonoBehaviour
 		Screen.showCursor = true;
 		// Android takes priority over the width check, so Android never uses the low-res or hi-res
 		// panels.
-		if (global::ImmunityEngine.buildForAndroid)
+		if (ImmunityEngine.buildForAndroid)
 		{
 			thePauseMenuAndroid();
 		}
@@ -111,291 +111,282 @@ public class PauseMenuScript : MonoBehaviour
 
 	public virtual void thePauseMenu()
 	{
-		checked
+		GUI.DrawTexture(new Rect(0f, 0f, Screen.width, Screen.height), blackBackground, ScaleMode.StretchToFill, true, 0f);
+		// Centres the window with integer division; an odd width or height rounds the offset
+		// down by one pixel.
+		GUI.BeginGroup(new Rect(Screen.width / 2 - xWindowSize / 2, Screen.height / 2 - yWindowSize / 2, xWindowSize, yWindowSize));
+		GUI.Box(new Rect(0f, 0f, xWindowSize, yWindowSize), string.Empty);
+		GUI.Label(new Rect(73f, 5f, 260f, 100f), logoTexture);
+		if (!restart && !mainmenu)
 		{
-			GUI.DrawTexture(new Rect(0f, 0f, Screen.width, Screen.height), blackBackground, ScaleMode.StretchToFill, true, 0f);
-			// Centres the window with integer division; an odd width or height rounds the offset
-			// down by one pixel.
-			GUI.BeginGroup(new Rect(Screen.width / 2 - xWindowSize / 2, Screen.height / 2 - yWindowSize / 2, xWindowSize, yWindowSize));
-			GUI.Box(new Rect(0f, 0f, xWindowSize, yWindowSize), string.Empty);
-			GUI.Label(new Rect(73f, 5f, 260f, 100f), logoTexture);
-			if (!restart && !mainmenu)
+			// Escape works only once the cooldown is used up. Input.GetKey is true while the
+			// key is held, so holding Escape resumes the moment the cooldown ends.
+			if (GUI.Button(new Rect(55f, 100 + desktopSpace, xButtonSize, yButtonSize), texts.resume) || (Input.GetKey("escape") && !(escCooldown > 0f)))
 			{
-				// Escape works only once the cooldown is used up. Input.GetKey is true while the
-				// key is held, so holding Escape resumes the moment the cooldown ends.
-				if (GUI.Button(new Rect(55f, 100 + desktopSpace, xButtonSize, yButtonSize), texts.resume) || (Input.GetKey("escape") && !((double)escCooldown > 0.0)))
+				// Restores the engine's stored speed rather than 1, which keeps any deliberate
+				// slow-motion.
+				Time.timeScale = ImmunityEngine.originalRuntimeSpeed;
+				if (thePauseUpdateScript != null)
 				{
-					// Restores the engine's stored speed rather than 1, which keeps any deliberate
-					// slow-motion.
-					Time.timeScale = global::ImmunityEngine.originalRuntimeSpeed;
-					if (thePauseUpdateScript != null)
-					{
-						thePauseUpdateScript.menuJustClosed = true;
-					}
-					global::ImmunityEngine.pauseScreenVisible = false;
-					// Disabling this component stops OnGUI, so the menu vanishes on the next GUI
-					// pass.
-					PauseMenuScript pauseMenuScript = GetComponent("PauseMenuScript") as PauseMenuScript;
-					pauseMenuScript.enabled = false;
-					HideCursorScript hideCursorScript = GetComponent("HideCursorScript") as HideCursorScript;
-					hideCursorScript.enabled = true;
+					thePauseUpdateScript.menuJustClosed = true;
 				}
-				if (GUI.Button(new Rect(55f, 160 + desktopSpace, xButtonSize, yButtonSize), texts.restart))
-				{
-					restart = true;
-				}
-				if (GUI.Button(new Rect(55f, 220 + desktopSpace, xButtonSize, yButtonSize), texts.mainMenu))
-				{
-					mainmenu = true;
-				}
+				ImmunityEngine.pauseScreenVisible = false;
+				// Disabling this component stops OnGUI, so the menu vanishes on the next GUI
+				// pass.
+				PauseMenuScript pauseMenuScript = GetComponent("PauseMenuScript") as PauseMenuScript;
+				pauseMenuScript.enabled = false;
+				HideCursorScript hideCursorScript = GetComponent("HideCursorScript") as HideCursorScript;
+				hideCursorScript.enabled = true;
 			}
-			else if (restart)
+			if (GUI.Button(new Rect(55f, 160 + desktopSpace, xButtonSize, yButtonSize), texts.restart))
 			{
-				GUI.Label(new Rect(55f, 100 + desktopSpace, xButtonSize, yButtonSize), texts.restartThisLevel);
-				if (GUI.Button(new Rect(55f, 160 + desktopSpace, xButtonSize, yButtonSize), texts.no))
-				{
-					restart = false;
-				}
-				if (GUI.Button(new Rect(55f, 220 + desktopSpace, xButtonSize, yButtonSize), texts.yes))
-				{
-					global::ImmunityEngine.pauseGame = false;
-					global::ImmunityEngine.pauseScreenVisible = false;
-					Screen.showCursor = false;
-					// Reloads the current scene by name. pauseGame is cleared first because these
-					// statics are kept across the load.
-					Application.LoadLevel(Application.loadedLevelName);
-				}
+				restart = true;
 			}
-			else if (mainmenu)
+			if (GUI.Button(new Rect(55f, 220 + desktopSpace, xButtonSize, yButtonSize), texts.mainMenu))
 			{
-				GUI.Label(new Rect(55f, 100 + desktopSpace, xButtonSize, yButtonSize), texts.backToMainMenu);
-				if (GUI.Button(new Rect(55f, 160 + desktopSpace, xButtonSize, yButtonSize), texts.no))
-				{
-					mainmenu = false;
-				}
-				if (GUI.Button(new Rect(55f, 220 + desktopSpace, xButtonSize, yButtonSize), texts.yes))
-				{
-					global::ImmunityEngine.pauseGame = false;
-					global::ImmunityEngine.pauseScreenVisible = false;
-					Application.LoadLevel("Main Menu");
-				}
+				mainmenu = true;
 			}
-			GUI.EndGroup();
 		}
+		else if (restart)
+		{
+			GUI.Label(new Rect(55f, 100 + desktopSpace, xButtonSize, yButtonSize), texts.restartThisLevel);
+			if (GUI.Button(new Rect(55f, 160 + desktopSpace, xButtonSize, yButtonSize), texts.no))
+			{
+				restart = false;
+			}
+			if (GUI.Button(new Rect(55f, 220 + desktopSpace, xButtonSize, yButtonSize), texts.yes))
+			{
+				ImmunityEngine.pauseGame = false;
+				ImmunityEngine.pauseScreenVisible = false;
+				Screen.showCursor = false;
+				// Reloads the current scene by name. pauseGame is cleared first because these
+				// statics are kept across the load.
+				Application.LoadLevel(Application.loadedLevelName);
+			}
+		}
+		else if (mainmenu)
+		{
+			GUI.Label(new Rect(55f, 100 + desktopSpace, xButtonSize, yButtonSize), texts.backToMainMenu);
+			if (GUI.Button(new Rect(55f, 160 + desktopSpace, xButtonSize, yButtonSize), texts.no))
+			{
+				mainmenu = false;
+			}
+			if (GUI.Button(new Rect(55f, 220 + desktopSpace, xButtonSize, yButtonSize), texts.yes))
+			{
+				ImmunityEngine.pauseGame = false;
+				ImmunityEngine.pauseScreenVisible = false;
+				Application.LoadLevel("Main Menu");
+			}
+		}
+		GUI.EndGroup();
 	}
 
 	public virtual void thePauseMenuHiRes()
 	{
-		checked
+		GUI.DrawTexture(new Rect(0f, 0f, Screen.width, Screen.height), blackBackground, ScaleMode.StretchToFill, true, 0f);
+		GUI.BeginGroup(new Rect(Screen.width / 2 - xWindowSize / 2, Screen.height / 2 - yWindowSize / 2, xWindowSize, yWindowSize));
+		GUI.Box(new Rect(0f, 0f, xWindowSize, yWindowSize), string.Empty);
+		GUILayout.Space(10f);
+		GUILayout.BeginHorizontal();
+		GUI.Label(new Rect(120f, 5f, 520f, 200f), logoTexture);
+		GUILayout.EndHorizontal();
+		GUILayout.BeginVertical();
+		// The desktop hi-res layout skips the restart confirmation. Main menu and quit act
+		// immediately, with no yes/no step.
+		if (buildForDesktops)
 		{
-			GUI.DrawTexture(new Rect(0f, 0f, Screen.width, Screen.height), blackBackground, ScaleMode.StretchToFill, true, 0f);
-			GUI.BeginGroup(new Rect(Screen.width / 2 - xWindowSize / 2, Screen.height / 2 - yWindowSize / 2, xWindowSize, yWindowSize));
-			GUI.Box(new Rect(0f, 0f, xWindowSize, yWindowSize), string.Empty);
-			GUILayout.Space(10f);
-			GUILayout.BeginHorizontal();
-			GUI.Label(new Rect(120f, 5f, 520f, 200f), logoTexture);
-			GUILayout.EndHorizontal();
-			GUILayout.BeginVertical();
-			// The desktop hi-res layout skips the restart confirmation. Main menu and quit act
-			// immediately, with no yes/no step.
-			if (buildForDesktops)
+			if (GUI.Button(new Rect(115f, 200 + desktopSpace, xButtonSize, yButtonSize), texts.resume) || (Input.GetKey("escape") && !(escCooldown > 0f)))
 			{
-				if (GUI.Button(new Rect(115f, 200 + desktopSpace, xButtonSize, yButtonSize), texts.resume) || (Input.GetKey("escape") && !((double)escCooldown > 0.0)))
+				Time.timeScale = ImmunityEngine.originalRuntimeSpeed;
+				if (thePauseUpdateScript != null)
 				{
-					Time.timeScale = global::ImmunityEngine.originalRuntimeSpeed;
-					if (thePauseUpdateScript != null)
-					{
-						thePauseUpdateScript.menuJustClosed = true;
-					}
-					global::ImmunityEngine.pauseScreenVisible = false;
-					Screen.showCursor = false;
-					PauseMenuScript pauseMenuScript = GetComponent("PauseMenuScript") as PauseMenuScript;
-					pauseMenuScript.enabled = false;
-					HideCursorScript hideCursorScript = GetComponent("HideCursorScript") as HideCursorScript;
-					hideCursorScript.enabled = true;
+					thePauseUpdateScript.menuJustClosed = true;
 				}
-				if (GUI.Button(new Rect(115f, 300 + desktopSpace, xButtonSize, yButtonSize), texts.mainMenu))
-				{
-					global::ImmunityEngine.pauseGame = false;
-					global::ImmunityEngine.pauseScreenVisible = false;
-					Screen.showCursor = false;
-					Application.LoadLevel("Main Menu");
-				}
-				if (GUI.Button(new Rect(115f, 400 + desktopSpace, xButtonSize, yButtonSize), texts.quit))
-				{
-					global::ImmunityEngine.pauseGame = false;
-					global::ImmunityEngine.pauseScreenVisible = false;
-					Screen.showCursor = false;
-					Application.Quit();
-				}
+				ImmunityEngine.pauseScreenVisible = false;
+				Screen.showCursor = false;
+				PauseMenuScript pauseMenuScript = GetComponent("PauseMenuScript") as PauseMenuScript;
+				pauseMenuScript.enabled = false;
+				HideCursorScript hideCursorScript = GetComponent("HideCursorScript") as HideCursorScript;
+				hideCursorScript.enabled = true;
 			}
-			else if (!restart && !mainmenu)
+			if (GUI.Button(new Rect(115f, 300 + desktopSpace, xButtonSize, yButtonSize), texts.mainMenu))
 			{
-				if (GUI.Button(new Rect(115f, 195 + desktopSpace, xButtonSize, yButtonSize), texts.resume) || (Input.GetKey("escape") && !((double)escCooldown > 0.0)))
-				{
-					Time.timeScale = global::ImmunityEngine.originalRuntimeSpeed;
-					if (thePauseUpdateScript != null)
-					{
-						thePauseUpdateScript.menuJustClosed = true;
-					}
-					global::ImmunityEngine.pauseScreenVisible = false;
-					Screen.showCursor = false;
-					PauseMenuScript pauseMenuScript2 = GetComponent("PauseMenuScript") as PauseMenuScript;
-					pauseMenuScript2.enabled = false;
-					HideCursorScript hideCursorScript2 = GetComponent("HideCursorScript") as HideCursorScript;
-					hideCursorScript2.enabled = true;
-				}
-				if (GUI.Button(new Rect(115f, 305 + desktopSpace, xButtonSize, yButtonSize), texts.restart))
-				{
-					restart = true;
-				}
-				if (GUI.Button(new Rect(115f, 415 + desktopSpace, xButtonSize, yButtonSize), texts.mainMenu))
-				{
-					mainmenu = true;
-				}
+				ImmunityEngine.pauseGame = false;
+				ImmunityEngine.pauseScreenVisible = false;
+				Screen.showCursor = false;
+				Application.LoadLevel("Main Menu");
 			}
-			else if (restart)
+			if (GUI.Button(new Rect(115f, 400 + desktopSpace, xButtonSize, yButtonSize), texts.quit))
 			{
-				GUI.Label(new Rect(115f, 195 + desktopSpace, xButtonSize, yButtonSize), texts.restartThisLevel);
-				if (GUI.Button(new Rect(115f, 305 + desktopSpace, xButtonSize, yButtonSize), texts.no))
-				{
-					restart = false;
-				}
-				if (GUI.Button(new Rect(115f, 415 + desktopSpace, xButtonSize, yButtonSize), texts.yes))
-				{
-					global::ImmunityEngine.pauseGame = false;
-					global::ImmunityEngine.pauseScreenVisible = false;
-					Screen.showCursor = false;
-					Application.LoadLevel(Application.loadedLevelName);
-				}
+				ImmunityEngine.pauseGame = false;
+				ImmunityEngine.pauseScreenVisible = false;
+				Screen.showCursor = false;
+				Application.Quit();
 			}
-			else if (mainmenu)
-			{
-				GUI.Label(new Rect(115f, 195 + desktopSpace, xButtonSize, yButtonSize), texts.backToMainMenu);
-				if (GUI.Button(new Rect(115f, 305 + desktopSpace, xButtonSize, yButtonSize), texts.no))
-				{
-					mainmenu = false;
-				}
-				if (GUI.Button(new Rect(115f, 415 + desktopSpace, xButtonSize, yButtonSize), texts.yes))
-				{
-					global::ImmunityEngine.pauseGame = false;
-					global::ImmunityEngine.pauseScreenVisible = false;
-					Screen.showCursor = false;
-					Application.LoadLevel("Main Menu");
-				}
-			}
-			GUILayout.EndVertical();
-			GUI.EndGroup();
 		}
+		else if (!restart && !mainmenu)
+		{
+			if (GUI.Button(new Rect(115f, 195 + desktopSpace, xButtonSize, yButtonSize), texts.resume) || (Input.GetKey("escape") && !(escCooldown > 0f)))
+			{
+				Time.timeScale = ImmunityEngine.originalRuntimeSpeed;
+				if (thePauseUpdateScript != null)
+				{
+					thePauseUpdateScript.menuJustClosed = true;
+				}
+				ImmunityEngine.pauseScreenVisible = false;
+				Screen.showCursor = false;
+				PauseMenuScript pauseMenuScript = GetComponent("PauseMenuScript") as PauseMenuScript;
+				pauseMenuScript.enabled = false;
+				HideCursorScript hideCursorScript = GetComponent("HideCursorScript") as HideCursorScript;
+				hideCursorScript.enabled = true;
+			}
+			if (GUI.Button(new Rect(115f, 305 + desktopSpace, xButtonSize, yButtonSize), texts.restart))
+			{
+				restart = true;
+			}
+			if (GUI.Button(new Rect(115f, 415 + desktopSpace, xButtonSize, yButtonSize), texts.mainMenu))
+			{
+				mainmenu = true;
+			}
+		}
+		else if (restart)
+		{
+			GUI.Label(new Rect(115f, 195 + desktopSpace, xButtonSize, yButtonSize), texts.restartThisLevel);
+			if (GUI.Button(new Rect(115f, 305 + desktopSpace, xButtonSize, yButtonSize), texts.no))
+			{
+				restart = false;
+			}
+			if (GUI.Button(new Rect(115f, 415 + desktopSpace, xButtonSize, yButtonSize), texts.yes))
+			{
+				ImmunityEngine.pauseGame = false;
+				ImmunityEngine.pauseScreenVisible = false;
+				Screen.showCursor = false;
+				Application.LoadLevel(Application.loadedLevelName);
+			}
+		}
+		else if (mainmenu)
+		{
+			GUI.Label(new Rect(115f, 195 + desktopSpace, xButtonSize, yButtonSize), texts.backToMainMenu);
+			if (GUI.Button(new Rect(115f, 305 + desktopSpace, xButtonSize, yButtonSize), texts.no))
+			{
+				mainmenu = false;
+			}
+			if (GUI.Button(new Rect(115f, 415 + desktopSpace, xButtonSize, yButtonSize), texts.yes))
+			{
+				ImmunityEngine.pauseGame = false;
+				ImmunityEngine.pauseScreenVisible = false;
+				Screen.showCursor = false;
+				Application.LoadLevel("Main Menu");
+			}
+		}
+		GUILayout.EndVertical();
+		GUI.EndGroup();
 	}
 
 	public virtual void thePauseMenuAndroid()
 	{
-		checked
+		// Overwrites the layout sizes on every call with fixed Android values, which discards
+		// the doubling done in Start. xButtonSize is left as it is.
+		xWindowSize = 800;
+		yWindowSize = 480;
+		yButtonSize = 80;
+		desktopSpace = 130;
+		GUI.DrawTexture(new Rect(0f, 0f, Screen.width, Screen.height), blackBackground, ScaleMode.StretchToFill, true, 0f);
+		GUI.BeginGroup(new Rect(Screen.width / 2 - xWindowSize / 2, Screen.height / 2 - yWindowSize / 2, xWindowSize, yWindowSize));
+		GUI.Box(new Rect(0f, 0f, xWindowSize, yWindowSize), string.Empty);
+		GUILayout.Space(10f);
+		GUILayout.BeginHorizontal();
+		GUI.Label(new Rect(125f, 5f, 520f, 200f), logoTexture);
+		GUILayout.EndHorizontal();
+		GUILayout.BeginVertical();
+		if (!restart && !mainmenu)
 		{
-			// Overwrites the layout sizes on every call with fixed Android values, which discards
-			// the doubling done in Start. xButtonSize is left as it is.
-			xWindowSize = 800;
-			yWindowSize = 480;
-			yButtonSize = 80;
-			desktopSpace = 130;
-			GUI.DrawTexture(new Rect(0f, 0f, Screen.width, Screen.height), blackBackground, ScaleMode.StretchToFill, true, 0f);
-			GUI.BeginGroup(new Rect(Screen.width / 2 - xWindowSize / 2, Screen.height / 2 - yWindowSize / 2, xWindowSize, yWindowSize));
-			GUI.Box(new Rect(0f, 0f, xWindowSize, yWindowSize), string.Empty);
-			GUILayout.Space(10f);
-			GUILayout.BeginHorizontal();
-			GUI.Label(new Rect(125f, 5f, 520f, 200f), logoTexture);
-			GUILayout.EndHorizontal();
-			GUILayout.BeginVertical();
-			if (!restart && !mainmenu)
+			if (GUI.Button(new Rect(130f, 80 + desktopSpace, xButtonSize, yButtonSize), texts.resume) || (Input.GetKey("escape") && !(escCooldown > 0f)))
 			{
-				if (GUI.Button(new Rect(130f, 80 + desktopSpace, xButtonSize, yButtonSize), texts.resume) || (Input.GetKey("escape") && !((double)escCooldown > 0.0)))
+				Time.timeScale = ImmunityEngine.originalRuntimeSpeed;
+				if (thePauseUpdateScript != null)
 				{
-					Time.timeScale = global::ImmunityEngine.originalRuntimeSpeed;
-					if (thePauseUpdateScript != null)
-					{
-						thePauseUpdateScript.menuJustClosed = true;
-					}
-					global::ImmunityEngine.pauseScreenVisible = false;
-					Screen.showCursor = false;
-					PauseMenuScript pauseMenuScript = GetComponent("PauseMenuScript") as PauseMenuScript;
-					pauseMenuScript.enabled = false;
-					HideCursorScript hideCursorScript = GetComponent("HideCursorScript") as HideCursorScript;
-					hideCursorScript.enabled = true;
+					thePauseUpdateScript.menuJustClosed = true;
 				}
-				if (GUI.Button(new Rect(130f, 160 + desktopSpace, xButtonSize, yButtonSize), texts.restart))
-				{
-					restart = true;
-				}
-				if (GUI.Button(new Rect(130f, 240 + desktopSpace, xButtonSize, yButtonSize), texts.mainMenu))
-				{
-					mainmenu = true;
-				}
+				ImmunityEngine.pauseScreenVisible = false;
+				Screen.showCursor = false;
+				PauseMenuScript pauseMenuScript = GetComponent("PauseMenuScript") as PauseMenuScript;
+				pauseMenuScript.enabled = false;
+				HideCursorScript hideCursorScript = GetComponent("HideCursorScript") as HideCursorScript;
+				hideCursorScript.enabled = true;
 			}
-			else if (restart)
+			if (GUI.Button(new Rect(130f, 160 + desktopSpace, xButtonSize, yButtonSize), texts.restart))
 			{
-				GUI.Label(new Rect(130f, 80 + desktopSpace, xButtonSize, yButtonSize), texts.restartThisLevel);
-				if (GUI.Button(new Rect(130f, 160 + desktopSpace, xButtonSize, yButtonSize), texts.no))
-				{
-					restart = false;
-				}
-				if (GUI.Button(new Rect(130f, 240 + desktopSpace, xButtonSize, yButtonSize), texts.yes))
-				{
-					global::ImmunityEngine.pauseGame = false;
-					global::ImmunityEngine.pauseScreenVisible = false;
-					Screen.showCursor = false;
-					Application.LoadLevel(Application.loadedLevelName);
-				}
+				restart = true;
 			}
-			else if (mainmenu)
+			if (GUI.Button(new Rect(130f, 240 + desktopSpace, xButtonSize, yButtonSize), texts.mainMenu))
 			{
-				GUI.Label(new Rect(130f, 80 + desktopSpace, xButtonSize, yButtonSize), texts.backToMainMenu);
-				if (GUI.Button(new Rect(130f, 160 + desktopSpace, xButtonSize, yButtonSize), texts.no))
-				{
-					mainmenu = false;
-				}
-				if (GUI.Button(new Rect(130f, 240 + desktopSpace, xButtonSize, yButtonSize), texts.yes))
-				{
-					global::ImmunityEngine.pauseGame = false;
-					global::ImmunityEngine.pauseScreenVisible = false;
-					Screen.showCursor = false;
-					Application.LoadLevel("Main Menu");
-				}
+				mainmenu = true;
 			}
-			GUILayout.EndVertical();
-			GUI.EndGroup();
 		}
+		else if (restart)
+		{
+			GUI.Label(new Rect(130f, 80 + desktopSpace, xButtonSize, yButtonSize), texts.restartThisLevel);
+			if (GUI.Button(new Rect(130f, 160 + desktopSpace, xButtonSize, yButtonSize), texts.no))
+			{
+				restart = false;
+			}
+			if (GUI.Button(new Rect(130f, 240 + desktopSpace, xButtonSize, yButtonSize), texts.yes))
+			{
+				ImmunityEngine.pauseGame = false;
+				ImmunityEngine.pauseScreenVisible = false;
+				Screen.showCursor = false;
+				Application.LoadLevel(Application.loadedLevelName);
+			}
+		}
+		else if (mainmenu)
+		{
+			GUI.Label(new Rect(130f, 80 + desktopSpace, xButtonSize, yButtonSize), texts.backToMainMenu);
+			if (GUI.Button(new Rect(130f, 160 + desktopSpace, xButtonSize, yButtonSize), texts.no))
+			{
+				mainmenu = false;
+			}
+			if (GUI.Button(new Rect(130f, 240 + desktopSpace, xButtonSize, yButtonSize), texts.yes))
+			{
+				ImmunityEngine.pauseGame = false;
+				ImmunityEngine.pauseScreenVisible = false;
+				Screen.showCursor = false;
+				Application.LoadLevel("Main Menu");
+			}
+		}
+		GUILayout.EndVertical();
+		GUI.EndGroup();
 	}
 
 	public virtual void Localizations()
 	{
 		// Compares the engine's language case-insensitively. Every entry except japanese is
 		// dereferenced without a null check, so a missing entry throws.
-		if (global::ImmunityEngine.language.ToLower() == "english" && localizations.english.allowThisLanguage)
+		if (ImmunityEngine.language.ToLower() == "english" && localizations.english.allowThisLanguage)
 		{
 			texts = localizations.english;
 		}
-		else if (global::ImmunityEngine.language.ToLower() == "chinese" && localizations.chinese.allowThisLanguage)
+		else if (ImmunityEngine.language.ToLower() == "chinese" && localizations.chinese.allowThisLanguage)
 		{
 			texts = localizations.chinese;
 		}
-		else if (global::ImmunityEngine.language.ToLower() == "korean" && localizations.korean.allowThisLanguage)
+		else if (ImmunityEngine.language.ToLower() == "korean" && localizations.korean.allowThisLanguage)
 		{
 			texts = localizations.korean;
 		}
-		else if (global::ImmunityEngine.language.ToLower() == "japanese" && localizations.japanese != null && localizations.japanese.allowThisLanguage)
+		else if (ImmunityEngine.language.ToLower() == "japanese" && localizations.japanese != null && localizations.japanese.allowThisLanguage)
 		{
 			texts = localizations.japanese;
 		}
-		else if (global::ImmunityEngine.language.ToLower() == "spanish" && localizations.spanish.allowThisLanguage)
+		else if (ImmunityEngine.language.ToLower() == "spanish" && localizations.spanish.allowThisLanguage)
 		{
 			texts = localizations.spanish;
 		}
-		else if (global::ImmunityEngine.language.ToLower() == "french" && localizations.french.allowThisLanguage)
+		else if (ImmunityEngine.language.ToLower() == "french" && localizations.french.allowThisLanguage)
 		{
 			texts = localizations.french;
 		}
-		else if (global::ImmunityEngine.language.ToLower() == "german" && localizations.german.allowThisLanguage)
+		else if (ImmunityEngine.language.ToLower() == "german" && localizations.german.allowThisLanguage)
 		{
 			texts = localizations.german;
 		}

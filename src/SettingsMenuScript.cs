@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using Boo.Lang.Runtime;
 using Boo.Lang;
 
 /// <summary>
@@ -73,15 +72,14 @@ public class SettingsMenuScript : MonoBehaviour
 	{
 		wasImmunityEnginePaused = false;
 		Localizations();
-		// Doubling happens once per Start, e.g. 370x260 becomes 740x520; checked makes an overflow
-		// throw rather than wrap.
+		// Doubling happens once per Start, e.g. 370x260 becomes 740x520.
 		if (Screen.width > 480 && hiResSkin != null)
 		{
 			newSkin = hiResSkin;
-			xWindowSize = checked(xWindowSize * 2);
-			yWindowSize = checked(yWindowSize * 2);
-			xButtonSize = checked(xButtonSize * 2);
-			yButtonSize = checked(yButtonSize * 2);
+			xWindowSize = xWindowSize * 2;
+			yWindowSize = yWindowSize * 2;
+			xButtonSize = xButtonSize * 2;
+			yButtonSize = yButtonSize * 2;
 			logoTexture = (Texture2D)Resources.Load("UI/Menu UI/GUITextures/Hi Res/NinjaGuyTitle_HiRes");
 		}
 	}
@@ -152,9 +150,7 @@ public class SettingsMenuScript : MonoBehaviour
 	/// </summary>
 	public virtual bool LoadBool(string name)
 	{
-		int num = PlayerPrefs.GetInt(name) != 1 ? 0 : 1;
-		bool result = num != 0;
-		return result;
+		return PlayerPrefs.GetInt(name) == 1;
 	}
 
 	/// <summary>
@@ -175,10 +171,10 @@ public class SettingsMenuScript : MonoBehaviour
 	public virtual void theSettingsMenu()
 	{
 		GUI.DrawTexture(new Rect(0f, 0f, Screen.width, Screen.height), blackBackground, ScaleMode.StretchToFill, true, 0f);
-		GUI.BeginGroup(checked(new Rect(Screen.width / 2 - xWindowSize / 2, Screen.height / 2 - yWindowSize / 2, xWindowSize, yWindowSize)));
+		GUI.BeginGroup(new Rect(Screen.width / 2 - xWindowSize / 2, Screen.height / 2 - yWindowSize / 2, xWindowSize, yWindowSize));
 		GUI.Box(new Rect(0f, 0f, xWindowSize, yWindowSize), string.Empty);
 		GUI.Label(new Rect(73f, 5f, 260f, 100f), logoTexture);
-		GUILayout.BeginArea(checked(new Rect(25f, 100f, xWindowSize - 50, yWindowSize - 100)));
+		GUILayout.BeginArea(new Rect(25f, 100f, xWindowSize - 50, yWindowSize - 100));
 		GUILayout.BeginVertical();
 		GUILayout.BeginHorizontal();
 		GUILayout.BeginVertical();
@@ -255,10 +251,10 @@ public class SettingsMenuScript : MonoBehaviour
 			ImmunityEngine.pauseScreenVisible = false;
 			ImmunityEngine.BlockDoubleClick = 2;
 			ImmunityEngine.lastClick = -100;
-			SettingsMenuScript settingsMenuScript2 = (SettingsMenuScript)GetComponent("SettingsMenuScript");
-			settingsMenuScript2.enabled = false;
-			HideCursorScript hideCursorScript2 = (HideCursorScript)GetComponent("HideCursorScript");
-			hideCursorScript2.enabled = true;
+			SettingsMenuScript settingsMenuScript = (SettingsMenuScript)GetComponent("SettingsMenuScript");
+			settingsMenuScript.enabled = false;
+			HideCursorScript hideCursorScript = (HideCursorScript)GetComponent("HideCursorScript");
+			hideCursorScript.enabled = true;
 		}
 		GUILayout.EndHorizontal();
 		GUILayout.EndArea();
@@ -271,7 +267,7 @@ public class SettingsMenuScript : MonoBehaviour
 	public virtual void theSettingsMenuHiRes()
 	{
 		GUI.DrawTexture(new Rect(0f, 0f, Screen.width, Screen.height), blackBackground, ScaleMode.StretchToFill, true, 0f);
-		GUI.BeginGroup(checked(new Rect(Screen.width / 2 - xWindowSize / 2, Screen.height / 2 - yWindowSize / 2, xWindowSize, yWindowSize)));
+		GUI.BeginGroup(new Rect(Screen.width / 2 - xWindowSize / 2, Screen.height / 2 - yWindowSize / 2, xWindowSize, yWindowSize));
 		GUI.Box(new Rect(0f, 0f, xWindowSize, yWindowSize), string.Empty);
 		GUILayout.Space(10f);
 		GUILayout.BeginHorizontal();
@@ -279,7 +275,7 @@ public class SettingsMenuScript : MonoBehaviour
 		GUILayout.Label(logoTexture);
 		GUILayout.EndHorizontal();
 		GUILayout.Space(30f);
-		GUILayout.BeginArea(checked(new Rect(50f, 240f, xWindowSize - 50, yWindowSize - 100)));
+		GUILayout.BeginArea(new Rect(50f, 240f, xWindowSize - 50, yWindowSize - 100));
 		GUILayout.BeginVertical();
 		GUILayout.BeginHorizontal();
 		GUILayout.BeginVertical();
@@ -347,10 +343,10 @@ public class SettingsMenuScript : MonoBehaviour
 			ImmunityEngine.pauseScreenVisible = false;
 			ImmunityEngine.BlockDoubleClick = 2;
 			ImmunityEngine.lastClick = -100;
-			SettingsMenuScript settingsMenuScript2 = (SettingsMenuScript)GetComponent("SettingsMenuScript");
-			settingsMenuScript2.enabled = false;
-			HideCursorScript hideCursorScript2 = (HideCursorScript)GetComponent("HideCursorScript");
-			hideCursorScript2.enabled = true;
+			SettingsMenuScript settingsMenuScript = (SettingsMenuScript)GetComponent("SettingsMenuScript");
+			settingsMenuScript.enabled = false;
+			HideCursorScript hideCursorScript = (HideCursorScript)GetComponent("HideCursorScript");
+			hideCursorScript.enabled = true;
 		}
 		GUILayout.EndHorizontal();
 		GUILayout.EndArea();
@@ -362,96 +358,93 @@ public class SettingsMenuScript : MonoBehaviour
 	/// </summary>
 	public virtual void theSettingsMenuAndroid()
 	{
-		checked
+		xWindowSize = 800;
+		yWindowSize = 480;
+		GUI.DrawTexture(new Rect(0f, 0f, Screen.width, Screen.height), blackBackground, ScaleMode.StretchToFill, true, 0f);
+		GUI.BeginGroup(new Rect(Screen.width / 2 - xWindowSize / 2, Screen.height / 2 - yWindowSize / 2, xWindowSize, yWindowSize));
+		GUI.Box(new Rect(0f, 0f, xWindowSize, yWindowSize), string.Empty);
+		GUILayout.Space(10f);
+		GUILayout.BeginHorizontal();
+		// Indents the logo by half the window less 256, e.g. 400 - 256 = 144 pixels.
+		GUILayout.Space(xWindowSize / 2 - 256);
+		GUILayout.Label(logoTexture);
+		GUILayout.EndHorizontal();
+		GUILayout.Space(30f);
+		GUILayout.BeginArea(new Rect(50f, 200f, xWindowSize - 50, yWindowSize - 200));
+		GUILayout.BeginVertical();
+		GUILayout.BeginHorizontal();
+		GUILayout.BeginVertical();
+		GUILayout.Label(texts.music);
+		music = GUILayout.HorizontalSlider(music, 0f, 1f, GUILayout.MinHeight(100f), GUILayout.MaxWidth(200f));
+		if (previewAudio != null)
 		{
-			xWindowSize = 800;
-			yWindowSize = 480;
-			GUI.DrawTexture(new Rect(0f, 0f, Screen.width, Screen.height), blackBackground, ScaleMode.StretchToFill, true, 0f);
-			GUI.BeginGroup(new Rect(Screen.width / 2 - xWindowSize / 2, Screen.height / 2 - yWindowSize / 2, xWindowSize, yWindowSize));
-			GUI.Box(new Rect(0f, 0f, xWindowSize, yWindowSize), string.Empty);
-			GUILayout.Space(10f);
-			GUILayout.BeginHorizontal();
-			// Indents the logo by half the window less 256, e.g. 400 - 256 = 144 pixels.
-			GUILayout.Space(xWindowSize / 2 - 256);
-			GUILayout.Label(logoTexture);
-			GUILayout.EndHorizontal();
-			GUILayout.Space(30f);
-			GUILayout.BeginArea(new Rect(50f, 200f, xWindowSize - 50, yWindowSize - 200));
-			GUILayout.BeginVertical();
-			GUILayout.BeginHorizontal();
-			GUILayout.BeginVertical();
-			GUILayout.Label(texts.music);
-			music = GUILayout.HorizontalSlider(music, 0f, 1f, GUILayout.MinHeight(100f), GUILayout.MaxWidth(200f));
+			previewAudio.volume = 0.65f * music;
+		}
+		GUILayout.EndVertical();
+		GUILayout.FlexibleSpace();
+		GUILayout.BeginVertical();
+		GUILayout.Space(5f);
+		GUILayout.BeginHorizontal();
+		GUILayout.EndHorizontal();
+		// There is no toggle in this layout; analytics is forced on and saved as on by OK.
+		flurry = true;
+		GUILayout.EndVertical();
+		GUILayout.EndHorizontal();
+		GUILayout.EndVertical();
+		GUILayout.BeginHorizontal();
+		if (GUILayout.Button(texts.cancel) || (Input.GetKey("escape") && escCooldown <= 0f))
+		{
+			Time.timeScale = ImmunityEngine.originalRuntimeSpeed;
+			ImmunityEngine.pauseGame = false;
+			ImmunityEngine.pauseScreenVisible = false;
+			ImmunityEngine.BlockDoubleClick = 2;
+			ImmunityEngine.lastClick = -100;
+			SettingsMenuScript settingsMenuScript = (SettingsMenuScript)GetComponent("SettingsMenuScript");
+			settingsMenuScript.enabled = false;
+			HideCursorScript hideCursorScript = (HideCursorScript)GetComponent("HideCursorScript");
+			hideCursorScript.enabled = true;
 			if (previewAudio != null)
 			{
-				previewAudio.volume = 0.65f * music;
-			}
-			GUILayout.EndVertical();
-			GUILayout.FlexibleSpace();
-			GUILayout.BeginVertical();
-			GUILayout.Space(5f);
-			GUILayout.BeginHorizontal();
-			GUILayout.EndHorizontal();
-			// There is no toggle in this layout; analytics is forced on and saved as on by OK.
-			flurry = true;
-			GUILayout.EndVertical();
-			GUILayout.EndHorizontal();
-			GUILayout.EndVertical();
-			GUILayout.BeginHorizontal();
-			if (GUILayout.Button(texts.cancel) || (Input.GetKey("escape") && escCooldown <= 0f))
-			{
-				Time.timeScale = ImmunityEngine.originalRuntimeSpeed;
-				ImmunityEngine.pauseGame = false;
-				ImmunityEngine.pauseScreenVisible = false;
-				ImmunityEngine.BlockDoubleClick = 2;
-				ImmunityEngine.lastClick = -100;
-				SettingsMenuScript settingsMenuScript = (SettingsMenuScript)GetComponent("SettingsMenuScript");
-				settingsMenuScript.enabled = false;
-				HideCursorScript hideCursorScript = (HideCursorScript)GetComponent("HideCursorScript");
-				hideCursorScript.enabled = true;
-				if (previewAudio != null)
-				{
-					if (PlayerPrefs.HasKey("SETTINGS_MUSIC"))
-					{
-						previewAudio.volume = 0.65f * PlayerPrefs.GetFloat("SETTINGS_MUSIC");
-					}
-				}
-			}
-			GUILayout.Space(265f);
-			if (GUILayout.Button(texts.ok))
-			{
-				Time.timeScale = ImmunityEngine.originalRuntimeSpeed;
 				if (PlayerPrefs.HasKey("SETTINGS_MUSIC"))
 				{
-					PlayerPrefs.DeleteKey("SETTINGS_MUSIC");
-					PlayerPrefs.SetFloat("SETTINGS_MUSIC", music);
+					previewAudio.volume = 0.65f * PlayerPrefs.GetFloat("SETTINGS_MUSIC");
 				}
-				else
-				{
-					PlayerPrefs.SetFloat("SETTINGS_MUSIC", music);
-				}
-				if (PlayerPrefs.HasKey("SETTINGS_ANALYTICS"))
-				{
-					PlayerPrefs.DeleteKey("SETTINGS_ANALYTICS");
-					SaveBool("SETTINGS_ANALYTICS", flurry);
-				}
-				else
-				{
-					SaveBool("SETTINGS_ANALYTICS", flurry);
-				}
-				ImmunityEngine.pauseGame = false;
-				ImmunityEngine.pauseScreenVisible = false;
-				ImmunityEngine.BlockDoubleClick = 2;
-				ImmunityEngine.lastClick = -100;
-				SettingsMenuScript settingsMenuScript2 = (SettingsMenuScript)GetComponent("SettingsMenuScript");
-				settingsMenuScript2.enabled = false;
-				HideCursorScript hideCursorScript2 = (HideCursorScript)GetComponent("HideCursorScript");
-				hideCursorScript2.enabled = true;
 			}
-			GUILayout.EndHorizontal();
-			GUILayout.EndArea();
-			GUI.EndGroup();
 		}
+		GUILayout.Space(265f);
+		if (GUILayout.Button(texts.ok))
+		{
+			Time.timeScale = ImmunityEngine.originalRuntimeSpeed;
+			if (PlayerPrefs.HasKey("SETTINGS_MUSIC"))
+			{
+				PlayerPrefs.DeleteKey("SETTINGS_MUSIC");
+				PlayerPrefs.SetFloat("SETTINGS_MUSIC", music);
+			}
+			else
+			{
+				PlayerPrefs.SetFloat("SETTINGS_MUSIC", music);
+			}
+			if (PlayerPrefs.HasKey("SETTINGS_ANALYTICS"))
+			{
+				PlayerPrefs.DeleteKey("SETTINGS_ANALYTICS");
+				SaveBool("SETTINGS_ANALYTICS", flurry);
+			}
+			else
+			{
+				SaveBool("SETTINGS_ANALYTICS", flurry);
+			}
+			ImmunityEngine.pauseGame = false;
+			ImmunityEngine.pauseScreenVisible = false;
+			ImmunityEngine.BlockDoubleClick = 2;
+			ImmunityEngine.lastClick = -100;
+			SettingsMenuScript settingsMenuScript = (SettingsMenuScript)GetComponent("SettingsMenuScript");
+			settingsMenuScript.enabled = false;
+			HideCursorScript hideCursorScript = (HideCursorScript)GetComponent("HideCursorScript");
+			hideCursorScript.enabled = true;
+		}
+		GUILayout.EndHorizontal();
+		GUILayout.EndArea();
+		GUI.EndGroup();
 	}
 
 	/// <summary>

@@ -1,4 +1,5 @@
 using System;
+using UnityEngine;
 
 /// <summary>
 /// Pause overlay drawn with immediate-mode GUI. The flags social, facebook and twitter choose the
@@ -7,14 +8,14 @@ using System;
 /// calls.
 /// </summary>
 [Serializable]
-public class SocialMenuScript : UnityEngine.MonoBehaviour
+public class SocialMenuScript : MonoBehaviour
 {
-    public UnityEngine.GUISkin newSkin;
-    public UnityEngine.GUISkin hiResSkin;
-    public UnityEngine.Texture2D blackBackground;
-    public UnityEngine.Texture2D logoTexture;
-    public UnityEngine.Texture2D facebookTexture;
-    public UnityEngine.Texture2D twitterTexture;
+    public GUISkin newSkin;
+    public GUISkin hiResSkin;
+    public Texture2D blackBackground;
+    public Texture2D logoTexture;
+    public Texture2D facebookTexture;
+    public Texture2D twitterTexture;
     public int xWindowSize = 370;
     public int yWindowSize = 260;
     public int xButtonSize = 260;
@@ -63,20 +64,19 @@ public class SocialMenuScript : UnityEngine.MonoBehaviour
         this.Localizations();
         // The threshold of 480 pixels must match the one in OnGUI, which picks the HiRes layouts.
         // Otherwise the doubled sizes would be used with low-res coordinates, or the reverse.
-        if (UnityEngine.Screen.width > 480 && this.hiResSkin != null)
+        if (Screen.width > 480 && this.hiResSkin != null)
         {
             this.newSkin = this.hiResSkin;
-            // checked makes an overflow throw OverflowException instead of wrapping. With the
-            // defaults, the window becomes 740x520 and buttons become 520x100.
-            this.xWindowSize = checked(this.xWindowSize * 2);
-            this.yWindowSize = checked(this.yWindowSize * 2);
-            this.xButtonSize = checked(this.xButtonSize * 2);
-            this.yButtonSize = checked(this.yButtonSize * 2);
+            // With the defaults, the window becomes 740x520 and buttons become 520x100.
+            this.xWindowSize = this.xWindowSize * 2;
+            this.yWindowSize = this.yWindowSize * 2;
+            this.xButtonSize = this.xButtonSize * 2;
+            this.yButtonSize = this.yButtonSize * 2;
             // The casts assume these resource paths exist. A missing asset gives null, which the
             // labels then draw as an empty texture.
-            this.logoTexture = (UnityEngine.Texture2D)UnityEngine.Resources.Load("UI/Menu UI/GUITextures/Hi Res/NinjaGuyTitle_HiRes");
-            this.facebookTexture = (UnityEngine.Texture2D)UnityEngine.Resources.Load("UI/Menu UI/GUITextures/Hi Res/Facebook_HiRes");
-            this.twitterTexture = (UnityEngine.Texture2D)UnityEngine.Resources.Load("UI/Menu UI/GUITextures/Hi Res/Twitter_HiRes");
+            this.logoTexture = (Texture2D)Resources.Load("UI/Menu UI/GUITextures/Hi Res/NinjaGuyTitle_HiRes");
+            this.facebookTexture = (Texture2D)Resources.Load("UI/Menu UI/GUITextures/Hi Res/Facebook_HiRes");
+            this.twitterTexture = (Texture2D)Resources.Load("UI/Menu UI/GUITextures/Hi Res/Twitter_HiRes");
         }
 
         // Both SDKs are initialised on every platform, not only Android, so socialMenuAndroid must
@@ -103,8 +103,8 @@ public class SocialMenuScript : UnityEngine.MonoBehaviour
     {
         // The skin is set on each call because GUI.skin is global state that other scripts' OnGUI
         // may change between events.
-        UnityEngine.GUI.skin = this.newSkin;
-        UnityEngine.Screen.showCursor = true;
+        GUI.skin = this.newSkin;
+        Screen.showCursor = true;
         // Only one screen is drawn per call. A button that changes a flag takes effect on the next
         // GUI event.
         if (!this.social)
@@ -113,7 +113,7 @@ public class SocialMenuScript : UnityEngine.MonoBehaviour
             {
                 this.thePauseMenuAndroid();
             }
-            else if (UnityEngine.Screen.width > 480)
+            else if (Screen.width > 480)
             {
                 this.thePauseMenuHiRes();
             }
@@ -128,7 +128,7 @@ public class SocialMenuScript : UnityEngine.MonoBehaviour
             {
                 this.SocialAndroid();
             }
-            else if (UnityEngine.Screen.width > 480)
+            else if (Screen.width > 480)
             {
                 this.SocialHiRes();
             }
@@ -143,7 +143,7 @@ public class SocialMenuScript : UnityEngine.MonoBehaviour
             {
                 this.FacebookAndroid();
             }
-            else if (UnityEngine.Screen.width > 480)
+            else if (Screen.width > 480)
             {
                 this.FacebookHiRes();
             }
@@ -158,7 +158,7 @@ public class SocialMenuScript : UnityEngine.MonoBehaviour
             {
                 this.TwitterAndroid();
             }
-            else if (UnityEngine.Screen.width > 480)
+            else if (Screen.width > 480)
             {
                 this.TwitterHiRes();
             }
@@ -175,12 +175,12 @@ public class SocialMenuScript : UnityEngine.MonoBehaviour
     public virtual void thePauseMenu()
     {
         // Full-screen texture drawn with alpha blending, to dim the paused game behind the window.
-        UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(0f, 0f, (float)UnityEngine.Screen.width, (float)UnityEngine.Screen.height), this.blackBackground, UnityEngine.ScaleMode.StretchToFill, true);
+        GUI.DrawTexture(new Rect(0f, 0f, Screen.width, Screen.height), this.blackBackground, ScaleMode.StretchToFill, true);
         // Centers the window using integer division. For example, on a 480-pixel-wide screen: 240
         // - 185 = 55.
-        UnityEngine.GUI.BeginGroup(new UnityEngine.Rect((float)(UnityEngine.Screen.width / 2 - this.xWindowSize / 2), (float)(UnityEngine.Screen.height / 2 - this.yWindowSize / 2), (float)this.xWindowSize, (float)this.yWindowSize));
-        UnityEngine.GUI.Box(new UnityEngine.Rect(0f, 0f, (float)this.xWindowSize, (float)this.yWindowSize), string.Empty);
-        UnityEngine.GUI.Label(new UnityEngine.Rect(73f, 5f, 260f, 100f), this.logoTexture);
+        GUI.BeginGroup(new Rect(Screen.width / 2 - this.xWindowSize / 2, Screen.height / 2 - this.yWindowSize / 2, this.xWindowSize, this.yWindowSize));
+        GUI.Box(new Rect(0f, 0f, this.xWindowSize, this.yWindowSize), string.Empty);
+        GUI.Label(new Rect(73f, 5f, 260f, 100f), this.logoTexture);
         // On non-desktop builds every button moves down 60 pixels. On desktop the offset keeps
         // whatever value it already had, 0 unless another screen set it.
         if (!ImmunityEngine.buildForDesktops)
@@ -189,25 +189,25 @@ public class SocialMenuScript : UnityEngine.MonoBehaviour
         }
 
         // The low-res labels are fixed strings and do not use the localized texts.
-        if (UnityEngine.GUI.Button(new UnityEngine.Rect(55f, (float)(40 + this.desktopSpace), (float)this.xButtonSize, (float)this.yButtonSize), "Social"))
+        if (GUI.Button(new Rect(55f, 40 + this.desktopSpace, this.xButtonSize, this.yButtonSize), "Social"))
         {
             this.social = true;
         }
 
-        if (UnityEngine.GUI.Button(new UnityEngine.Rect(55f, (float)(90 + this.desktopSpace), (float)this.xButtonSize, (float)this.yButtonSize), "Website"))
+        if (GUI.Button(new Rect(55f, 90 + this.desktopSpace, this.xButtonSize, this.yButtonSize), "Website"))
         {
             // Logs the tap, then opens the site in the system browser; the menu stays open.
             Flurry.LogEvent("Social Networking", "Website - User tapped to view", "true");
-            UnityEngine.Application.OpenURL("http://www.game-site.example");
+            Application.OpenURL("http://www.game-site.example");
         }
 
         // Escape counts only after the cooldown expires, so the key press that opened the menu
         // does not close it at once.
-        if (UnityEngine.GUI.Button(new UnityEngine.Rect(55f, (float)(140 + this.desktopSpace), (float)this.xButtonSize, (float)this.yButtonSize), "Resume") || (global::UnityEngine.Input.GetKey("escape") && !(this.escCooldown > 0)))
+        if (GUI.Button(new Rect(55f, 140 + this.desktopSpace, this.xButtonSize, this.yButtonSize), "Resume") || (Input.GetKey("escape") && !(this.escCooldown > 0)))
         {
             // Restores the speed saved before pausing. The other flags then tell the engine the
             // pause screen is gone.
-            UnityEngine.Time.timeScale = ImmunityEngine.originalRuntimeSpeed;
+            Time.timeScale = ImmunityEngine.originalRuntimeSpeed;
             ImmunityEngine.pauseGame = false;
             ImmunityEngine.pauseScreenVisible = false;
             // These engine values are set together on resume. lastClick is set far in the past,
@@ -225,34 +225,34 @@ public class SocialMenuScript : UnityEngine.MonoBehaviour
             hideCursorScript.enabled = true;
         }
 
-        UnityEngine.GUI.EndGroup();
+        GUI.EndGroup();
     }
 
     public virtual void thePauseMenuHiRes()
     {
-        UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(0f, 0f, (float)UnityEngine.Screen.width, (float)UnityEngine.Screen.height), this.blackBackground, UnityEngine.ScaleMode.StretchToFill, true);
-        UnityEngine.GUI.BeginGroup(new UnityEngine.Rect((float)(UnityEngine.Screen.width / 2 - this.xWindowSize / 2), (float)(UnityEngine.Screen.height / 2 - this.yWindowSize / 2), (float)this.xWindowSize, (float)this.yWindowSize));
-        UnityEngine.GUI.Box(new UnityEngine.Rect(0f, 0f, (float)this.xWindowSize, (float)this.yWindowSize), string.Empty);
+        GUI.DrawTexture(new Rect(0f, 0f, Screen.width, Screen.height), this.blackBackground, ScaleMode.StretchToFill, true);
+        GUI.BeginGroup(new Rect(Screen.width / 2 - this.xWindowSize / 2, Screen.height / 2 - this.yWindowSize / 2, this.xWindowSize, this.yWindowSize));
+        GUI.Box(new Rect(0f, 0f, this.xWindowSize, this.yWindowSize), string.Empty);
         // The GUILayout calls here do not position the GUI.Label and GUI.Button controls, which
         // use absolute rects. Each Begin must still have a matching End in the same event.
-        UnityEngine.GUILayout.Space(10f);
-        UnityEngine.GUILayout.BeginHorizontal(new UnityEngine.GUILayoutOption[0]);
+        GUILayout.Space(10f);
+        GUILayout.BeginHorizontal();
         // Logo coordinates are in the doubled hi-res window space, 740 pixels wide.
-        UnityEngine.GUI.Label(new UnityEngine.Rect(150f, 5f, 520f, 200f), this.logoTexture);
-        UnityEngine.GUILayout.EndHorizontal();
+        GUI.Label(new Rect(150f, 5f, 520f, 200f), this.logoTexture);
+        GUILayout.EndHorizontal();
         if (!ImmunityEngine.buildForDesktops)
         {
             this.desktopSpace = 120;
         }
 
-        UnityEngine.GUILayout.BeginVertical(new UnityEngine.GUILayoutOption[0]);
+        GUILayout.BeginVertical();
         // Uses the copy of buildForDesktops taken in Start. Desktop builds get Resume and Website
         // only, with no Social entry.
         if (this.buildForDesktops)
         {
-            if (UnityEngine.GUI.Button(new UnityEngine.Rect(115f, (float)(200 + this.desktopSpace), (float)this.xButtonSize, (float)this.yButtonSize), this.texts.resume) || (global::UnityEngine.Input.GetKey("escape") && !(this.escCooldown > 0)))
+            if (GUI.Button(new Rect(115f, 200 + this.desktopSpace, this.xButtonSize, this.yButtonSize), this.texts.resume) || (Input.GetKey("escape") && !(this.escCooldown > 0)))
             {
-                UnityEngine.Time.timeScale = ImmunityEngine.originalRuntimeSpeed;
+                Time.timeScale = ImmunityEngine.originalRuntimeSpeed;
                 ImmunityEngine.pauseGame = false;
                 ImmunityEngine.pauseScreenVisible = false;
                 ImmunityEngine.BlockDoubleClick = 1;
@@ -264,7 +264,7 @@ public class SocialMenuScript : UnityEngine.MonoBehaviour
             }
 
             // Only logs the analytics event. No page is opened from this layout.
-            if (UnityEngine.GUI.Button(new UnityEngine.Rect(115f, (float)(300 + this.desktopSpace), (float)this.xButtonSize, (float)this.yButtonSize), this.texts.website))
+            if (GUI.Button(new Rect(115f, 300 + this.desktopSpace, this.xButtonSize, this.yButtonSize), this.texts.website))
             {
                 Flurry.LogEvent("Social Networking", "Website - User tapped to view", "true");
             }
@@ -273,32 +273,32 @@ public class SocialMenuScript : UnityEngine.MonoBehaviour
         {
             // Non-desktop rows sit 100 pixels apart (80, 180, 280), plus the 120 offset, which
             // matches the doubled button height of 100.
-            if (UnityEngine.GUI.Button(new UnityEngine.Rect(115f, (float)(80 + this.desktopSpace), (float)this.xButtonSize, (float)this.yButtonSize), this.texts.social))
+            if (GUI.Button(new Rect(115f, 80 + this.desktopSpace, this.xButtonSize, this.yButtonSize), this.texts.social))
             {
                 this.social = true;
             }
 
-            if (UnityEngine.GUI.Button(new UnityEngine.Rect(115f, (float)(180 + this.desktopSpace), (float)this.xButtonSize, (float)this.yButtonSize), this.texts.website))
+            if (GUI.Button(new Rect(115f, 180 + this.desktopSpace, this.xButtonSize, this.yButtonSize), this.texts.website))
             {
                 Flurry.LogEvent("Social Networking", "Website - User tapped to view", "true");
             }
 
-            if (UnityEngine.GUI.Button(new UnityEngine.Rect(115f, (float)(280 + this.desktopSpace), (float)this.xButtonSize, (float)this.yButtonSize), this.texts.resume) || (global::UnityEngine.Input.GetKey("escape") && !(this.escCooldown > 0)))
+            if (GUI.Button(new Rect(115f, 280 + this.desktopSpace, this.xButtonSize, this.yButtonSize), this.texts.resume) || (Input.GetKey("escape") && !(this.escCooldown > 0)))
             {
-                UnityEngine.Time.timeScale = ImmunityEngine.originalRuntimeSpeed;
+                Time.timeScale = ImmunityEngine.originalRuntimeSpeed;
                 ImmunityEngine.pauseGame = false;
                 ImmunityEngine.pauseScreenVisible = false;
                 ImmunityEngine.BlockDoubleClick = 1;
                 ImmunityEngine.lastClick = -100;
-                SocialMenuScript socialMenuScript2 = (SocialMenuScript)this.GetComponent("SocialMenuScript");
-                socialMenuScript2.enabled = false;
-                HideCursorScript hideCursorScript2 = (HideCursorScript)this.GetComponent("HideCursorScript");
-                hideCursorScript2.enabled = true;
+                SocialMenuScript socialMenuScript = (SocialMenuScript)this.GetComponent("SocialMenuScript");
+                socialMenuScript.enabled = false;
+                HideCursorScript hideCursorScript = (HideCursorScript)this.GetComponent("HideCursorScript");
+                hideCursorScript.enabled = true;
             }
         }
 
-        UnityEngine.GUILayout.EndVertical();
-        UnityEngine.GUI.EndGroup();
+        GUILayout.EndVertical();
+        GUI.EndGroup();
     }
 
     public virtual void thePauseMenuAndroid()
@@ -311,33 +311,33 @@ public class SocialMenuScript : UnityEngine.MonoBehaviour
         // Fixed offset. Rows at 80, 160 and 240 plus 130 give y positions of 210, 290 and 370
         // inside the 480-high window.
         this.desktopSpace = 130;
-        UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(0f, 0f, (float)UnityEngine.Screen.width, (float)UnityEngine.Screen.height), this.blackBackground, UnityEngine.ScaleMode.StretchToFill, true);
-        UnityEngine.GUI.BeginGroup(new UnityEngine.Rect((float)(UnityEngine.Screen.width / 2 - this.xWindowSize / 2), (float)(UnityEngine.Screen.height / 2 - this.yWindowSize / 2), (float)this.xWindowSize, (float)this.yWindowSize));
-        UnityEngine.GUI.Box(new UnityEngine.Rect(0f, 0f, (float)this.xWindowSize, (float)this.yWindowSize), string.Empty);
-        UnityEngine.GUILayout.Space(10f);
-        UnityEngine.GUILayout.BeginHorizontal(new UnityEngine.GUILayoutOption[0]);
-        UnityEngine.GUI.Label(new UnityEngine.Rect(175f, 5f, 520f, 200f), this.logoTexture);
-        UnityEngine.GUILayout.EndHorizontal();
-        UnityEngine.GUILayout.BeginVertical(new UnityEngine.GUILayoutOption[0]);
+        GUI.DrawTexture(new Rect(0f, 0f, Screen.width, Screen.height), this.blackBackground, ScaleMode.StretchToFill, true);
+        GUI.BeginGroup(new Rect(Screen.width / 2 - this.xWindowSize / 2, Screen.height / 2 - this.yWindowSize / 2, this.xWindowSize, this.yWindowSize));
+        GUI.Box(new Rect(0f, 0f, this.xWindowSize, this.yWindowSize), string.Empty);
+        GUILayout.Space(10f);
+        GUILayout.BeginHorizontal();
+        GUI.Label(new Rect(175f, 5f, 520f, 200f), this.logoTexture);
+        GUILayout.EndHorizontal();
+        GUILayout.BeginVertical();
         // On a desktop build this screen draws only the logo, with no buttons, so only escape
         // could leave it.
         if (!this.buildForDesktops)
         {
-            if (UnityEngine.GUI.Button(new UnityEngine.Rect(130f, (float)(80 + this.desktopSpace), (float)this.xButtonSize, (float)this.yButtonSize), this.texts.social))
+            if (GUI.Button(new Rect(130f, 80 + this.desktopSpace, this.xButtonSize, this.yButtonSize), this.texts.social))
             {
                 this.social = true;
             }
 
-            if (UnityEngine.GUI.Button(new UnityEngine.Rect(130f, (float)(160 + this.desktopSpace), (float)this.xButtonSize, (float)this.yButtonSize), this.texts.website))
+            if (GUI.Button(new Rect(130f, 160 + this.desktopSpace, this.xButtonSize, this.yButtonSize), this.texts.website))
             {
                 Flurry.LogEvent("Social Networking", "Website - User tapped to view", "true");
                 // Logs the tap first, then opens the site in the system browser.
-                UnityEngine.Application.OpenURL("http://www.game-site.example");
+                Application.OpenURL("http://www.game-site.example");
             }
 
-            if (UnityEngine.GUI.Button(new UnityEngine.Rect(130f, (float)(240 + this.desktopSpace), (float)this.xButtonSize, (float)this.yButtonSize), this.texts.resume) || (global::UnityEngine.Input.GetKey("escape") && !(this.escCooldown > 0)))
+            if (GUI.Button(new Rect(130f, 240 + this.desktopSpace, this.xButtonSize, this.yButtonSize), this.texts.resume) || (Input.GetKey("escape") && !(this.escCooldown > 0)))
             {
-                UnityEngine.Time.timeScale = ImmunityEngine.originalRuntimeSpeed;
+                Time.timeScale = ImmunityEngine.originalRuntimeSpeed;
                 ImmunityEngine.pauseGame = false;
                 ImmunityEngine.pauseScreenVisible = false;
                 ImmunityEngine.BlockDoubleClick = 1;
@@ -349,69 +349,69 @@ public class SocialMenuScript : UnityEngine.MonoBehaviour
             }
         }
 
-        UnityEngine.GUILayout.EndVertical();
-        UnityEngine.GUI.EndGroup();
+        GUILayout.EndVertical();
+        GUI.EndGroup();
     }
 
     public virtual void Social()
     {
         // Same frame as the low-res pause menu, so that switching between the two screens does not
         // move the window.
-        UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(0f, 0f, (float)UnityEngine.Screen.width, (float)UnityEngine.Screen.height), this.blackBackground, UnityEngine.ScaleMode.StretchToFill, true);
-        UnityEngine.GUI.BeginGroup(new UnityEngine.Rect((float)(UnityEngine.Screen.width / 2 - this.xWindowSize / 2), (float)(UnityEngine.Screen.height / 2 - this.yWindowSize / 2), (float)this.xWindowSize, (float)this.yWindowSize));
-        UnityEngine.GUI.Box(new UnityEngine.Rect(0f, 0f, (float)this.xWindowSize, (float)this.yWindowSize), string.Empty);
-        UnityEngine.GUI.Label(new UnityEngine.Rect(73f, 5f, 260f, 100f), this.logoTexture);
+        GUI.DrawTexture(new Rect(0f, 0f, Screen.width, Screen.height), this.blackBackground, ScaleMode.StretchToFill, true);
+        GUI.BeginGroup(new Rect(Screen.width / 2 - this.xWindowSize / 2, Screen.height / 2 - this.yWindowSize / 2, this.xWindowSize, this.yWindowSize));
+        GUI.Box(new Rect(0f, 0f, this.xWindowSize, this.yWindowSize), string.Empty);
+        GUI.Label(new Rect(73f, 5f, 260f, 100f), this.logoTexture);
         if (!ImmunityEngine.buildForDesktops)
         {
             this.desktopSpace = 60;
         }
 
-        if (UnityEngine.GUI.Button(new UnityEngine.Rect(55f, (float)(40 + this.desktopSpace), (float)this.xButtonSize, (float)this.yButtonSize), this.texts.facebook))
+        if (GUI.Button(new Rect(55f, 40 + this.desktopSpace, this.xButtonSize, this.yButtonSize), this.texts.facebook))
         {
             this.facebook = true;
         }
 
-        if (UnityEngine.GUI.Button(new UnityEngine.Rect(55f, (float)(90 + this.desktopSpace), (float)this.xButtonSize, (float)this.yButtonSize), this.texts.twitter))
+        if (GUI.Button(new Rect(55f, 90 + this.desktopSpace, this.xButtonSize, this.yButtonSize), this.texts.twitter))
         {
             this.twitter = true;
         }
 
-        if (UnityEngine.GUI.Button(new UnityEngine.Rect(55f, (float)(140 + this.desktopSpace), (float)this.xButtonSize, (float)this.yButtonSize), this.texts.back))
+        if (GUI.Button(new Rect(55f, 140 + this.desktopSpace, this.xButtonSize, this.yButtonSize), this.texts.back))
         {
             // facebook and twitter need no reset here, because this screen only draws while both
             // are false.
             this.social = false;
         }
 
-        UnityEngine.GUI.EndGroup();
+        GUI.EndGroup();
     }
 
     public virtual void SocialHiRes()
     {
-        UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(0f, 0f, (float)UnityEngine.Screen.width, (float)UnityEngine.Screen.height), this.blackBackground, UnityEngine.ScaleMode.StretchToFill, true);
-        UnityEngine.GUI.BeginGroup(new UnityEngine.Rect((float)(UnityEngine.Screen.width / 2 - this.xWindowSize / 2), (float)(UnityEngine.Screen.height / 2 - this.yWindowSize / 2), (float)this.xWindowSize, (float)this.yWindowSize));
-        UnityEngine.GUI.Box(new UnityEngine.Rect(0f, 0f, (float)this.xWindowSize, (float)this.yWindowSize), string.Empty);
-        UnityEngine.GUILayout.Space(10f);
-        UnityEngine.GUILayout.BeginHorizontal(new UnityEngine.GUILayoutOption[0]);
-        UnityEngine.GUI.Label(new UnityEngine.Rect(150f, 5f, 520f, 200f), this.logoTexture);
-        UnityEngine.GUILayout.EndHorizontal();
+        GUI.DrawTexture(new Rect(0f, 0f, Screen.width, Screen.height), this.blackBackground, ScaleMode.StretchToFill, true);
+        GUI.BeginGroup(new Rect(Screen.width / 2 - this.xWindowSize / 2, Screen.height / 2 - this.yWindowSize / 2, this.xWindowSize, this.yWindowSize));
+        GUI.Box(new Rect(0f, 0f, this.xWindowSize, this.yWindowSize), string.Empty);
+        GUILayout.Space(10f);
+        GUILayout.BeginHorizontal();
+        GUI.Label(new Rect(150f, 5f, 520f, 200f), this.logoTexture);
+        GUILayout.EndHorizontal();
         if (!ImmunityEngine.buildForDesktops)
         {
             this.desktopSpace = 120;
         }
 
-        UnityEngine.GUILayout.BeginVertical(new UnityEngine.GUILayoutOption[0]);
-        if (UnityEngine.GUI.Button(new UnityEngine.Rect(115f, (float)(80 + this.desktopSpace), (float)this.xButtonSize, (float)this.yButtonSize), this.texts.facebook))
+        GUILayout.BeginVertical();
+        if (GUI.Button(new Rect(115f, 80 + this.desktopSpace, this.xButtonSize, this.yButtonSize), this.texts.facebook))
         {
             this.facebook = true;
         }
 
-        if (UnityEngine.GUI.Button(new UnityEngine.Rect(115f, (float)(180 + this.desktopSpace), (float)this.xButtonSize, (float)this.yButtonSize), this.texts.twitter))
+        if (GUI.Button(new Rect(115f, 180 + this.desktopSpace, this.xButtonSize, this.yButtonSize), this.texts.twitter))
         {
             this.twitter = true;
         }
 
-        if (UnityEngine.GUI.Button(new UnityEngine.Rect(115f, (float)(280 + this.desktopSpace), (float)this.xButtonSize, (float)this.yButtonSize), this.texts.back))
+        if (GUI.Button(new Rect(115f, 280 + this.desktopSpace, this.xButtonSize, this.yButtonSize), this.texts.back))
         {
             // All three flags are cleared, to return to the pause menu from any state.
             this.social = false;
@@ -419,8 +419,8 @@ public class SocialMenuScript : UnityEngine.MonoBehaviour
             this.twitter = false;
         }
 
-        UnityEngine.GUILayout.EndVertical();
-        UnityEngine.GUI.EndGroup();
+        GUILayout.EndVertical();
+        GUI.EndGroup();
     }
 
     public virtual void SocialAndroid()
@@ -429,70 +429,70 @@ public class SocialMenuScript : UnityEngine.MonoBehaviour
         this.yWindowSize = 480;
         this.yButtonSize = 80;
         this.desktopSpace = 130;
-        UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(0f, 0f, (float)UnityEngine.Screen.width, (float)UnityEngine.Screen.height), this.blackBackground, UnityEngine.ScaleMode.StretchToFill, true);
-        UnityEngine.GUI.BeginGroup(new UnityEngine.Rect((float)(UnityEngine.Screen.width / 2 - this.xWindowSize / 2), (float)(UnityEngine.Screen.height / 2 - this.yWindowSize / 2), (float)this.xWindowSize, (float)this.yWindowSize));
-        UnityEngine.GUI.Box(new UnityEngine.Rect(0f, 0f, (float)this.xWindowSize, (float)this.yWindowSize), string.Empty);
-        UnityEngine.GUILayout.Space(10f);
-        UnityEngine.GUILayout.BeginHorizontal(new UnityEngine.GUILayoutOption[0]);
-        UnityEngine.GUI.Label(new UnityEngine.Rect(175f, 5f, 520f, 200f), this.logoTexture);
-        UnityEngine.GUILayout.EndHorizontal();
-        UnityEngine.GUILayout.BeginVertical(new UnityEngine.GUILayoutOption[0]);
-        if (UnityEngine.GUI.Button(new UnityEngine.Rect(130f, (float)(80 + this.desktopSpace), (float)this.xButtonSize, (float)this.yButtonSize), this.texts.facebook))
+        GUI.DrawTexture(new Rect(0f, 0f, Screen.width, Screen.height), this.blackBackground, ScaleMode.StretchToFill, true);
+        GUI.BeginGroup(new Rect(Screen.width / 2 - this.xWindowSize / 2, Screen.height / 2 - this.yWindowSize / 2, this.xWindowSize, this.yWindowSize));
+        GUI.Box(new Rect(0f, 0f, this.xWindowSize, this.yWindowSize), string.Empty);
+        GUILayout.Space(10f);
+        GUILayout.BeginHorizontal();
+        GUI.Label(new Rect(175f, 5f, 520f, 200f), this.logoTexture);
+        GUILayout.EndHorizontal();
+        GUILayout.BeginVertical();
+        if (GUI.Button(new Rect(130f, 80 + this.desktopSpace, this.xButtonSize, this.yButtonSize), this.texts.facebook))
         {
             this.facebook = true;
         }
 
-        if (UnityEngine.GUI.Button(new UnityEngine.Rect(130f, (float)(160 + this.desktopSpace), (float)this.xButtonSize, (float)this.yButtonSize), this.texts.twitter))
+        if (GUI.Button(new Rect(130f, 160 + this.desktopSpace, this.xButtonSize, this.yButtonSize), this.texts.twitter))
         {
             this.twitter = true;
         }
 
-        if (UnityEngine.GUI.Button(new UnityEngine.Rect(130f, (float)(240 + this.desktopSpace), (float)this.xButtonSize, (float)this.yButtonSize), this.texts.back))
+        if (GUI.Button(new Rect(130f, 240 + this.desktopSpace, this.xButtonSize, this.yButtonSize), this.texts.back))
         {
             this.social = false;
             this.facebook = false;
             this.twitter = false;
         }
 
-        UnityEngine.GUILayout.EndVertical();
-        UnityEngine.GUI.EndGroup();
+        GUILayout.EndVertical();
+        GUI.EndGroup();
     }
 
     public virtual void Facebook()
     {
-        UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(0f, 0f, (float)UnityEngine.Screen.width, (float)UnityEngine.Screen.height), this.blackBackground, UnityEngine.ScaleMode.StretchToFill, true);
-        UnityEngine.GUI.BeginGroup(new UnityEngine.Rect((float)(UnityEngine.Screen.width / 2 - this.xWindowSize / 2), (float)(UnityEngine.Screen.height / 2 - this.yWindowSize / 2), (float)this.xWindowSize, (float)this.yWindowSize));
-        UnityEngine.GUI.Box(new UnityEngine.Rect(0f, 0f, (float)this.xWindowSize, (float)this.yWindowSize), string.Empty);
-        UnityEngine.GUILayout.Space(10f);
-        UnityEngine.GUILayout.BeginHorizontal(new UnityEngine.GUILayoutOption[0]);
+        GUI.DrawTexture(new Rect(0f, 0f, Screen.width, Screen.height), this.blackBackground, ScaleMode.StretchToFill, true);
+        GUI.BeginGroup(new Rect(Screen.width / 2 - this.xWindowSize / 2, Screen.height / 2 - this.yWindowSize / 2, this.xWindowSize, this.yWindowSize));
+        GUI.Box(new Rect(0f, 0f, this.xWindowSize, this.yWindowSize), string.Empty);
+        GUILayout.Space(10f);
+        GUILayout.BeginHorizontal();
         // The logo is offset 82 pixels, which differs from the pause menu's 73, to center the
         // narrower Facebook artwork.
-        UnityEngine.GUI.Label(new UnityEngine.Rect(82f, 5f, 260f, 100f), this.facebookTexture);
-        UnityEngine.GUILayout.EndHorizontal();
+        GUI.Label(new Rect(82f, 5f, 260f, 100f), this.facebookTexture);
+        GUILayout.EndHorizontal();
         // Login state is polled on every GUI event, so the label and button switch as soon as the
         // binding reports a change.
         this.facebookLoggedIn = (FacebookBinding.isLoggedIn());
         // Set unconditionally on every platform, unlike the pause and social screens. The value
         // then carries over to them.
         this.desktopSpace = 60;
-        UnityEngine.GUILayout.BeginVertical(new UnityEngine.GUILayoutOption[0]);
+        GUILayout.BeginVertical();
         // The status label text is kept in facebookLabel as well as drawn.
         if (this.facebookLoggedIn)
         {
             this.facebookLabel = this.texts.facebookActive;
-            UnityEngine.GUI.Label(new UnityEngine.Rect(65f, (float)(52 + this.desktopSpace), (float)this.xButtonSize, (float)this.yButtonSize), this.facebookLabel);
+            GUI.Label(new Rect(65f, 52 + this.desktopSpace, this.xButtonSize, this.yButtonSize), this.facebookLabel);
         }
         else
         {
             this.facebookLabel = this.texts.tapToConnect;
-            UnityEngine.GUI.Label(new UnityEngine.Rect(65f, (float)(52 + this.desktopSpace), (float)this.xButtonSize, (float)this.yButtonSize), this.facebookLabel);
+            GUI.Label(new Rect(65f, 52 + this.desktopSpace, this.xButtonSize, this.yButtonSize), this.facebookLabel);
         }
 
         // Login and logout share one rect, so exactly one of them is visible, chosen by the state
         // polled above.
         if (!this.facebookLoggedIn)
         {
-            if (UnityEngine.GUI.Button(new UnityEngine.Rect(55f, (float)(90 + this.desktopSpace), (float)this.xButtonSize, (float)this.yButtonSize), this.texts.login))
+            if (GUI.Button(new Rect(55f, 90 + this.desktopSpace, this.xButtonSize, this.yButtonSize), this.texts.login))
             {
                 Flurry.LogEvent("Social Networking", "Facebook - User selected Login", "true");
                 // Login completes asynchronously. The label updates on a later GUI event, when
@@ -500,31 +500,31 @@ public class SocialMenuScript : UnityEngine.MonoBehaviour
                 FacebookBinding.login();
             }
         }
-        else if (UnityEngine.GUI.Button(new UnityEngine.Rect(55f, (float)(90 + this.desktopSpace), (float)this.xButtonSize, (float)this.yButtonSize), this.texts.logout))
+        else if (GUI.Button(new Rect(55f, 90 + this.desktopSpace, this.xButtonSize, this.yButtonSize), this.texts.logout))
         {
             Flurry.LogEvent("Social Networking", "Facebook - User selected Logout", "true");
             FacebookBinding.logout();
         }
 
-        if (UnityEngine.GUI.Button(new UnityEngine.Rect(55f, (float)(140 + this.desktopSpace), (float)this.xButtonSize, (float)this.yButtonSize), this.texts.back))
+        if (GUI.Button(new Rect(55f, 140 + this.desktopSpace, this.xButtonSize, this.yButtonSize), this.texts.back))
         {
             // Clears only facebook, so social stays true and the social list is shown next.
             this.facebook = false;
         }
 
-        UnityEngine.GUILayout.EndVertical();
-        UnityEngine.GUI.EndGroup();
+        GUILayout.EndVertical();
+        GUI.EndGroup();
     }
 
     public virtual void FacebookHiRes()
     {
-        UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(0f, 0f, (float)UnityEngine.Screen.width, (float)UnityEngine.Screen.height), this.blackBackground, UnityEngine.ScaleMode.StretchToFill, true);
-        UnityEngine.GUI.BeginGroup(new UnityEngine.Rect((float)(UnityEngine.Screen.width / 2 - this.xWindowSize / 2), (float)(UnityEngine.Screen.height / 2 - this.yWindowSize / 2), (float)this.xWindowSize, (float)this.yWindowSize));
-        UnityEngine.GUI.Box(new UnityEngine.Rect(0f, 0f, (float)this.xWindowSize, (float)this.yWindowSize), string.Empty);
-        UnityEngine.GUILayout.Space(10f);
-        UnityEngine.GUILayout.BeginHorizontal(new UnityEngine.GUILayoutOption[0]);
-        UnityEngine.GUI.Label(new UnityEngine.Rect(160f, 5f, 520f, 200f), this.facebookTexture);
-        UnityEngine.GUILayout.EndHorizontal();
+        GUI.DrawTexture(new Rect(0f, 0f, Screen.width, Screen.height), this.blackBackground, ScaleMode.StretchToFill, true);
+        GUI.BeginGroup(new Rect(Screen.width / 2 - this.xWindowSize / 2, Screen.height / 2 - this.yWindowSize / 2, this.xWindowSize, this.yWindowSize));
+        GUI.Box(new Rect(0f, 0f, this.xWindowSize, this.yWindowSize), string.Empty);
+        GUILayout.Space(10f);
+        GUILayout.BeginHorizontal();
+        GUI.Label(new Rect(160f, 5f, 520f, 200f), this.facebookTexture);
+        GUILayout.EndHorizontal();
         // The desktop and iOS bindings are queried here, whereas the Android layout reads the flag
         // kept by socialMenuAndroid.
         this.facebookLoggedIn = (FacebookBinding.isLoggedIn());
@@ -534,39 +534,39 @@ public class SocialMenuScript : UnityEngine.MonoBehaviour
             this.desktopSpace = 120;
         }
 
-        UnityEngine.GUILayout.BeginVertical(new UnityEngine.GUILayoutOption[0]);
+        GUILayout.BeginVertical();
         if (this.facebookLoggedIn)
         {
             this.facebookLabel = this.texts.facebookActive;
-            UnityEngine.GUI.Label(new UnityEngine.Rect(170f, (float)(110 + this.desktopSpace), (float)this.xButtonSize, (float)this.yButtonSize), this.facebookLabel);
+            GUI.Label(new Rect(170f, 110 + this.desktopSpace, this.xButtonSize, this.yButtonSize), this.facebookLabel);
         }
         else
         {
             this.facebookLabel = this.texts.tapToConnect;
-            UnityEngine.GUI.Label(new UnityEngine.Rect(170f, (float)(110 + this.desktopSpace), (float)this.xButtonSize, (float)this.yButtonSize), this.facebookLabel);
+            GUI.Label(new Rect(170f, 110 + this.desktopSpace, this.xButtonSize, this.yButtonSize), this.facebookLabel);
         }
 
         if (!this.facebookLoggedIn)
         {
-            if (UnityEngine.GUI.Button(new UnityEngine.Rect(115f, (float)(180 + this.desktopSpace), (float)this.xButtonSize, (float)this.yButtonSize), this.texts.login))
+            if (GUI.Button(new Rect(115f, 180 + this.desktopSpace, this.xButtonSize, this.yButtonSize), this.texts.login))
             {
                 Flurry.LogEvent("Social Networking", "Facebook - User selected Login", "true");
                 FacebookBinding.login();
             }
         }
-        else if (UnityEngine.GUI.Button(new UnityEngine.Rect(115f, (float)(180 + this.desktopSpace), (float)this.xButtonSize, (float)this.yButtonSize), this.texts.logout))
+        else if (GUI.Button(new Rect(115f, 180 + this.desktopSpace, this.xButtonSize, this.yButtonSize), this.texts.logout))
         {
             Flurry.LogEvent("Social Networking", "Facebook - User selected Logout", "true");
             FacebookBinding.logout();
         }
 
-        if (UnityEngine.GUI.Button(new UnityEngine.Rect(115f, (float)(280 + this.desktopSpace), (float)this.xButtonSize, (float)this.yButtonSize), this.texts.back))
+        if (GUI.Button(new Rect(115f, 280 + this.desktopSpace, this.xButtonSize, this.yButtonSize), this.texts.back))
         {
             this.facebook = false;
         }
 
-        UnityEngine.GUILayout.EndVertical();
-        UnityEngine.GUI.EndGroup();
+        GUILayout.EndVertical();
+        GUI.EndGroup();
     }
 
     public virtual void FacebookAndroid()
@@ -575,31 +575,31 @@ public class SocialMenuScript : UnityEngine.MonoBehaviour
         this.yWindowSize = 480;
         this.yButtonSize = 80;
         this.desktopSpace = 130;
-        UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(0f, 0f, (float)UnityEngine.Screen.width, (float)UnityEngine.Screen.height), this.blackBackground, UnityEngine.ScaleMode.StretchToFill, true);
-        UnityEngine.GUI.BeginGroup(new UnityEngine.Rect((float)(UnityEngine.Screen.width / 2 - this.xWindowSize / 2), (float)(UnityEngine.Screen.height / 2 - this.yWindowSize / 2), (float)this.xWindowSize, (float)this.yWindowSize));
-        UnityEngine.GUI.Box(new UnityEngine.Rect(0f, 0f, (float)this.xWindowSize, (float)this.yWindowSize), string.Empty);
-        UnityEngine.GUILayout.Space(10f);
-        UnityEngine.GUILayout.BeginHorizontal(new UnityEngine.GUILayoutOption[0]);
-        UnityEngine.GUI.Label(new UnityEngine.Rect(180f, 5f, 520f, 200f), this.facebookTexture);
-        UnityEngine.GUILayout.EndHorizontal();
+        GUI.DrawTexture(new Rect(0f, 0f, Screen.width, Screen.height), this.blackBackground, ScaleMode.StretchToFill, true);
+        GUI.BeginGroup(new Rect(Screen.width / 2 - this.xWindowSize / 2, Screen.height / 2 - this.yWindowSize / 2, this.xWindowSize, this.yWindowSize));
+        GUI.Box(new Rect(0f, 0f, this.xWindowSize, this.yWindowSize), string.Empty);
+        GUILayout.Space(10f);
+        GUILayout.BeginHorizontal();
+        GUI.Label(new Rect(180f, 5f, 520f, 200f), this.facebookTexture);
+        GUILayout.EndHorizontal();
         // The Android login state comes from the socialMenuAndroid field, not from a query. It
         // changes only when that component updates it.
         this.facebookLoggedIn = this.socialMenuAndroid.isFacebookLoggedIn;
-        UnityEngine.GUILayout.BeginVertical(new UnityEngine.GUILayoutOption[0]);
+        GUILayout.BeginVertical();
         if (this.facebookLoggedIn)
         {
             this.facebookLabel = this.texts.facebookActive;
-            UnityEngine.GUI.Label(new UnityEngine.Rect(190f, (float)(110 + this.desktopSpace), (float)this.xButtonSize, (float)this.yButtonSize), this.facebookLabel);
+            GUI.Label(new Rect(190f, 110 + this.desktopSpace, this.xButtonSize, this.yButtonSize), this.facebookLabel);
         }
         else
         {
             this.facebookLabel = this.texts.tapToConnect;
-            UnityEngine.GUI.Label(new UnityEngine.Rect(190f, (float)(110 + this.desktopSpace), (float)this.xButtonSize, (float)this.yButtonSize), this.facebookLabel);
+            GUI.Label(new Rect(190f, 110 + this.desktopSpace, this.xButtonSize, this.yButtonSize), this.facebookLabel);
         }
 
         if (!this.facebookLoggedIn)
         {
-            if (UnityEngine.GUI.Button(new UnityEngine.Rect(130f, (float)(160 + this.desktopSpace), (float)this.xButtonSize, (float)this.yButtonSize), this.texts.login))
+            if (GUI.Button(new Rect(130f, 160 + this.desktopSpace, this.xButtonSize, this.yButtonSize), this.texts.login))
             {
                 Flurry.LogEvent("Social Networking", "Facebook - User selected Login", "true");
                 // Opens the Android login dialog. The result arrives later through
@@ -607,120 +607,120 @@ public class SocialMenuScript : UnityEngine.MonoBehaviour
                 this.socialMenuAndroid.Facebook_showLoginDialog();
             }
         }
-        else if (UnityEngine.GUI.Button(new UnityEngine.Rect(130f, (float)(160 + this.desktopSpace), (float)this.xButtonSize, (float)this.yButtonSize), this.texts.logout))
+        else if (GUI.Button(new Rect(130f, 160 + this.desktopSpace, this.xButtonSize, this.yButtonSize), this.texts.logout))
         {
             Flurry.LogEvent("Social Networking", "Facebook - User selected Logout", "true");
             this.socialMenuAndroid.Facebook_Logout();
         }
 
-        if (UnityEngine.GUI.Button(new UnityEngine.Rect(130f, (float)(240 + this.desktopSpace), (float)this.xButtonSize, (float)this.yButtonSize), this.texts.back))
+        if (GUI.Button(new Rect(130f, 240 + this.desktopSpace, this.xButtonSize, this.yButtonSize), this.texts.back))
         {
             this.facebook = false;
         }
 
-        UnityEngine.GUILayout.EndVertical();
-        UnityEngine.GUI.EndGroup();
+        GUILayout.EndVertical();
+        GUI.EndGroup();
     }
 
     public virtual void Twitter()
     {
-        UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(0f, 0f, (float)UnityEngine.Screen.width, (float)UnityEngine.Screen.height), this.blackBackground, UnityEngine.ScaleMode.StretchToFill, true);
-        UnityEngine.GUI.BeginGroup(new UnityEngine.Rect((float)(UnityEngine.Screen.width / 2 - this.xWindowSize / 2), (float)(UnityEngine.Screen.height / 2 - this.yWindowSize / 2), (float)this.xWindowSize, (float)this.yWindowSize));
-        UnityEngine.GUI.Box(new UnityEngine.Rect(0f, 0f, (float)this.xWindowSize, (float)this.yWindowSize), string.Empty);
-        UnityEngine.GUILayout.Space(10f);
-        UnityEngine.GUILayout.BeginHorizontal(new UnityEngine.GUILayoutOption[0]);
-        UnityEngine.GUI.Label(new UnityEngine.Rect(82f, 5f, 260f, 100f), this.twitterTexture);
-        UnityEngine.GUILayout.EndHorizontal();
+        GUI.DrawTexture(new Rect(0f, 0f, Screen.width, Screen.height), this.blackBackground, ScaleMode.StretchToFill, true);
+        GUI.BeginGroup(new Rect(Screen.width / 2 - this.xWindowSize / 2, Screen.height / 2 - this.yWindowSize / 2, this.xWindowSize, this.yWindowSize));
+        GUI.Box(new Rect(0f, 0f, this.xWindowSize, this.yWindowSize), string.Empty);
+        GUILayout.Space(10f);
+        GUILayout.BeginHorizontal();
+        GUI.Label(new Rect(82f, 5f, 260f, 100f), this.twitterTexture);
+        GUILayout.EndHorizontal();
         // Polled on every GUI event, like the Facebook screen.
         this.twitterLoggedIn = (TwitterBinding.isLoggedIn());
         // Fixed at 60 regardless of platform, which affects later screens that do not assign the
         // offset.
         this.desktopSpace = 60;
-        UnityEngine.GUILayout.BeginVertical(new UnityEngine.GUILayoutOption[0]);
+        GUILayout.BeginVertical();
         if (this.twitterLoggedIn)
         {
             this.twitterLabel = this.texts.twitterActive;
-            UnityEngine.GUI.Label(new UnityEngine.Rect(65f, (float)(52 + this.desktopSpace), (float)this.xButtonSize, (float)this.yButtonSize), this.twitterLabel);
+            GUI.Label(new Rect(65f, 52 + this.desktopSpace, this.xButtonSize, this.yButtonSize), this.twitterLabel);
         }
         else
         {
             this.twitterLabel = this.texts.tapToConnect;
-            UnityEngine.GUI.Label(new UnityEngine.Rect(65f, (float)(52 + this.desktopSpace), (float)this.xButtonSize, (float)this.yButtonSize), this.twitterLabel);
+            GUI.Label(new Rect(65f, 52 + this.desktopSpace, this.xButtonSize, this.yButtonSize), this.twitterLabel);
         }
 
         if (!this.twitterLoggedIn)
         {
-            if (UnityEngine.GUI.Button(new UnityEngine.Rect(55f, (float)(90 + this.desktopSpace), (float)this.xButtonSize, (float)this.yButtonSize), this.texts.login))
+            if (GUI.Button(new Rect(55f, 90 + this.desktopSpace, this.xButtonSize, this.yButtonSize), this.texts.login))
             {
                 Flurry.LogEvent("Social Networking", "Twitter - User selected Login", "true");
                 // Starts the OAuth flow. The logged-in state is read again on later GUI events.
                 TwitterBinding.showOauthLoginDialog();
             }
         }
-        else if (UnityEngine.GUI.Button(new UnityEngine.Rect(55f, (float)(90 + this.desktopSpace), (float)this.xButtonSize, (float)this.yButtonSize), this.texts.logout))
+        else if (GUI.Button(new Rect(55f, 90 + this.desktopSpace, this.xButtonSize, this.yButtonSize), this.texts.logout))
         {
             Flurry.LogEvent("Social Networking", "Twitter - User selected Logout", "true");
             TwitterBinding.logout();
         }
 
-        if (UnityEngine.GUI.Button(new UnityEngine.Rect(55f, (float)(140 + this.desktopSpace), (float)this.xButtonSize, (float)this.yButtonSize), this.texts.back))
+        if (GUI.Button(new Rect(55f, 140 + this.desktopSpace, this.xButtonSize, this.yButtonSize), this.texts.back))
         {
             // Returns to the social list, because social is still true.
             this.twitter = false;
         }
 
-        UnityEngine.GUILayout.EndVertical();
-        UnityEngine.GUI.EndGroup();
+        GUILayout.EndVertical();
+        GUI.EndGroup();
     }
 
     public virtual void TwitterHiRes()
     {
-        UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(0f, 0f, (float)UnityEngine.Screen.width, (float)UnityEngine.Screen.height), this.blackBackground, UnityEngine.ScaleMode.StretchToFill, true);
-        UnityEngine.GUI.BeginGroup(new UnityEngine.Rect((float)(UnityEngine.Screen.width / 2 - this.xWindowSize / 2), (float)(UnityEngine.Screen.height / 2 - this.yWindowSize / 2), (float)this.xWindowSize, (float)this.yWindowSize));
-        UnityEngine.GUI.Box(new UnityEngine.Rect(0f, 0f, (float)this.xWindowSize, (float)this.yWindowSize), string.Empty);
-        UnityEngine.GUILayout.Space(10f);
-        UnityEngine.GUILayout.BeginHorizontal(new UnityEngine.GUILayoutOption[0]);
-        UnityEngine.GUI.Label(new UnityEngine.Rect(160f, 5f, 520f, 200f), this.twitterTexture);
-        UnityEngine.GUILayout.EndHorizontal();
+        GUI.DrawTexture(new Rect(0f, 0f, Screen.width, Screen.height), this.blackBackground, ScaleMode.StretchToFill, true);
+        GUI.BeginGroup(new Rect(Screen.width / 2 - this.xWindowSize / 2, Screen.height / 2 - this.yWindowSize / 2, this.xWindowSize, this.yWindowSize));
+        GUI.Box(new Rect(0f, 0f, this.xWindowSize, this.yWindowSize), string.Empty);
+        GUILayout.Space(10f);
+        GUILayout.BeginHorizontal();
+        GUI.Label(new Rect(160f, 5f, 520f, 200f), this.twitterTexture);
+        GUILayout.EndHorizontal();
         this.twitterLoggedIn = (TwitterBinding.isLoggedIn());
         if (!ImmunityEngine.buildForDesktops)
         {
             this.desktopSpace = 120;
         }
 
-        UnityEngine.GUILayout.BeginVertical(new UnityEngine.GUILayoutOption[0]);
+        GUILayout.BeginVertical();
         if (this.twitterLoggedIn)
         {
             this.twitterLabel = this.texts.twitterActive;
-            UnityEngine.GUI.Label(new UnityEngine.Rect(170f, (float)(110 + this.desktopSpace), (float)this.xButtonSize, (float)this.yButtonSize), this.twitterLabel);
+            GUI.Label(new Rect(170f, 110 + this.desktopSpace, this.xButtonSize, this.yButtonSize), this.twitterLabel);
         }
         else
         {
             this.twitterLabel = this.texts.tapToConnect;
-            UnityEngine.GUI.Label(new UnityEngine.Rect(170f, (float)(110 + this.desktopSpace), (float)this.xButtonSize, (float)this.yButtonSize), this.twitterLabel);
+            GUI.Label(new Rect(170f, 110 + this.desktopSpace, this.xButtonSize, this.yButtonSize), this.twitterLabel);
         }
 
         if (!this.twitterLoggedIn)
         {
-            if (UnityEngine.GUI.Button(new UnityEngine.Rect(115f, (float)(180 + this.desktopSpace), (float)this.xButtonSize, (float)this.yButtonSize), this.texts.login))
+            if (GUI.Button(new Rect(115f, 180 + this.desktopSpace, this.xButtonSize, this.yButtonSize), this.texts.login))
             {
                 Flurry.LogEvent("Social Networking", "Twitter - User selected Login", "true");
                 TwitterBinding.showOauthLoginDialog();
             }
         }
-        else if (UnityEngine.GUI.Button(new UnityEngine.Rect(115f, (float)(180 + this.desktopSpace), (float)this.xButtonSize, (float)this.yButtonSize), this.texts.logout))
+        else if (GUI.Button(new Rect(115f, 180 + this.desktopSpace, this.xButtonSize, this.yButtonSize), this.texts.logout))
         {
             Flurry.LogEvent("Social Networking", "Twitter - User selected Logout", "true");
             TwitterBinding.logout();
         }
 
-        if (UnityEngine.GUI.Button(new UnityEngine.Rect(115f, (float)(280 + this.desktopSpace), (float)this.xButtonSize, (float)this.yButtonSize), this.texts.back))
+        if (GUI.Button(new Rect(115f, 280 + this.desktopSpace, this.xButtonSize, this.yButtonSize), this.texts.back))
         {
             this.twitter = false;
         }
 
-        UnityEngine.GUILayout.EndVertical();
-        UnityEngine.GUI.EndGroup();
+        GUILayout.EndVertical();
+        GUI.EndGroup();
     }
 
     public virtual void TwitterAndroid()
@@ -729,49 +729,49 @@ public class SocialMenuScript : UnityEngine.MonoBehaviour
         this.yWindowSize = 480;
         this.yButtonSize = 80;
         this.desktopSpace = 130;
-        UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(0f, 0f, (float)UnityEngine.Screen.width, (float)UnityEngine.Screen.height), this.blackBackground, UnityEngine.ScaleMode.StretchToFill, true);
-        UnityEngine.GUI.BeginGroup(new UnityEngine.Rect((float)(UnityEngine.Screen.width / 2 - this.xWindowSize / 2), (float)(UnityEngine.Screen.height / 2 - this.yWindowSize / 2), (float)this.xWindowSize, (float)this.yWindowSize));
-        UnityEngine.GUI.Box(new UnityEngine.Rect(0f, 0f, (float)this.xWindowSize, (float)this.yWindowSize), string.Empty);
-        UnityEngine.GUILayout.Space(10f);
-        UnityEngine.GUILayout.BeginHorizontal(new UnityEngine.GUILayoutOption[0]);
-        UnityEngine.GUI.Label(new UnityEngine.Rect(180f, 5f, 520f, 200f), this.twitterTexture);
-        UnityEngine.GUILayout.EndHorizontal();
+        GUI.DrawTexture(new Rect(0f, 0f, Screen.width, Screen.height), this.blackBackground, ScaleMode.StretchToFill, true);
+        GUI.BeginGroup(new Rect(Screen.width / 2 - this.xWindowSize / 2, Screen.height / 2 - this.yWindowSize / 2, this.xWindowSize, this.yWindowSize));
+        GUI.Box(new Rect(0f, 0f, this.xWindowSize, this.yWindowSize), string.Empty);
+        GUILayout.Space(10f);
+        GUILayout.BeginHorizontal();
+        GUI.Label(new Rect(180f, 5f, 520f, 200f), this.twitterTexture);
+        GUILayout.EndHorizontal();
         // Reads the cached Twitter state kept by socialMenuAndroid.
         this.twitterLoggedIn = this.socialMenuAndroid.isTwitterLoggedIn;
-        UnityEngine.GUILayout.BeginVertical(new UnityEngine.GUILayoutOption[0]);
+        GUILayout.BeginVertical();
         if (this.twitterLoggedIn)
         {
             this.twitterLabel = this.texts.twitterActive;
-            UnityEngine.GUI.Label(new UnityEngine.Rect(190f, (float)(110 + this.desktopSpace), (float)this.xButtonSize, (float)this.yButtonSize), this.twitterLabel);
+            GUI.Label(new Rect(190f, 110 + this.desktopSpace, this.xButtonSize, this.yButtonSize), this.twitterLabel);
         }
         else
         {
             this.twitterLabel = this.texts.tapToConnect;
-            UnityEngine.GUI.Label(new UnityEngine.Rect(190f, (float)(110 + this.desktopSpace), (float)this.xButtonSize, (float)this.yButtonSize), this.twitterLabel);
+            GUI.Label(new Rect(190f, 110 + this.desktopSpace, this.xButtonSize, this.yButtonSize), this.twitterLabel);
         }
 
         if (!this.twitterLoggedIn)
         {
-            if (UnityEngine.GUI.Button(new UnityEngine.Rect(130f, (float)(160 + this.desktopSpace), (float)this.xButtonSize, (float)this.yButtonSize), this.texts.login))
+            if (GUI.Button(new Rect(130f, 160 + this.desktopSpace, this.xButtonSize, this.yButtonSize), this.texts.login))
             {
                 Flurry.LogEvent("Social Networking", "Twitter - User selected Login", "true");
                 // The login result arrives asynchronously through isTwitterLoggedIn.
                 this.socialMenuAndroid.Twitter_showLoginDialog();
             }
         }
-        else if (UnityEngine.GUI.Button(new UnityEngine.Rect(130f, (float)(160 + this.desktopSpace), (float)this.xButtonSize, (float)this.yButtonSize), this.texts.logout))
+        else if (GUI.Button(new Rect(130f, 160 + this.desktopSpace, this.xButtonSize, this.yButtonSize), this.texts.logout))
         {
             Flurry.LogEvent("Social Networking", "Twitter - User selected Logout", "true");
             this.socialMenuAndroid.Twitter_Logout();
         }
 
-        if (UnityEngine.GUI.Button(new UnityEngine.Rect(130f, (float)(240 + this.desktopSpace), (float)this.xButtonSize, (float)this.yButtonSize), this.texts.back))
+        if (GUI.Button(new Rect(130f, 240 + this.desktopSpace, this.xButtonSize, this.yButtonSize), this.texts.back))
         {
             this.twitter = false;
         }
 
-        UnityEngine.GUILayout.EndVertical();
-        UnityEngine.GUI.EndGroup();
+        GUILayout.EndVertical();
+        GUI.EndGroup();
     }
 
     /// <summary>
@@ -829,7 +829,7 @@ public class SocialMenuScript : UnityEngine.MonoBehaviour
         // other languages. After this, Localizations cannot run again without throwing on a null
         // localizations.
         this.localizations = null;
-        UnityEngine.Resources.UnloadUnusedAssets();
+        Resources.UnloadUnusedAssets();
     }
 
     public virtual void Main()
