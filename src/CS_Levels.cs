@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using Boo.Lang.Runtime;
 
 
 /// <summary>
@@ -56,7 +55,7 @@ public class Levels : MonoBehaviour
                     if (level.uiFilePathLegacy != string.Empty)
                     {
                         level.uiFilePath = level.uiFilePathLegacy;
-                        print(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(gameObject.name, ": LEVEL - "), level.levelName), " (uiFilePath changed to Legacy)"));
+                        print(gameObject.name + ": LEVEL - " + level.levelName + " (uiFilePath changed to Legacy)");
                     }
                 }
             }
@@ -67,7 +66,7 @@ public class Levels : MonoBehaviour
                 if (level.uiFilePathLegacy != string.Empty)
                 {
                     level.uiFilePath = level.uiFilePathLegacy;
-                    print(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(gameObject.name, ": ARENA - "), level.levelName), " (uiFilePath changed to Legacy)"));
+                    print(gameObject.name + ": ARENA - " + level.levelName + " (uiFilePath changed to Legacy)");
                 }
             }
         }

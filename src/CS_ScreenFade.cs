@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using UnityScript.Lang;
 using Boo.Lang.Runtime;
 
 /// <summary>
@@ -86,54 +85,46 @@ public class ScreenFade : MonoBehaviour
     {
 
         // Make GUI Objects Invisible
-        if (Extensions.get_length(theGuiObjects) > 0)
+        if (theGuiObjects.Length > 0)
         {
             foreach (GUITextureSetup guiObject in theGuiObjects)
             {
-                if (guiObject.theGuiTexture != (GUITexture)null)
+                if (guiObject.theGuiTexture != null)
                 {
                     Color tempColor = guiObject.theGuiTexture.color;
-                    float r;
-					tempColor.a = r = 0;
-                    Color r1;
-					guiObject.theGuiTexture.color = r1 = tempColor;
+                    tempColor.a = 0f;
+                    guiObject.theGuiTexture.color = tempColor;
                 }
             }
         }
 
         // Make GUI Materials Invisible
-        if (Extensions.get_length(theMaterials) > 0)
+        if (theMaterials.Length > 0)
         {
             foreach (GUIMaterialSetup guiMaterial in theMaterials)
             {
 
                 // Changing sharedMaterial alpha affects every renderer sharing that material.
-                if (guiMaterial.theRenderer != (Renderer)null)
+                if (guiMaterial.theRenderer != null)
                 {
                     if (!RuntimeServices.EqualityOperator(guiMaterial.theRenderer.sharedMaterial.color.a, null))
                     {
-                        int r2 = 0;
                         Color tempMat = guiMaterial.theRenderer.sharedMaterial.color;
-						float y;
-                        tempMat.a = y = r2;
-                        Color r3;
-						guiMaterial.theRenderer.sharedMaterial.color = r3 = tempMat;
+                        tempMat.a = 0f;
+                        guiMaterial.theRenderer.sharedMaterial.color = tempMat;
                     }
                 }
             }
         }
 
         // Make GUIText Objects Invisible
-        if (Extensions.get_length(theGuiTexts) > 0)
+        if (theGuiTexts.Length > 0)
         {
             foreach (GUITextSetup guiText in theGuiTexts)
             {
-                int r4 = 0;
                 Color tempColor = guiText.theGuiText.material.color;
-				float z;
-                tempColor.a = z = r4;
-                Color x;
-				guiText.theGuiText.material.color = x = tempColor;
+                tempColor.a = 0f;
+                guiText.theGuiText.material.color = tempColor;
             }
         }
 
@@ -158,7 +149,7 @@ public class ScreenFade : MonoBehaviour
                 // Hide Gui Objects
                 foreach (GUITextureSetup guiObject in theGuiObjects)
                 {
-                    if (guiObject.theGuiTexture != (GUITexture)null)
+                    if (guiObject.theGuiTexture != null)
                     {
                         guiObject.theGuiTexture.enabled = false;
                         objectsAreBeingHidden = true;
@@ -175,7 +166,7 @@ public class ScreenFade : MonoBehaviour
                 MaterialSwap(false);
                 notInUse = true;
 
-                print(RuntimeServices.op_Addition(gameObject.name, ": ScreenFade - Not In Use"));
+                print(gameObject.name + ": ScreenFade - Not In Use");
             }
 
         }
@@ -194,7 +185,7 @@ public class ScreenFade : MonoBehaviour
                 MaterialSwap(true);
                 inUse = true;
 
-                print(RuntimeServices.op_Addition(gameObject.name, ": ScreenFade - is now In Use"));
+                print(gameObject.name + ": ScreenFade - is now In Use");
             }
         }
         else
@@ -223,19 +214,16 @@ public class ScreenFade : MonoBehaviour
 
                 foreach (GUITextureSetup guiObject in theGuiObjects)
                 {
-                    if (guiObject.theGuiTexture != (GUITexture)null)
+                    if (guiObject.theGuiTexture != null)
                     {
                         guiObject.theGuiTexture.enabled = true;
                         objectsAreBeingHidden = false;
 
                         // GUITexture alpha is reset to 0 each frame here and raised again by the
                         // pass below.
-                        int r5 = 0;
                         Color tempColor = guiObject.theGuiTexture.color;
-						float r6;
-                        tempColor.a = r6 = r5;
-                        Color r7;
-						guiObject.theGuiTexture.color = r7 = tempColor;
+                        tempColor.a = 0f;
+                        guiObject.theGuiTexture.color = tempColor;
                     }
                 }
 
@@ -257,7 +245,7 @@ public class ScreenFade : MonoBehaviour
 
             // Alpha tracks the counter until it passes each object's own opacity, then holds at
             // that opacity, e.g. opacity 0.4 stops at 0.4.
-            if (Extensions.get_length(theGuiObjects) > 0 && !objectsAreBeingHidden) 
+            if (theGuiObjects.Length > 0 && !objectsAreBeingHidden) 
             {
                 foreach (GUITextureSetup guiObject in theGuiObjects)
                 {
@@ -265,14 +253,11 @@ public class ScreenFade : MonoBehaviour
                     if (!guiObject.noFadeIn && !(opacityCounter > guiObject.opacity))
                     {
                         // Gui Object Opacity 
-                        if (guiObject.theGuiTexture != (GUITexture)null) // Slight Opacity .. without completed .. pre-idle
+                        if (guiObject.theGuiTexture != null) // Slight Opacity .. without completed .. pre-idle
                         {
-                            float r8 = (float)opacityCounter;
                             Color tempColor = guiObject.theGuiTexture.color;
-							float r9;
-                            tempColor.a = r9 = r8;
-                            Color ra;
-							guiObject.theGuiTexture.color = ra = tempColor;
+                            tempColor.a = opacityCounter;
+                            guiObject.theGuiTexture.color = tempColor;
                         }
 
                     }
@@ -280,103 +265,82 @@ public class ScreenFade : MonoBehaviour
                     {
 
                         // Gui Object Opacity 
-                        if (guiObject.theGuiTexture != (GUITexture)null)
+                        if (guiObject.theGuiTexture != null)
                         {
-                            int r10 = 0;
                             Color tempColor = guiObject.theGuiTexture.color;
-							float ry;
-                            tempColor.a = ry = r10;
-                            Color rz;
-							guiObject.theGuiTexture.color = rz = tempColor;
+                            tempColor.a = 0f;
+                            guiObject.theGuiTexture.color = tempColor;
                         }
                     }
                     else
                     {
                         // Gui Object Opacity - Completion
-                        if (guiObject.theGuiTexture != (GUITexture)null)
+                        if (guiObject.theGuiTexture != null)
                         {
-                            float r11 = (float)guiObject.opacity;
                             Color tempColor = guiObject.theGuiTexture.color;
-							float rb;
-                            tempColor.a = rb = r11;
-                            Color rc;
-							guiObject.theGuiTexture.color = rc = tempColor;
+                            tempColor.a = guiObject.opacity;
+                            guiObject.theGuiTexture.color = tempColor;
                         }
                     }
                 }
             }
 
 
-            if (Extensions.get_length(theMaterials) > 0 && !objectsAreBeingHidden)
+            if (theMaterials.Length > 0 && !objectsAreBeingHidden)
             {
                 foreach (GUIMaterialSetup guiMaterial in theMaterials)
                 {
 
-                    if (guiMaterial.theRenderer != (Renderer)null)
+                    if (guiMaterial.theRenderer != null)
                     {
                         if (!RuntimeServices.EqualityOperator(guiMaterial.theRenderer.sharedMaterial.color.a, null))
                         {
                             if (!guiMaterial.noFadeIn && !(opacityCounter > guiMaterial.opacity))
                             {
                                 // Gui Object Opacity 
-                                float rd = (float)opacityCounter;
                                 Color tempMat = guiMaterial.theRenderer.sharedMaterial.color;
-								float re;
-                                tempMat.a = re = rd;
-                                Color rf;
-								guiMaterial.theRenderer.sharedMaterial.color = rf = tempMat;
+                                tempMat.a = opacityCounter;
+                                guiMaterial.theRenderer.sharedMaterial.color = tempMat;
 
                             }
                             else if (guiMaterial.noFadeIn)
                             {
 
                                 // Gui Object Opacity 
-                                int rg = 0;
                                 Color tempMat = guiMaterial.theRenderer.sharedMaterial.color;
-								float rh;
-                                tempMat.a = rh = rg;
-                                Color ri;
-								guiMaterial.theRenderer.sharedMaterial.color = ri = tempMat;
+                                tempMat.a = 0f;
+                                guiMaterial.theRenderer.sharedMaterial.color = tempMat;
 
                             }
                             else
                             {
                                 // Gui Object Opacity - Completion
-                                float rj = (float)guiMaterial.opacity;
                                 Color tempMat = guiMaterial.theRenderer.sharedMaterial.color;
-								float rk;
-                                tempMat.a = rk = rj;
-                                Color rl;
-								guiMaterial.theRenderer.sharedMaterial.color = rl = tempMat;
+                                tempMat.a = guiMaterial.opacity;
+                                guiMaterial.theRenderer.sharedMaterial.color = tempMat;
                             }
                         }
                     }
                 }
             }
 
-            if (Extensions.get_length(theGuiTexts) > 0 && !objectsAreBeingHidden)
+            if (theGuiTexts.Length > 0 && !objectsAreBeingHidden)
             {
                 foreach (GUITextSetup guiText in theGuiTexts)
                 {
                     if (!(opacityCounter > guiText.opacity))
                     {
                         // Gui Object Opacity 
-                        float rm = (float)opacityCounter;
                         Color tempColor = guiText.theGuiText.material.color;
-						float rn;
-                        tempColor.a = rn = rm;
-                        Color ro;
-						guiText.theGuiText.material.color = ro = tempColor;
+                        tempColor.a = opacityCounter;
+                        guiText.theGuiText.material.color = tempColor;
                     }
                     else
                     {
                         // Gui Object Opacity - Completion
-                        float rp = (float)guiText.opacity;
                         Color tempColor = guiText.theGuiText.material.color;
-						float rq;
-                        tempColor.a = rq = rp;
-                        Color rr;
-						guiText.theGuiText.material.color = rr = tempColor;
+                        tempColor.a = guiText.opacity;
+                        guiText.theGuiText.material.color = tempColor;
                     }
                 }
             }
@@ -405,43 +369,37 @@ public class ScreenFade : MonoBehaviour
 
 
             // Nothing here runs once the hide step has disabled the objects.
-            if (Extensions.get_length(theGuiObjects) > 0 && !objectsAreBeingHidden)
+            if (theGuiObjects.Length > 0 && !objectsAreBeingHidden)
             {
                 foreach (GUITextureSetup guiObject in theGuiObjects)
                 {
                     // Gui Object Opacity 
-                    if (guiObject.theGuiTexture != (GUITexture)null)
+                    if (guiObject.theGuiTexture != null)
                         if (!(guiObject.theGuiTexture.color.a <= opacityCounter) && !(opacityCounter > guiObject.opacity))
                         {
-                            float rs = (float)opacityCounter;
                             Color tempColor = guiObject.theGuiTexture.color;
-							float rt;
-                            tempColor.a = rt = rs;
-                            Color ru;
-							guiObject.theGuiTexture.color = ru = tempColor;
+                            tempColor.a = opacityCounter;
+                            guiObject.theGuiTexture.color = tempColor;
                         }
                 }
             }
 
 
-            if (Extensions.get_length(theMaterials) > 0 && !objectsAreBeingHidden)
+            if (theMaterials.Length > 0 && !objectsAreBeingHidden)
             {
                 foreach (GUIMaterialSetup guiMaterial in theMaterials)
                 {
 
-                    if (guiMaterial.theRenderer != (Renderer)null)
+                    if (guiMaterial.theRenderer != null)
                     {
                         if (!RuntimeServices.EqualityOperator(guiMaterial.theRenderer.sharedMaterial.color.a, null))
                         {
                             if (!(guiMaterial.theRenderer.sharedMaterial.color.a <= opacityCounter) && !(opacityCounter > guiMaterial.opacity))
                             {
                                 // Gui Object Opacity 
-                                float rv = (float)opacityCounter;
                                 Color tempMat = guiMaterial.theRenderer.sharedMaterial.color;
-								float rw;
-                                tempMat.a = rw = rv;
-                                Color rx;
-								guiMaterial.theRenderer.sharedMaterial.color = rx = tempMat;
+                                tempMat.a = opacityCounter;
+                                guiMaterial.theRenderer.sharedMaterial.color = tempMat;
                             }
 
                         }
@@ -450,19 +408,16 @@ public class ScreenFade : MonoBehaviour
             }
 
 
-            if (Extensions.get_length(theGuiTexts) > 0 && !objectsAreBeingHidden)
+            if (theGuiTexts.Length > 0 && !objectsAreBeingHidden)
             {
                 foreach (GUITextSetup guiText in theGuiTexts)
                 {
                     if (!(opacityCounter > guiText.opacity))
                     {
                         // Gui Object Opacity 
-                        float ry = (float)opacityCounter;
                         Color tempColor = guiText.theGuiText.material.color;
-						float rz;
-                        tempColor.a = rz = ry;
-                        Color s0;
-						guiText.theGuiText.material.color = s0 = tempColor;
+                        tempColor.a = opacityCounter;
+                        guiText.theGuiText.material.color = tempColor;
                     }
                 }
             }
@@ -476,12 +431,12 @@ public class ScreenFade : MonoBehaviour
     /// </summary>
     public virtual void MaterialSwap(bool isActive)
     {
-        if (Extensions.get_length(MaterialSwapping) > 0)
+        if (MaterialSwapping.Length > 0)
         {
 
             foreach (GUIMaterialSwapper swapper in MaterialSwapping)
             {
-                if (swapper.theRenderer != (Renderer)null && swapper.activeMaterial != (Material)null && swapper.deactivatedMaterial != (Material)null)
+                if (swapper.theRenderer != null && swapper.activeMaterial != null && swapper.deactivatedMaterial != null)
                 {
                     if (isActive)
                         swapper.theRenderer.material = swapper.activeMaterial;
@@ -490,7 +445,7 @@ public class ScreenFade : MonoBehaviour
                 }
                 else
                 {
-                    print(RuntimeServices.op_Addition(gameObject.name, ": Screenfade.js - MaterialSwapping error - properties weren't setup properly .. This swap was skipped."));
+                    print(gameObject.name + ": Screenfade.js - MaterialSwapping error - properties weren't setup properly .. This swap was skipped.");
                 }
             }
         }

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using Boo.Lang.Runtime;
 
 /// <summary>
 /// The level select screen (ScreenController.currentScreen == menuID) over the selected episode's
@@ -104,7 +103,7 @@ public class LevelSelectTransitions : MonoBehaviour
                 RaycastHit hit;
                 if (Physics.Raycast(Camera.main.ScreenPointToRay(tap), out hit) && hit.transform == levelPicture.transform && !entries[Selected].locked)
                 {
-                    print(RuntimeServices.op_Addition(RuntimeServices.op_Addition(gameObject.name, " - Loading Level: "), entries[Selected].levelToLoad));
+                    print(gameObject.name + " - Loading Level: " + entries[Selected].levelToLoad);
                     GlobalAudioSFX.playSound(theSound, 1f);
                     Application.LoadLevel(entries[Selected].levelToLoad);
                 }

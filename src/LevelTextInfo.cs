@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using Boo.Lang.Runtime;
 
 
 [System.Serializable]
@@ -27,7 +26,7 @@ public class LevelTextInfo : MonoBehaviour
         if (ScreenController.currentScreen == 2)
         {
             int numberLevels = theLevels.episodes[ScreenController.selectedEpisode].levels.Length;
-			theText.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(ScreenController.selectedLevel + 1, " / "), numberLevels);
+			theText.text = (ScreenController.selectedLevel + 1) + " / " + numberLevels;
         }
     }
 

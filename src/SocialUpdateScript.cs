@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 [Serializable]
@@ -40,8 +39,8 @@ public class SocialUpdateScript : MonoBehaviour
 				int touchCount = Input.touchCount;
 				if (touchCount >= 1 && ScreenController.fadeIn)
 				{
-					Touch _touch = Input.GetTouch(0);
-					if (Input.GetTouch(0).phase == TouchPhase.Began && settingsGui.HitTest(_touch.position))
+					Touch touch = Input.GetTouch(0);
+					if (Input.GetTouch(0).phase == TouchPhase.Began && settingsGui.HitTest(touch.position))
 					{
 						// Holds the pressed tint for rolloverCooldown seconds.
 						cooldown = rolloverCooldown;
@@ -55,46 +54,20 @@ public class SocialUpdateScript : MonoBehaviour
 			if (!(settingsGui.color.a <= 0f) && !ImmunityEngine.pauseScreenVisible && !ImmunityEngine.purchaseInProgress)
 				if (!(cooldown <= 0f))
 				{
-					float _r3 = 0.8f;
 					Color color = settingsGui.color;
-					float _r1 = _r3;
-					Color _r2 = color;
-					_r2.r = _r1;
-					settingsGui.color = _r2;
-					float _g3 = 0.8f;
-					Color color2 = settingsGui.color;
-					float _g1 = _g3;
-					Color _g2 = color2;
-					_g2.g = _g1;
-					settingsGui.color = _g2;
-					float _b3 = 0.8f;
-					Color color3 = settingsGui.color;
-					float _b1 = _b3;
-					Color _b2 = color3;
-					_b2.b = _b1;
-					settingsGui.color = _b2;
+					color.r = 0.8f;
+					color.g = 0.8f;
+					color.b = 0.8f;
+					settingsGui.color = color;
 					cooldown -= Time.deltaTime;
 				}
 				else
 				{
-					float _r5 = 0.5f;
-					Color color4 = settingsGui.color;
-					float _r4 = _r5;
-					Color _r6 = color4;
-					_r6.r = _r4;
-					settingsGui.color = _r6;
-					float _g5 = 0.5f;
-					Color color5 = settingsGui.color;
-					float _g4 = _g5;
-					Color _g6 = color5;
-					_g6.g = _g4;
-					settingsGui.color = _g6;
-					float _b5 = 0.5f;
-					Color color6 = settingsGui.color;
-					float _b4 = _b5;
-					Color _b6 = color6;
-					_b6.b = _b4;
-					settingsGui.color = _b6;
+					Color color = settingsGui.color;
+					color.r = 0.5f;
+					color.g = 0.5f;
+					color.b = 0.5f;
+					settingsGui.color = color;
 					cooldown = 0f;
 				}
 	}
@@ -145,10 +118,7 @@ public class SocialUpdateScript : MonoBehaviour
 	/// </summary>
 	public virtual void SUS_SocialNetworking(string eventName)
 	{
-		print(RuntimeServices.op_Addition(
-			RuntimeServices.op_Addition(
-				RuntimeServices.op_Addition(gameObject.name, " - Recieved Remote Flurry Function: (Social Networking) "),
-				eventName), " -> Forwarding to Flurry.LogEvent"));
+		print(gameObject.name + " - Recieved Remote Flurry Function: (Social Networking) " + eventName + " -> Forwarding to Flurry.LogEvent");
 		Flurry.LogEvent("Social Networking", eventName, "true");
 	}
 
