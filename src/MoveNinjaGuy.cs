@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using Boo.Lang.Runtime;
 
 
 /// <summary>
@@ -39,12 +38,9 @@ public class MoveNinjaGuy : MonoBehaviour
             if (ninjaGuy.position.x < closeValue)
             {
                 // MoveTowards never passes the target, e.g. x 1.9, target 2, step 0.5 ends at 2.
-                float moveMentX = Mathf.MoveTowards(ninjaGuy.position.x, closeValue, Time.deltaTime * speed);
                 Vector3 theNewPosition = ninjaGuy.position;
-				float r;
-				theNewPosition.x = r = moveMentX;
-                Vector3 move;
-				ninjaGuy.position = move = theNewPosition;
+                theNewPosition.x = Mathf.MoveTowards(ninjaGuy.position.x, closeValue, Time.deltaTime * speed);
+                ninjaGuy.position = theNewPosition;
                 // Renderers are switched on as soon as the slide in starts.
                 ninjaGuyRenderer.enabled = true;
                 ninjaGuyShadowRenderer.enabled = true;
@@ -52,33 +48,24 @@ public class MoveNinjaGuy : MonoBehaviour
             else
             {
                 // Pins x at closeValue once reached, so any overshoot is clamped back.
-                float moveMentX = closeValue;
                 Vector3 theNewPosition = ninjaGuy.position;
-				float y;
-                theNewPosition.x = y = moveMentX;
-                Vector3 r1;
-				ninjaGuy.position = r1 = theNewPosition;
+                theNewPosition.x = closeValue;
+                ninjaGuy.position = theNewPosition;
             }
         }
         if (ScreenController.currentScreen != 0)
         {
             if (ninjaGuy.position.x > awayValue)
             {
-                float moveMentX = Mathf.MoveTowards(ninjaGuy.position.x, awayValue, Time.deltaTime * speed);
                 Vector3 theNewPosition = ninjaGuy.position;
-				float y1;
-                theNewPosition.x = y1 = moveMentX;
-                Vector3 x;
-				ninjaGuy.position = x = theNewPosition;
+                theNewPosition.x = Mathf.MoveTowards(ninjaGuy.position.x, awayValue, Time.deltaTime * speed);
+                ninjaGuy.position = theNewPosition;
             }
             else
             {
-                float moveMentX = awayValue;
                 Vector3 theNewPosition = ninjaGuy.position;
-				float newX;
-				theNewPosition.x = newX = moveMentX;
-                Vector3 fe;
-				ninjaGuy.position = fe = theNewPosition;
+                theNewPosition.x = awayValue;
+                ninjaGuy.position = theNewPosition;
                 // Renderers are hidden only after the character is fully back at awayValue.
                 ninjaGuyRenderer.enabled = false;
                 ninjaGuyShadowRenderer.enabled = false;

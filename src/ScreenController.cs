@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 using UnityEngine;
-using Boo.Lang.Runtime;
 
 
 /// <summary>
@@ -95,8 +94,8 @@ public class ScreenController : MonoBehaviour
         // A pending notice is shown once as a spawned notification at origin, then cleared.
         if (PlayerPrefs.HasKey("AUTO_MAINMENU_NOTIFICATION"))
         {
-            GameObject t =(GameObject) UnityEngine.Object.Instantiate(notificationPrefab, origin.transform.position, origin.transform.rotation);
-            Notification notification = (Notification)t.GetComponent(typeof(Notification));
+            GameObject notificationObject = (GameObject)UnityEngine.Object.Instantiate(notificationPrefab, origin.transform.position, origin.transform.rotation);
+            Notification notification = (Notification)notificationObject.GetComponent(typeof(Notification));
             notification.theStringLineA = PlayerPrefs.GetString("AUTO_MAINMENU_NOTIFICATION");
             PlayerPrefs.DeleteKey("AUTO_MAINMENU_NOTIFICATION");
             if (debug) print("ScreenController: setup AUTO_MAINMENU_NOTIFICATION");

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using Boo.Lang.Runtime;
 using Boo.Lang;
 
 /// <summary>
@@ -63,8 +62,7 @@ public class SettingsUpdateScript : MonoBehaviour
 		// Opening also needs no pause screen, no purchase in progress and the cooldown run out.
 		if (Input.GetKey("escape") || (Input.GetMouseButtonDown(0) && settingsGui.HitTest(Input.mousePosition)))
 		{
-			bool flag = !ImmunityEngine.pauseScreenVisible && !ImmunityEngine.purchaseInProgress && escCooldown <= 0f;
-			if (flag)
+			if (!ImmunityEngine.pauseScreenVisible && !ImmunityEngine.purchaseInProgress && escCooldown <= 0f)
 			{
 				StartSettingsScreen();
 			}
@@ -91,30 +89,22 @@ public class SettingsUpdateScript : MonoBehaviour
 		{
 			if (cooldown > 0f)
 			{
-				// Each channel is written back separately because color is a struct property and
-				// returns a copy.
+				// color is a struct property and returns a copy, so the copy is changed and written
+				// back.
 				Color color = settingsGui.color;
 				color.r = 0.8f;
+				color.g = 0.8f;
+				color.b = 0.8f;
 				settingsGui.color = color;
-				Color color2 = settingsGui.color;
-				color2.g = 0.8f;
-				settingsGui.color = color2;
-				Color color3 = settingsGui.color;
-				color3.b = 0.8f;
-				settingsGui.color = color3;
 				cooldown -= Time.deltaTime;
 			}
 			else
 			{
-				Color color4 = settingsGui.color;
-				color4.r = 0.5f;
-				settingsGui.color = color4;
-				Color color5 = settingsGui.color;
-				color5.g = 0.5f;
-				settingsGui.color = color5;
-				Color color6 = settingsGui.color;
-				color6.b = 0.5f;
-				settingsGui.color = color6;
+				Color color = settingsGui.color;
+				color.r = 0.5f;
+				color.g = 0.5f;
+				color.b = 0.5f;
+				settingsGui.color = color;
 				cooldown = 0f;
 			}
 		}
@@ -153,9 +143,7 @@ public class SettingsUpdateScript : MonoBehaviour
 
 	public virtual bool LoadBool(string name)
 	{
-		int num = PlayerPrefs.GetInt(name) != 1 ? 0 : 1;
-		bool result = num != 0;
-		return result;
+		return PlayerPrefs.GetInt(name) == 1;
 	}
 
 	public virtual bool LoadBool(string name, bool defaultValue)

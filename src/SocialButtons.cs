@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using Boo.Lang.Runtime;
 
 /// <summary>
 /// A social login button; twitter and facebook choose which service it serves.
@@ -79,7 +78,7 @@ public class SocialButtons : MonoBehaviour
             touch = Input.GetTouch(0);
             if (Input.GetTouch(0).phase == TouchPhase.Began)
             {
-                if (gui.HitTest((Vector3)touch.position))
+                if (gui.HitTest(touch.position))
                 {
                     ButtonHit();
                 }
@@ -96,20 +95,16 @@ public class SocialButtons : MonoBehaviour
         if (twitter && this.twitterLoggedIn)
         {
             Color tempColor = gui.color;
-            float r;
-            tempColor.a = r = 0.1f;
-            Color c;
-            gui.color = c = tempColor;
+            tempColor.a = 0.1f;
+            gui.color = tempColor;
         }
 
         // Stay In Touch With Login Status
         if (facebook && this.facebookLoggedIn)
         {
             Color tempColor = gui.color;
-            float r1;
-            tempColor.a = r1 = 0.1f;
-            Color c1;
-            gui.color = c1 = tempColor;
+            tempColor.a = 0.1f;
+            gui.color = tempColor;
         }
     }
 
@@ -119,7 +114,7 @@ public class SocialButtons : MonoBehaviour
         cooldown = 1;
 
         // Click-Sound
-        if (this.theSound != (AudioClip)null)
+        if (this.theSound != null)
             GlobalAudioSFX.playSound(theSound, 1);
 
         // Login
@@ -146,22 +141,10 @@ public class SocialButtons : MonoBehaviour
         if (this.loadLevel != string.Empty)
         {
             Color tempColor = gui.color;
-            float r;
-            tempColor.r = r = 0.8f;
-            Color c;
-            gui.color = c = tempColor;
-
-            tempColor = gui.color;
-            float z;
-            tempColor.g = z = 0.8f;
-            Color z1;
-            gui.color = z1 = tempColor;
-
-            tempColor = gui.color;
-            float zz;
-            tempColor.b = zz = 0.8f;
-            Color cv;
-            gui.color = cv = tempColor;
+            tempColor.r = 0.8f;
+            tempColor.g = 0.8f;
+            tempColor.b = 0.8f;
+            gui.color = tempColor;
             
             // Load This Level Now
             Application.LoadLevel(this.loadLevel);

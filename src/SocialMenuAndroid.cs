@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 /// <summary>
@@ -45,7 +44,7 @@ public class SocialMenuAndroid : MonoBehaviour
 	{
 		if (capture > 0)
 		{
-			capture = checked(capture - 1);
+			capture = capture - 1;
 		}
 		else if (capture <= 0 && increment == 0f)
 		{
@@ -80,16 +79,16 @@ public class SocialMenuAndroid : MonoBehaviour
 
 	public virtual void Facebook_Init(string appID)
 	{
-		bool flag = FacebookAndroid.init(appID);
-		print("SOCIALMENUANDROID - FacebookAndroid.init( " + appID + " ) Initialized.  Is the session already valid? " + flag);
+		bool sessionValid = FacebookAndroid.init(appID);
+		print("SOCIALMENUANDROID - FacebookAndroid.init( " + appID + " ) Initialized.  Is the session already valid? " + sessionValid);
 	}
 
 	public virtual void Facebook_showLoginDialog()
 	{
 		// Logged by index below, so this array must keep at least two entries.
-		string[] array = new string[2] { "publish_stream", "offline_access" };
-		FacebookAndroid.showLoginDialog(array);
-		print("SOCIALMENUANDROID - FacebookAndroid.showLoginDialog() with permissions: " + array[0] + " and " + array[1]);
+		string[] permissions = new string[2] { "publish_stream", "offline_access" };
+		FacebookAndroid.showLoginDialog(permissions);
+		print("SOCIALMENUANDROID - FacebookAndroid.showLoginDialog() with permissions: " + permissions[0] + " and " + permissions[1]);
 	}
 
 	public virtual void Facebook_Logout()

@@ -33,11 +33,9 @@ public class TextAnimator : MonoBehaviour
 			isActive = false;
 			if (theTextObjects.Length > 0)
 			{
-				int _i = 0;
-				GUIText[] _t = theTextObjects;
-				for (int _1 = _t.Length ; _i < _1; _i++)
-					if (_t[_i] != null)
-						_t[_i].text = android.startText;
+				for (int i = 0; i < theTextObjects.Length; i++)
+					if (theTextObjects[i] != null)
+						theTextObjects[i].text = android.startText;
 			}
 		}
 	}
@@ -50,17 +48,12 @@ public class TextAnimator : MonoBehaviour
 				isActive = true;
 				if (theTextObjects.Length > 0)
 				{
-					int _i2 = 0;
-					GUIText[] _t2 = theTextObjects;
-					for (int _1 = _t2.Length ; _i2 < _1; _i2++)
-						if (_t2[_i2] != null)
+					for (int i = 0; i < theTextObjects.Length; i++)
+						if (theTextObjects[i] != null)
 						{
-							float _x3 = _t2[_i2].pixelOffset.x + android.xOffset;
-							Vector2 pixelOffset = _t2[_i2].pixelOffset;
-							float _x1 = _x3;
-							Vector2 _x5 = pixelOffset;
-							_x5.x = _x1;
-							_t2[_i2].pixelOffset = _x5;
+							Vector2 pixelOffset = theTextObjects[i].pixelOffset;
+							pixelOffset.x += android.xOffset;
+							theTextObjects[i].pixelOffset = pixelOffset;
 						}
 				}
 			}
@@ -98,10 +91,8 @@ public class TextAnimator : MonoBehaviour
 		// them.
 		if (textAnimator.Length > 0 && theTextObjects.Length > 0)
 		{
-			int _i5 = 0;
-			GUIText[] _t5 = theTextObjects;
-			for (int _i = _t5.Length ; _i5 < _i; _i5++)
-				_t5[_i5].text = textAnimator[frame];
+			for (int i = 0; i < theTextObjects.Length; i++)
+				theTextObjects[i].text = textAnimator[frame];
 		}
 	}
 
