@@ -118,16 +118,14 @@ public class PlayerController : MonoBehaviour
             !flags.kunaiAttacking && !flags.jumping && !flags.specialAttacking &&
             !flags.jumpAttacking && enemy != null)
         {
-            // checked arithmetic throws on int overflow, for example when damage is a very large
-            // negative value.
-            playerStats.health = checked(playerStats.health - damage);
+            playerStats.health = playerStats.health - damage;
             if (playerStats.health < 0)
                 playerStats.health = 0;
             GlobalAudioSFX.HitPlay();
             // isHitDelay is truncated to whole frames, so 12.9 gives 12. The counter is
             // decremented twice per frame while alive and not dazed (here and at the end of
             // Update), so 12 lasts about 6 frames.
-            flags.damageRestrictor = checked((int) flags.isHitDelay);
+            flags.damageRestrictor = (int) flags.isHitDelay;
             flags.isHit = true;
             // Being hit releases any temporary movement lock so the joystick responds again.
             references.moveJoystick.tempMoveIgnore = false;
@@ -153,15 +151,13 @@ public class PlayerController : MonoBehaviour
 
     public virtual void Update()
     {
-        // Stands in for true in the "== flag" comparisons below.
-        var flag = true;
         if (debugMode)
             print(
                 "DEBUG - PLAYERCONTROLLER.JS - LINE: 388 - Start Of Update Loop");
         // typeof never yields null, so in practice only the static SpawnManager.enemies decides
         // the source. When it is null, every tagged "Enemy" object is searched for each frame.
-        if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(typeof (SpawnManager), null) ||
-            Boo.Lang.Runtime.RuntimeServices.op_Equality(SpawnManager.enemies, null))
+        if (typeof (SpawnManager) == null ||
+            SpawnManager.enemies == null)
         {
             if (debugMode)
                 print(
@@ -200,8 +196,8 @@ public class PlayerController : MonoBehaviour
                 // coins and 2 extra lives over two frames.
                 if (playerStats.coins >= 100)
                 {
-                    playerStats.coins = checked(playerStats.coins - 100);
-                    playerStats.lives = checked(playerStats.lives + 1);
+                    playerStats.coins = playerStats.coins - 100;
+                    playerStats.lives = playerStats.lives + 1;
                     if (references.theNinjaSpeech != null)
                         references.theNinjaSpeech.ExtraLife();
                 }
@@ -222,10 +218,8 @@ public class PlayerController : MonoBehaviour
                             var stealthAlpha = 0.2f;
                             var stealthColor =
                                 references.playerRenderer.sharedMaterial.color;
-                            float appliedAlpha;
-                            stealthColor.a = appliedAlpha = stealthAlpha;
-                            Color appliedColor;
-                            references.playerRenderer.sharedMaterial.color = appliedColor = stealthColor;
+                            stealthColor.a = stealthAlpha;
+                            references.playerRenderer.sharedMaterial.color = stealthColor;
                         }
                         playerStats.stealthAbility.ninjaStealthFlag2 = false;
                     }
@@ -240,10 +234,8 @@ public class PlayerController : MonoBehaviour
                             var normalAlpha = 1f;
                             var normalColor =
                                 references.playerRenderer.sharedMaterial.color;
-                            float restoredAlpha;
-                            normalColor.a = restoredAlpha = normalAlpha;
-                            Color restoredColor;
-                            references.playerRenderer.sharedMaterial.color = restoredColor = normalColor;
+                            normalColor.a = normalAlpha;
+                            references.playerRenderer.sharedMaterial.color = normalColor;
                         }
                         playerStats.stealthAbility.ninjaStealthFlag = false;
                     }
@@ -251,7 +243,7 @@ public class PlayerController : MonoBehaviour
                 // Update.
                 if (flags.damageRestrictor > 0)
                     flags.damageRestrictor =
-                        checked(flags.damageRestrictor - 1);
+                        flags.damageRestrictor - 1;
                 // attackCooldown is counted in frames and never goes below 0.
                 if (playerAttacks.attackCooldown > 0)
                     playerAttacks.attackCooldown = playerAttacks.attackCooldown - 1;
@@ -420,7 +412,7 @@ public class PlayerController : MonoBehaviour
                                 WrapMode.ClampForever;
                             references.animationTarget[animationNames.animationJump].speed = 1f;
                         }
-                        else if (flags.jumpAttacking == flag)
+                        else if (flags.jumpAttacking)
                         {
                             references.animationTarget.Play(animationNames.animationJumpAttack);
                             references.animationTarget[animationNames.animationJumpAttack].wrapMode =
@@ -509,7 +501,7 @@ public class PlayerController : MonoBehaviour
                     if (!flags.attacking && ImmunityEngine.count%10 != 0)
                     {
                         playerAttacks.randomAttack =
-                            checked((int) UnityEngine.Random.Range(1f, 16.49f));
+                            (int) UnityEngine.Random.Range(1f, 16.49f);
                         flags.attackFlag = false;
                         if (playerAttacks.randomAttack < 1)
                             playerAttacks.randomAttack = 1;
@@ -523,9 +515,9 @@ public class PlayerController : MonoBehaviour
                     // forceIdleAttack starts one regardless of the current clip.
                     if ((animationNames.currentAnimation ==
                          animationNames.animationIdle &&
-                         flags.attacking == flag && !flags.attackFlag &&
+                         flags.attacking && !flags.attackFlag &&
                          !flags.kunaiAttacking && !flags.specialAttacking) ||
-                        flags.forceIdleAttack == flag)
+                        flags.forceIdleAttack)
                     {
                         flags.attacking = true;
                         flags.attackFlag = true;
@@ -698,7 +690,7 @@ public class PlayerController : MonoBehaviour
                             "DEBUG - PLAYERCONTROLLER.JS - LINE: 900 - Start Running Attack");
                     // A running attack plays only when not idle. From idle it is just flagged, and
                     // it is cleared again at the checks below.
-                    if (flags.moveAttacking == flag &&
+                    if (flags.moveAttacking &&
                         !flags.moveAttackFlag && !flags.specialAttacking)
                     {
                         flags.moveAttackFlag = true;
@@ -722,7 +714,7 @@ public class PlayerController : MonoBehaviour
                     if (debugMode)
                         print(
                             "DEBUG - PLAYERCONTROLLER.JS - LINE: 932 - Start Kunai Attack");
-                    if (flags.kunaiAttacking == flag && !flags.kunaiAttackFlag &&
+                    if (flags.kunaiAttacking && !flags.kunaiAttackFlag &&
                         !flags.specialAttacking)
                     {
                         flags.kunaiAttackFlag = true;
@@ -742,7 +734,7 @@ public class PlayerController : MonoBehaviour
                             "DEBUG - PLAYERCONTROLLER.JS - LINE: 960 - Start Special Attack");
                     // The special clip loops. It ends once normalizedTime reaches
                     // specialAttackLoops, which is the loop count.
-                    if (flags.specialAttacking == flag &&
+                    if (flags.specialAttacking &&
                         !flags.specialAttackFlag)
                     {
                         flags.specialAttackFlag = true;
@@ -776,8 +768,8 @@ public class PlayerController : MonoBehaviour
                     // Starting to run mid-attack cancels the normal attack.
                     if (!flags.forceIdleAttack &&
                         animationNames.currentAnimation ==
-                        animationNames.animationRun && flags.attacking == flag &&
-                        flags.attackFlag == flag)
+                        animationNames.animationRun && flags.attacking &&
+                        flags.attackFlag)
                     {
                         flags.attacking = false;
                         flags.attackFlag = false;
@@ -789,7 +781,7 @@ public class PlayerController : MonoBehaviour
                     // The running attack ends when its clip completes once.
                     if (!(((Component)references.animationTarget).animation[animationNames.animationAttackRun].
                         normalizedTime < 1f) &&
-                        flags.moveAttacking == flag)
+                        flags.moveAttacking)
                     {
                         references.animationTarget.CrossFade(animationNames.animationIdle);
                         flags.moveAttacking = false;
@@ -797,7 +789,7 @@ public class PlayerController : MonoBehaviour
                     }
                     if (animationNames.currentAnimation ==
                         animationNames.animationIdle &&
-                        flags.moveAttacking == flag && flags.moveAttackFlag == flag)
+                        flags.moveAttacking && flags.moveAttackFlag)
                     {
                         flags.moveAttacking = false;
                         flags.moveAttackFlag = false;
@@ -805,7 +797,7 @@ public class PlayerController : MonoBehaviour
                     if (
                         !(((Component)references.animationTarget).animation[animationNames.animationAttackKunai].
                             normalizedTime*1f < 1f) &&
-                        flags.kunaiAttacking == flag)
+                        flags.kunaiAttacking)
                     {
                         references.animationTarget.CrossFade(animationNames.animationIdle);
                         flags.kunaiAttacking = false;
@@ -816,7 +808,7 @@ public class PlayerController : MonoBehaviour
                     if (
                         !(((Component)references.animationTarget).animation[animationNames.animationAttackSpecial].
                             normalizedTime*1f < flags.specialAttackLoops) &&
-                        flags.specialAttacking == flag)
+                        flags.specialAttacking)
                     {
                         references.animationTarget.CrossFade(animationNames.animationIdle);
                         flags.specialAttacking = false;
@@ -831,7 +823,7 @@ public class PlayerController : MonoBehaviour
                     // on frames where count is a multiple of 20.
                     if (flags.attacking && !flags.finishedAttackTest &&
                         ImmunityEngine.count%20 != 0 &&
-                        !Boo.Lang.Runtime.RuntimeServices.EqualityOperator(playerSpawnManager.enemies, null) &&
+                        playerSpawnManager.enemies != null &&
                         !flags.jumping)
                     {
                         if (debugMode)
@@ -871,33 +863,33 @@ public class PlayerController : MonoBehaviour
                         }
                         references.attackedEnemy = null;
                         references.theEnemy = null;
-                        if (!Boo.Lang.Runtime.RuntimeServices.EqualityOperator(playerSpawnManager.enemies, null) &&
+                        if (playerSpawnManager.enemies != null &&
                             playerSpawnManager.enemies.Length > 0 && target == null)
                         {
                             var meleeIndex = 0;
                             while (meleeIndex < playerSpawnManager.enemies.Length)
                             {
                                 if (
-                                    !Boo.Lang.Runtime.RuntimeServices.EqualityOperator(playerSpawnManager.enemies, null) &&
+                                    playerSpawnManager.enemies != null &&
                                     playerSpawnManager.enemies[meleeIndex] != null)
                                     references.attackedEnemy = playerSpawnManager.enemies[meleeIndex].transform;
                                 // The reach bonus is reset for each enemy so one enemy's
                                 // HitBufferDistance does not carry over to the next.
                                 playerAttacks.attackBufferDistance = 0;
                                 if (
-                                    !Boo.Lang.Runtime.RuntimeServices.EqualityOperator(playerSpawnManager.enemies, null) &&
+                                    playerSpawnManager.enemies != null &&
                                     playerSpawnManager.enemies[meleeIndex] != null &&
                                     (DamageReciever)
                                         playerSpawnManager.enemies[meleeIndex].GetComponent(typeof (DamageReciever)) !=
                                     null)
                                 {
-                                    var damageReciever2 =
+                                    var damageReciever =
                                         (DamageReciever)playerSpawnManager.enemies[meleeIndex].GetComponent(
                                             typeof (DamageReciever));
-                                    playerAttacks.attackBufferDistance = damageReciever2.HitBufferDistance;
+                                    playerAttacks.attackBufferDistance = damageReciever.HitBufferDistance;
                                 }
                                 if (references.attackedEnemy != null &&
-                                    !Boo.Lang.Runtime.RuntimeServices.EqualityOperator(playerSpawnManager.enemies, null) &&
+                                    playerSpawnManager.enemies != null &&
                                     playerSpawnManager.enemies[meleeIndex] != null &&
                                     !(Vector3.Distance(transform.position,
                                           references.attackedEnemy.position) >=
@@ -927,7 +919,7 @@ public class PlayerController : MonoBehaviour
                                         }
                                     }
                                 }
-                                meleeIndex = checked(meleeIndex + 1);
+                                meleeIndex = meleeIndex + 1;
                             }
                         }
                         else if (attackDebug)
@@ -948,7 +940,7 @@ public class PlayerController : MonoBehaviour
                     // The special hits every enemy in reach, with no facing check. After any hit
                     // it pauses for 0.05 s before hitting again.
                     if (flags.specialAttacking && ImmunityEngine.count%20 != 0 &&
-                        !Boo.Lang.Runtime.RuntimeServices.EqualityOperator(playerSpawnManager.enemies, null) &&
+                        playerSpawnManager.enemies != null &&
                         !(playerAttacks.specialCooldown > 0))
                     {
                         if (debugMode)
@@ -964,7 +956,7 @@ public class PlayerController : MonoBehaviour
                         references.specialRenderer.enabled = true;
                         if (references.specialAudio != null &&
                             !references.specialAudio.isPlaying) references.specialAudio.Play();
-                        if (!Boo.Lang.Runtime.RuntimeServices.EqualityOperator(playerSpawnManager.enemies, null) &&
+                        if (playerSpawnManager.enemies != null &&
                             playerSpawnManager.enemies.Length > 0)
                         {
                             var specialIndex = 0;
@@ -978,13 +970,13 @@ public class PlayerController : MonoBehaviour
                                         playerSpawnManager.enemies[specialIndex].GetComponent(typeof (DamageReciever)) !=
                                     null)
                                 {
-                                    var damageReciever3 =
+                                    var damageReciever =
                                         (DamageReciever)playerSpawnManager.enemies[specialIndex].GetComponent(
                                             typeof (DamageReciever));
-                                    playerAttacks.attackBufferDistance = damageReciever3.HitBufferDistance;
+                                    playerAttacks.attackBufferDistance = damageReciever.HitBufferDistance;
                                 }
                                 if (references.attackedEnemy != null &&
-                                    !Boo.Lang.Runtime.RuntimeServices.EqualityOperator(playerSpawnManager.enemies, null) &&
+                                    playerSpawnManager.enemies != null &&
                                     playerSpawnManager.enemies[specialIndex] != null &&
                                     !(Vector3.Distance(transform.position,
                                           references.attackedEnemy.position) >=
@@ -1002,7 +994,7 @@ public class PlayerController : MonoBehaviour
                                     // this frame is still hit.
                                     playerAttacks.specialCooldown = 0.05f;
                                 }
-                                specialIndex = checked(specialIndex + 1);
+                                specialIndex = specialIndex + 1;
                             }
                         }
                         else if (attackDebug)
@@ -1026,7 +1018,7 @@ public class PlayerController : MonoBehaviour
                     // Kamikaze damage starts at 40% of the running-attack clip and repeats every
                     // 0.05 s while enemies stay in reach.
                     if (flags.moveAttacking && ImmunityEngine.count%20 != 0 &&
-                        !Boo.Lang.Runtime.RuntimeServices.EqualityOperator(playerSpawnManager.enemies, null) &&
+                        playerSpawnManager.enemies != null &&
                         !(playerAttacks.kamikazeCooldown > 0) &&
                         !(((Component)references.animationTarget).animation[
                             animationNames.animationAttackRun].normalizedTime < 0.4f))
@@ -1035,7 +1027,7 @@ public class PlayerController : MonoBehaviour
                             print("Player - Start Kamikaze Attack");
                         references.attackedEnemy = null;
                         references.theEnemy = null;
-                        if (!Boo.Lang.Runtime.RuntimeServices.EqualityOperator(playerSpawnManager.enemies, null) &&
+                        if (playerSpawnManager.enemies != null &&
                             playerSpawnManager.enemies.Length > 0)
                         {
                             var kamikazeIndex = 0;
@@ -1049,14 +1041,14 @@ public class PlayerController : MonoBehaviour
                                         playerSpawnManager.enemies[kamikazeIndex].GetComponent(typeof (DamageReciever)) !=
                                     null)
                                 {
-                                    var damageReciever4 =
+                                    var damageReciever =
                                         (DamageReciever)playerSpawnManager.enemies[kamikazeIndex].GetComponent(
                                             typeof (DamageReciever));
-                                    playerAttacks.attackBufferDistance = damageReciever4.HitBufferDistance;
+                                    playerAttacks.attackBufferDistance = damageReciever.HitBufferDistance;
                                 }
                                 if (references.attackedEnemy != null &&
-                                    !Boo.Lang.Runtime.RuntimeServices.EqualityOperator(playerSpawnManager.enemies, null) &&
-                                    !Boo.Lang.Runtime.RuntimeServices.EqualityOperator(playerSpawnManager.enemies, null) &&
+                                    playerSpawnManager.enemies != null &&
+                                    playerSpawnManager.enemies != null &&
                                     playerSpawnManager.enemies[kamikazeIndex] != null &&
                                     !(Vector3.Distance(transform.position,
                                           references.attackedEnemy.position) >=
@@ -1073,7 +1065,7 @@ public class PlayerController : MonoBehaviour
                                         0.65f);
                                     playerAttacks.kamikazeCooldown = 0.05f;
                                 }
-                                kamikazeIndex = checked(kamikazeIndex + 1);
+                                kamikazeIndex = kamikazeIndex + 1;
                             }
                         }
                         else if (attackDebug)
@@ -1110,7 +1102,7 @@ public class PlayerController : MonoBehaviour
                             "DEBUG - PLAYERCONTROLLER.JS - LINE: 1353 - Reset Attack Phase");
                     // The jump attack hits from 20% of its clip, with 3 extra units of reach.
                     if (flags.jumpAttacking &&
-                        !Boo.Lang.Runtime.RuntimeServices.EqualityOperator(playerSpawnManager.enemies, null) &&
+                        playerSpawnManager.enemies != null &&
                         !(playerAttacks.jumpAttackCooldown > 0) &&
                         !(((Component)references.animationTarget).animation[animationNames.animationJumpAttack].
                             normalizedTime < 0.2f))
@@ -1119,7 +1111,7 @@ public class PlayerController : MonoBehaviour
                             print("Player - Start Jump Attack");
                         references.attackedEnemy = null;
                         references.theEnemy = null;
-                        if (!Boo.Lang.Runtime.RuntimeServices.EqualityOperator(playerSpawnManager.enemies, null) &&
+                        if (playerSpawnManager.enemies != null &&
                             playerSpawnManager.enemies.Length > 0)
                         {
                             var jumpIndex = 0;
@@ -1135,14 +1127,14 @@ public class PlayerController : MonoBehaviour
                                             playerSpawnManager.enemies[jumpIndex].GetComponent(typeof (DamageReciever)) !=
                                         null)
                                     {
-                                        var damageReciever5 =
+                                        var damageReciever =
                                             (DamageReciever)playerSpawnManager.enemies[jumpIndex].GetComponent(
                                                 typeof (DamageReciever));
-                                        playerAttacks.attackBufferDistance = damageReciever5.HitBufferDistance;
+                                        playerAttacks.attackBufferDistance = damageReciever.HitBufferDistance;
                                     }
                                     if (references.attackedEnemy != null &&
-                                        !Boo.Lang.Runtime.RuntimeServices.EqualityOperator(playerSpawnManager.enemies, null) &&
-                                        !Boo.Lang.Runtime.RuntimeServices.EqualityOperator(playerSpawnManager.enemies, null) &&
+                                        playerSpawnManager.enemies != null &&
+                                        playerSpawnManager.enemies != null &&
                                         playerSpawnManager.enemies[jumpIndex] != null &&
                                         !(Vector3.Distance(transform.position,
                                               references.attackedEnemy.position) >=
@@ -1173,7 +1165,7 @@ public class PlayerController : MonoBehaviour
                                         }
                                     }
                                 }
-                                jumpIndex = checked(jumpIndex + 1);
+                                jumpIndex = jumpIndex + 1;
                             }
                         }
                         else if (attackDebug)
@@ -1229,8 +1221,8 @@ public class PlayerController : MonoBehaviour
             // cleared.
             if (
                 !(references.animationTarget[animationNames.animationJump].normalizedTime*1f < 0.4f) &&
-                flags.jumpAttacking == flag && !flags.jumpAttackFlag ||
-                flags.jumpAttackFlag == flag)
+                flags.jumpAttacking && !flags.jumpAttackFlag ||
+                flags.jumpAttackFlag)
             {
                 if (!flags.jumpAttackFlag)
                 {
@@ -1246,10 +1238,8 @@ public class PlayerController : MonoBehaviour
                     var targetHeight = references.jumpAttackTarget.position.y - 1.5f;
                     var targetPosition =
                         references.jumpAttackTarget.position;
-                    float appliedHeight;
-                    targetPosition.y = appliedHeight = targetHeight;
-                    Vector3 appliedPosition;
-                    references.jumpAttackTarget.position = appliedPosition = targetPosition;
+                    targetPosition.y = targetHeight;
+                    references.jumpAttackTarget.position = targetPosition;
                     var theRotation =
                         Quaternion.LookRotation(references.jumpEnemy.position - transform.position);
                     transform.rotation = Quaternion.Slerp(transform.rotation, theRotation,
@@ -1275,7 +1265,7 @@ public class PlayerController : MonoBehaviour
                     WrapMode.ClampForever;
                 references.animationTarget[animationNames.animationJumpAttack].speed = 2f;
             }
-            if (flags.jumpAttackStartSFX == flag && !flags.jumpAttackFlag)
+            if (flags.jumpAttackStartSFX && !flags.jumpAttackFlag)
                 flags.jumpAttackStartSFX = false;
             if (debugMode)
                 print(
@@ -1306,7 +1296,7 @@ public class PlayerController : MonoBehaviour
                     playerStats.health = 100;
                     StartCoroutine_Auto(Respawn());
                 }
-                else playerStats.lives = checked(playerStats.lives - 1);
+                else playerStats.lives = playerStats.lives - 1;
             // gameOver makes this spawn only one game-over object.
             if (playerStats.lives <= 0 && !flags.gameOver)
             {
@@ -1456,7 +1446,7 @@ public class PlayerController : MonoBehaviour
             }
         }
         if (flags.damageRestrictor > 0)
-            flags.damageRestrictor = checked(flags.damageRestrictor - 1);
+            flags.damageRestrictor = flags.damageRestrictor - 1;
         if (debugMode)
             print("DEBUG - PLAYERCONTROLLER.JS - LINE: 1647 - End Of Update Loop");
     }
@@ -1469,7 +1459,7 @@ public class PlayerController : MonoBehaviour
     {
         print("Player Respawn()");
         // Each respawn costs a life. If that reaches 0, game over is shown instead of respawning.
-        playerStats.lives = checked(playerStats.lives - 1);
+        playerStats.lives = playerStats.lives - 1;
         if (playerStats.lives > 0)
         {
             references.thisTransform.position = references.spawn.position;
@@ -1570,7 +1560,7 @@ public class PlayerController : MonoBehaviour
         {
             GameObject[] breakables = playerSpawnManager.breakables;
             int i = 0;
-            for (int breakableCount = breakables.Length; i < breakableCount; i = checked(i + 1))
+            for (int breakableCount = breakables.Length; i < breakableCount; i = i + 1)
             {
                 GameObject gameObject = breakables[i];
                 if (gameObject != null &&
@@ -1579,11 +1569,11 @@ public class PlayerController : MonoBehaviour
                     var transform = gameObject.transform;
                     var damageReciever = (DamageReciever)gameObject.GetComponent(typeof(DamageReciever));
                     var hitBufferDistance = damageReciever.HitBufferDistance;
-                    var flag = false;
+                    var isFacing = false;
                     // Same facing test as melee: at least 0.5 units ahead along forward, with an
                     // unnormalized vector.
-                    if (!(Vector3.Dot(this.transform.TransformDirection(Vector3.forward), transform.position - this.transform.position) < 0.5f)) flag = true;
-                    if (!(Vector3.Distance(this.transform.position, transform.position) >= playerAttacks.playerAttackDistance + hitBufferDistance)) if (!mustBeFacing || mustBeFacing && flag != false)
+                    if (!(Vector3.Dot(this.transform.TransformDirection(Vector3.forward), transform.position - this.transform.position) < 0.5f)) isFacing = true;
+                    if (!(Vector3.Distance(this.transform.position, transform.position) >= playerAttacks.playerAttackDistance + hitBufferDistance)) if (!mustBeFacing || mustBeFacing && isFacing)
                     {
                         damageReciever.transferDamage(theDamage, this.transform, false, 0, 0);
                         if (theMode == 1) GlobalAudioSFX.HitPlay();
@@ -1601,18 +1591,17 @@ public class PlayerController : MonoBehaviour
     /// </summary>
     public virtual Transform FaceClosestEnemy()
     {
-        var isJumpAttack = true;
         float distance = 0;
         float closestDistance = 100000;
         Transform theClosestEnemy = null;
         float jumpRangeBonus = 0;
         // During a jump attack, reach grows by 8 units.
-        if (flags.jumpAttackFlag == isJumpAttack) jumpRangeBonus = 8;
+        if (flags.jumpAttackFlag) jumpRangeBonus = 8;
         if (playerSpawnManager.enemies.Length > 0)
         {
             int i = 0;
             GameObject[] enemies = playerSpawnManager.enemies;
-            for (int enemyCount = enemies.Length; i < enemyCount; i = checked(i + 1))
+            for (int enemyCount = enemies.Length; i < enemyCount; i = i + 1)
             {
                 GameObject gameObject = enemies[i];
                 if (gameObject != null)
@@ -1651,18 +1640,18 @@ public class PlayerController : MonoBehaviour
         {
             int breakableIndex = 0;
             GameObject[] breakables = playerSpawnManager.breakables;
-            for (int breakableCount = breakables.Length; breakableIndex < breakableCount; breakableIndex = checked(breakableIndex + 1))
+            for (int breakableCount = breakables.Length; breakableIndex < breakableCount; breakableIndex = breakableIndex + 1)
             {
-                GameObject gameObject2 = breakables[breakableIndex];
-                if (gameObject2 != null)
+                GameObject breakable = breakables[breakableIndex];
+                if (breakable != null)
                 {
-                    distance = Vector3.Distance(transform.position, gameObject2.transform.position);
-                    var damageReciever2 = (DamageReciever)gameObject2.GetComponent(typeof(DamageReciever));
-                    if (damageReciever2 != null) playerAttacks.attackBufferDistance = damageReciever2.HitBufferDistance;
+                    distance = Vector3.Distance(transform.position, breakable.transform.position);
+                    var damageReciever = (DamageReciever)breakable.GetComponent(typeof(DamageReciever));
+                    if (damageReciever != null) playerAttacks.attackBufferDistance = damageReciever.HitBufferDistance;
                     if (!(distance >= playerAttacks.playerAttackDistance + playerAttacks.attackBufferDistance + jumpRangeBonus) && !(distance >= closestDistance))
                     {
                         closestDistance = distance;
-                        theClosestEnemy = gameObject2.transform;
+                        theClosestEnemy = breakable.transform;
                     }
                 }
             }
