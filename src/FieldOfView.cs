@@ -16,7 +16,7 @@ public class FieldOfView : MonoBehaviour
 	void Start ()
 	{
 		thePlayer = (Transform)GameObject.Find("Player").GetComponent(typeof(Transform));
-		theCamera = (Camera)this.gameObject.camera;
+		theCamera = gameObject.camera;
 	}
 	
 	void LateUpdate () 

@@ -52,18 +52,17 @@ public class HealthAndFocus : MonoBehaviour
             {
                 // health / 2 * multiplier - 1; for example 100 health with multiplier 4 gives a
                 // width of 199 pixels.
-                theValue = checked(thePlayer.playerStats.health / 2 * guiMultiplyer - 1);
+                theValue = thePlayer.playerStats.health / 2 * guiMultiplyer - 1;
             }
             else
             {
-                // The same formula is used for focus, without the checked overflow test.
+                // The same formula is used for focus.
                 theValue = thePlayer.playerStats.focus / 2 * guiMultiplyer - 1;
             }
 
-            float scaleValue = theValue;
             Rect inset = guiTexture.pixelInset;
-            inset.width =  (scaleValue);
-            guiTexture.pixelInset =  (inset);
+            inset.width = theValue;
+            guiTexture.pixelInset = inset;
         }
     }
 }
