@@ -1,10 +1,8 @@
 using System;
-using UnityScript.Lang;
 using UnityEngine;
-using Boo.Lang.Runtime;
 
 [Serializable]
-public class FMV_Manager : UnityEngine.MonoBehaviour
+public class FMV_Manager : MonoBehaviour
 {
     private bool activated;
 
@@ -60,7 +58,7 @@ public class FMV_Manager : UnityEngine.MonoBehaviour
             references.thePlayer.references.moveJoystick.tempMoveIgnore = false;
             references.thePlayer.references.specialRenderer.enabled = false;
             references.thePlayer.references.animationTarget.CrossFade(references.thePlayer.animationNames.animationIdle);
-            references.thePlayer.references.animationTarget[references.thePlayer.animationNames.animationIdle].wrapMode = UnityEngine.WrapMode.Loop;
+            references.thePlayer.references.animationTarget[references.thePlayer.animationNames.animationIdle].wrapMode = WrapMode.Loop;
             references.thePlayer.references.animationTarget[references.thePlayer.animationNames.animationIdle].speed = 1f;
         }
     }
@@ -82,18 +80,11 @@ public class FMV_Manager : UnityEngine.MonoBehaviour
         if (this.references.theBlack != null)
         {
             // Puts the overlay at the middle of the viewport (0.5, 0.5) with z 100.
-            float single = 0.5f;
-            Vector3 vector3 = this.references.theBlack.transform.position;
-            vector3.x = single;
-            this.references.theBlack.transform.position = vector3;
-            float single1 = 0.5f;
-            Vector3 vector31 = this.references.theBlack.transform.position;
-            vector31.y = single1;
-            this.references.theBlack.transform.position = vector31;
-            int num = 100;
-            Vector3 vector32 = this.references.theBlack.transform.position;
-            vector32.z = (float)num;
-            this.references.theBlack.transform.position = vector32;
+            Vector3 position = this.references.theBlack.transform.position;
+            position.x = 0.5f;
+            position.y = 0.5f;
+            position.z = 100f;
+            this.references.theBlack.transform.position = position;
         }
         // Keeps the animated camera inactive until the fade to black finishes.
         this.references.fmvCamAnim.Rewind();
@@ -101,37 +92,37 @@ public class FMV_Manager : UnityEngine.MonoBehaviour
         // Any other FMV-tagged object with a cutscene that has not ended is told to end on black
         // and pass control to this one. This one then waits, starting already at black with no
         // delay.
-        GameObject[] gameObjectArray = GameObject.FindGameObjectsWithTag("FMV");
-        for (int index = 0; index < gameObjectArray.Length; index++)
+        GameObject[] fmvObjects = GameObject.FindGameObjectsWithTag("FMV");
+        for (int index = 0; index < fmvObjects.Length; index++)
         {
-            GameObject current = gameObjectArray[index];
+            GameObject current = fmvObjects[index];
             if (current != null && current != this.gameObject)
             {
-                FMV_Manager fmVManager = (FMV_Manager)current.GetComponent(typeof(FMV_Manager));
-                if (fmVManager != null && !fmVManager.hasEnded)
+                FMV_Manager otherManager = (FMV_Manager)current.GetComponent(typeof(FMV_Manager));
+                if (otherManager != null && !otherManager.hasEnded)
                 {
-                    MonoBehaviour.print(RuntimeServices.op_Addition(RuntimeServices.op_Addition(this.gameObject.name, ": telling another FMV object to quit - object to stop is called "), fmVManager.gameObject.name));
+                    print(this.gameObject.name + ": telling another FMV object to quit - object to stop is called " + otherManager.gameObject.name);
                     this.waitingForOtherFMV = true;
                     this.cameraFades.startWithBlackFade = true;
                     this.cameraFades.fadeValue = 0.5f;
                     this.setup.waitToStartInSeconds = 0f;
                     // Renders one layer above the outgoing cutscene camera, so this view wins
                     // while both are active.
-                    this.references.fmvCamera.depth = fmVManager.references.fmvCamera.depth + (float)1;
+                    this.references.fmvCamera.depth = otherManager.references.fmvCamera.depth + 1f;
                     if (this.setup.bindAudioListener) this.references.listener.theTarget = this.gameObject.transform;
-                    fmVManager.setup.endOnBlack = true;
-                    fmVManager.references.newFmvToTakeControl = this;
-                    fmVManager.endAsap = true;
-                    fmVManager.cameraFades.step = 2;
+                    otherManager.setup.endOnBlack = true;
+                    otherManager.references.newFmvToTakeControl = this;
+                    otherManager.endAsap = true;
+                    otherManager.cameraFades.step = 2;
                 }
             }
         }
         // Alpha 0.5 is the fully faded state in every step below.
         if (this.cameraFades.startWithBlackFade) this.cameraFades.fadeValue = 0.5f; else this.cameraFades.fadeValue = 0f;
-        if (Extensions.get_length(this.setup.createObjectsAtStart) > 0)
+        if (this.setup.createObjectsAtStart.Length > 0)
         {
             int i = 0;
-            while (i < Extensions.get_length(this.setup.createObjectsAtStart))
+            while (i < this.setup.createObjectsAtStart.Length)
             {
                 if (this.setup.createObjectsAtStart[i].createObject != null)
                 {
@@ -140,7 +131,7 @@ public class FMV_Manager : UnityEngine.MonoBehaviour
                     // A found findGameObjectLocation overrides createLocation, which in turn
                     // overrides this object's own transform.
                     if (GameObject.Find(this.setup.createObjectsAtStart[i].findGameObjectLocation) != null) transform = GameObject.Find(this.setup.createObjectsAtStart[i].findGameObjectLocation).transform;
-                    GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate(this.setup.createObjectsAtStart[i].createObject, transform.position, transform.rotation);
+                    Instantiate(this.setup.createObjectsAtStart[i].createObject, transform.position, transform.rotation);
                 }
                 ++i;
             }
@@ -176,9 +167,8 @@ public class FMV_Manager : UnityEngine.MonoBehaviour
             {
                 this.references.mainCamera.enabled = true;
             }
-            float single = this.cameraFades.fadeValue;
             Color color = this.references.theBlack.color;
-            color.a = single;
+            color.a = this.cameraFades.fadeValue;
             this.references.theBlack.color = color;
             if (this.cameraFades.step == 0 && this.cameraFades.fadeValue < 0.5f)
             {
@@ -200,31 +190,17 @@ public class FMV_Manager : UnityEngine.MonoBehaviour
                         // Orbit centre = target position plus the target offsets. The camera sits
                         // at the centre plus the cam offsets and looks at the centre.
                         this.references.newTarget.position = this.motion.setupTarget.target.position;
-                        float single2 = this.references.newTarget.position.x + this.motion.setupTarget.xTargetOffset;
                         Vector3 position = this.references.newTarget.position;
-                        position.x = single2;
+                        position.x += this.motion.setupTarget.xTargetOffset;
+                        position.y += this.motion.setupTarget.yTargetOffset;
+                        position.z += this.motion.setupTarget.zTargetOffset;
                         this.references.newTarget.position = position;
-                        float single5 = this.references.newTarget.position.y + this.motion.setupTarget.yTargetOffset;
-                        Vector3 vector3 = this.references.newTarget.position;
-                        vector3.y = single5;
-                        this.references.newTarget.position = vector3;
-                        float single8 = this.references.newTarget.position.z + this.motion.setupTarget.zTargetOffset;
-                        Vector3 position1 = this.references.newTarget.position;
-                        position1.z = single8;
-                        this.references.newTarget.position = position1;
                         this.references.fmvCamera.transform.position = this.references.newTarget.position;
-                        float single11 = this.references.fmvCamera.transform.position.x + this.motion.setupTarget.xCamOffset;
-                        Vector3 vector31 = this.references.fmvCamera.transform.position;
-                        vector31.x = single11;
-                        this.references.fmvCamera.transform.position = vector31;
-                        float single14 = this.references.fmvCamera.transform.position.y + this.motion.setupTarget.yCamOffset;
-                        Vector3 position2 = this.references.fmvCamera.transform.position;
-                        position2.y = single14;
-                        this.references.fmvCamera.transform.position = position2;
-                        float single17 = this.references.fmvCamera.transform.position.z + this.motion.setupTarget.zCamOffset;
-                        Vector3 vector32 = this.references.fmvCamera.transform.position;
-                        vector32.z = single17;
-                        this.references.fmvCamera.transform.position = vector32;
+                        position = this.references.fmvCamera.transform.position;
+                        position.x += this.motion.setupTarget.xCamOffset;
+                        position.y += this.motion.setupTarget.yCamOffset;
+                        position.z += this.motion.setupTarget.zCamOffset;
+                        this.references.fmvCamera.transform.position = position;
                         this.references.fmvCamera.transform.LookAt(this.references.newTarget);
                     }
                 }
@@ -267,7 +243,7 @@ public class FMV_Manager : UnityEngine.MonoBehaviour
             {
                 if (!this.motion.setupTarget.autoRotate && this.motion.setupTarget.target != null) this.UpdateFollowCamera();
                 // Degrees per second about the world up axis through the orbit centre.
-                if (this.motion.setupTarget.autoRotate) this.references.fmvCamera.transform.RotateAround(this.references.newTarget.position, UnityEngine.Vector3.up, Time.deltaTime * this.motion.setupTarget.rotateSpeed);
+                if (this.motion.setupTarget.autoRotate) this.references.fmvCamera.transform.RotateAround(this.references.newTarget.position, Vector3.up, Time.deltaTime * this.motion.setupTarget.rotateSpeed);
                 this.references.fmvCamera.transform.LookAt(this.references.newTarget);
                 // infiniteLoop stops the countdown, so the orbit runs until it is ended from
                 // outside.
@@ -300,7 +276,7 @@ public class FMV_Manager : UnityEngine.MonoBehaviour
                     this.references.fmvCamera.gameObject.active = false;
                 }
             }
-            if (this.cameraFades.step == 3 && this.cameraFades.fadeValue > 0f) this.cameraFades.fadeValue = this.cameraFades.fadeValue - UnityEngine.Time.deltaTime / this.cameraFades.fadeDurationInSeconds;
+            if (this.cameraFades.step == 3 && this.cameraFades.fadeValue > 0f) this.cameraFades.fadeValue = this.cameraFades.fadeValue - Time.deltaTime / this.cameraFades.fadeDurationInSeconds;
             if (this.cameraFades.step == 3 && this.cameraFades.fadeValue <= 0f)
             {
                 this.cameraFades.step = 4;
@@ -320,16 +296,16 @@ public class FMV_Manager : UnityEngine.MonoBehaviour
             this.hasEnded = true;
             if (this.setup.unpauseOnEnd) ImmunityEngine.pauseGame = false;
             if (this.setup.unhideControlsUiOnEnd && this.references.theUI != null) this.references.theUI.SetActiveRecursively(true);
-            if (Extensions.get_length(this.setup.createObjectsAtEnd) > 0)
+            if (this.setup.createObjectsAtEnd.Length > 0)
             {
-                for (int i = 0; i < Extensions.get_length(this.setup.createObjectsAtEnd); i++)
+                for (int i = 0; i < this.setup.createObjectsAtEnd.Length; i++)
                 {
                     if (this.setup.createObjectsAtEnd[i].createObject != null)
                     {
                         Transform transform = this.transform;
                         if (this.setup.createObjectsAtEnd[i].createLocation != null) transform = this.setup.createObjectsAtEnd[i].createLocation;
                         if (GameObject.Find(this.setup.createObjectsAtEnd[i].findGameObjectLocation) != null) transform = GameObject.Find(this.setup.createObjectsAtEnd[i].findGameObjectLocation).transform;
-                        GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate(this.setup.createObjectsAtEnd[i].createObject, transform.position, transform.rotation);
+                        Instantiate(this.setup.createObjectsAtEnd[i].createObject, transform.position, transform.rotation);
                     }
                 }
             }
@@ -338,13 +314,12 @@ public class FMV_Manager : UnityEngine.MonoBehaviour
             if (this.references.newFmvToTakeControl != null)
             {
                 this.references.newFmvToTakeControl.activated = true;
-                float single = 0.5f;
                 Color color = this.references.newFmvToTakeControl.references.theBlack.color;
-                color.a = single;
+                color.a = 0.5f;
                 this.references.newFmvToTakeControl.references.theBlack.color = color;
                 this.references.newFmvToTakeControl.references.fmvCamera.gameObject.active = true;
                 this.references.mainCamera.enabled = true;
-                UnityEngine.Object.Destroy(this.gameObject);
+                Destroy(this.gameObject);
             }
             // The audio listener target is cleared only on a plain end. In a handover, the
             // incoming cutscene has already rebound it.
@@ -352,7 +327,7 @@ public class FMV_Manager : UnityEngine.MonoBehaviour
             {
                 if (this.setup.bindAudioListener) this.references.listener.theTarget = null;
                 this.references.mainCamera.enabled = true;
-                UnityEngine.Object.Destroy(this.gameObject);
+                Destroy(this.gameObject);
             }
         }
     }
@@ -365,31 +340,17 @@ public class FMV_Manager : UnityEngine.MonoBehaviour
     {
         this.references.fmvCamera.gameObject.active = true;
         this.references.newTarget.position = this.motion.setupTarget.target.position;
-        float single = this.references.newTarget.position.x + this.motion.setupTarget.xTargetOffset;
         Vector3 position = this.references.newTarget.position;
-        position.x = single;
+        position.x += this.motion.setupTarget.xTargetOffset;
+        position.y += this.motion.setupTarget.yTargetOffset;
+        position.z += this.motion.setupTarget.zTargetOffset;
         this.references.newTarget.position = position;
-        float single3 = this.references.newTarget.position.y + this.motion.setupTarget.yTargetOffset;
-        Vector3 vector3 = this.references.newTarget.position;
-        vector3.y = single3;
-        this.references.newTarget.position = vector3;
-        float single6 = this.references.newTarget.position.z + this.motion.setupTarget.zTargetOffset;
-        Vector3 position1 = this.references.newTarget.position;
-        position1.z = single6;
-        this.references.newTarget.position = position1;
         this.references.fmvCamera.transform.position = this.references.newTarget.position;
-        float single9 = this.references.fmvCamera.transform.position.x + this.motion.setupTarget.xCamOffset;
-        Vector3 vector31 = this.references.fmvCamera.transform.position;
-        vector31.x = single9;
-        this.references.fmvCamera.transform.position = vector31;
-        float single12 = this.references.fmvCamera.transform.position.y + this.motion.setupTarget.yCamOffset;
-        Vector3 position2 = this.references.fmvCamera.transform.position;
-        position2.y = single12;
-        this.references.fmvCamera.transform.position = position2;
-        float single15 = this.references.fmvCamera.transform.position.z + this.motion.setupTarget.zCamOffset;
-        Vector3 vector32 = this.references.fmvCamera.transform.position;
-        vector32.z = single15;
-        this.references.fmvCamera.transform.position = vector32;
+        position = this.references.fmvCamera.transform.position;
+        position.x += this.motion.setupTarget.xCamOffset;
+        position.y += this.motion.setupTarget.yCamOffset;
+        position.z += this.motion.setupTarget.zCamOffset;
+        this.references.fmvCamera.transform.position = position;
         this.references.fmvCamera.transform.LookAt(this.references.newTarget);
     }
 }
