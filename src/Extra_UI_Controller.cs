@@ -161,10 +161,9 @@ public class Extra_UI_Controller : MonoBehaviour
                 // Width in pixels is value / divider * multiplier; for example 50 / 2 * 4 gives a
                 // bar 200 pixels wide.
                 theValue = barA.currentValue / barA.standardDivider * guiMultiplyer;
-                float scaleValue = theValue;
                 Rect inset = references.extraBarA.pixelInset;
-                inset.width =  (scaleValue);
-                references.extraBarA.pixelInset =  (inset);
+                inset.width = theValue;
+                references.extraBarA.pixelInset = inset;
                 // Any mode other than Enemy, Friend or Timer leaves the colour as it was.
                 if (barA.barMode == barMode.Enemy)
                 {
@@ -209,10 +208,9 @@ public class Extra_UI_Controller : MonoBehaviour
 
                 // Same clamp, width and colour rules as bar A.
                 theValue = barB.currentValue / barB.standardDivider * guiMultiplyer;
-                float scaleValue = theValue;
                 Rect inset = references.extraBarB.pixelInset;
-                inset.width =  (scaleValue);
-                references.extraBarB.pixelInset =  (inset);
+                inset.width = theValue;
+                references.extraBarB.pixelInset = inset;
                 if (barB.barMode == barMode.Enemy)
                 {
                     references.extraBarB.color = enemyColor;
@@ -256,10 +254,9 @@ public class Extra_UI_Controller : MonoBehaviour
 
                 // Same clamp, width and colour rules as bar A.
                 theValue = barC.currentValue / barC.standardDivider * guiMultiplyer;
-                float scaleValue = theValue;
                 Rect inset = references.extraBarC.pixelInset;
-                inset.width =  (scaleValue);
-                references.extraBarC.pixelInset =  (inset);
+                inset.width = theValue;
+                references.extraBarC.pixelInset = inset;
                 if (barC.barMode == barMode.Enemy)
                 {
                     references.extraBarC.color = enemyColor;

@@ -34,40 +34,34 @@ public class GameStatusUI : MonoBehaviour
 
         // Position is in viewport units for GUI textures, so 0.5, 0.5 centres the overlays, and
         // 1000 in z draws them above lower layers.
-        gameObject.transform.position =  (new Vector3(0.5f, 0.5f, 1000));
+        gameObject.transform.position = new Vector3(0.5f, 0.5f, 1000);
 
-        int angleX = 0;
         Vector3 anglesX = gameObject.transform.eulerAngles;
-        anglesX.x =  (angleX);
-        gameObject.transform.eulerAngles =  (anglesX);
-        int angleY = 0;
+        anglesX.x = 0f;
+        gameObject.transform.eulerAngles = anglesX;
         Vector3 anglesY = gameObject.transform.eulerAngles;
-        anglesY.y =  (angleY);
-        gameObject.transform.eulerAngles =  (anglesY);
-        int angleZ = 0;
+        anglesY.y = 0f;
+        gameObject.transform.eulerAngles = anglesY;
         Vector3 anglesZ = gameObject.transform.eulerAngles;
-        anglesZ.z =  (angleZ);
-        gameObject.transform.eulerAngles =  (anglesZ);
+        anglesZ.z = 0f;
+        gameObject.transform.eulerAngles = anglesZ;
 
         // All three textures start invisible; theBlack, theGUI and theGUI2 must be assigned or
         // these lines fail.
-        int blackAlpha = 0;
         Color blackColor = theBlack.color;
-        blackColor.a =  (blackAlpha);
-        theBlack.color =  (blackColor);
-        int guiAlpha = 0;
+        blackColor.a = 0f;
+        theBlack.color = blackColor;
         Color guiColor = theGUI.color;
-        guiColor.a =  (guiAlpha);
-        theGUI.color =  (guiColor);
-        int gui2Alpha = 0;
+        guiColor.a = 0f;
+        theGUI.color = guiColor;
         Color gui2Color = theGUI2.color;
-        gui2Color.a =  (gui2Alpha);
-        theGUI2.color =  (gui2Color);
+        gui2Color.a = 0f;
+        theGUI2.color = gui2Color;
 
         // The target size is stored before the live size is reset, so the grow steps can animate
         // from zero up to it.
-        guiSetup.cacheWidth = checked((int)(guiSetup.theWidth));
-        guiSetup.cacheHeight = checked((int)(guiSetup.theHeight));
+        guiSetup.cacheWidth = (int)(guiSetup.theWidth);
+        guiSetup.cacheHeight = (int)(guiSetup.theHeight);
         guiSetup.theWidth = 0;
         guiSetup.theHeight = 0;
 
@@ -97,17 +91,15 @@ public class GameStatusUI : MonoBehaviour
                 // opacity.
                 if (theBlack.color.a < 0.50f)
                 {
-                    float newAlpha = theBlack.color.a + Time.deltaTime * 0.50f;
                     Color newColor = theBlack.color;
-                    newColor.a =  (newAlpha);
-                    theBlack.color =  (newColor);
+                    newColor.a = theBlack.color.a + Time.deltaTime * 0.50f;
+                    theBlack.color = newColor;
                 }
                 else
                 {
-                    float fullAlpha = 0.50f;
                     Color fullColor = theBlack.color;
-                    fullColor.a =  (fullAlpha);
-                    theBlack.color =  (fullColor);
+                    fullColor.a = 0.50f;
+                    theBlack.color = fullColor;
 
                     // Objects are removed only once the screen is dimmed, and unused assets are
                     // unloaded right after.
@@ -135,17 +127,15 @@ public class GameStatusUI : MonoBehaviour
 
                 if (theGUI.color.a < 0.50f)
                 {
-                    float newAlpha = theGUI.color.a + Time.deltaTime * guiSetup.opacitySpeed;
                     Color newColor = theGUI.color;
-                    newColor.a =  (newAlpha);
-                    theGUI.color =  (newColor);
+                    newColor.a = theGUI.color.a + Time.deltaTime * guiSetup.opacitySpeed;
+                    theGUI.color = newColor;
                 }
                 else
                 {
-                    float fullAlpha = 0.50f;
                     Color fullColor = theGUI.color;
-                    fullColor.a =  (fullAlpha);
-                    theGUI.color =  (fullColor);
+                    fullColor.a = 0.50f;
+                    theGUI.color = fullColor;
                 }
 
                 // The exact comparisons hold because the else branches above assign the target
@@ -178,17 +168,15 @@ public class GameStatusUI : MonoBehaviour
 
                 if (theGUI2.color.a < 0.50f)
                 {
-                    float newAlpha = theGUI2.color.a + Time.deltaTime * guiSetup.opacitySpeed;
                     Color newColor = theGUI2.color;
-                    newColor.a =  (newAlpha);
-                    theGUI2.color =  (newColor);
+                    newColor.a = theGUI2.color.a + Time.deltaTime * guiSetup.opacitySpeed;
+                    theGUI2.color = newColor;
                 }
                 else
                 {
-                    float fullAlpha = 0.50f;
                     Color fullColor = theGUI2.color;
-                    fullColor.a =  (fullAlpha);
-                    theGUI2.color =  (fullColor);
+                    fullColor.a = 0.50f;
+                    theGUI2.color = fullColor;
                 }
 
                 if (step == 2)
@@ -215,32 +203,28 @@ public class GameStatusUI : MonoBehaviour
                 // clear.
                 if (theGUI.color.a > 0)
                 {
-                    float newAlpha = theGUI.color.a - Time.deltaTime * guiSetup.opacitySpeed;
                     Color newColor = theGUI.color;
-                    newColor.a =  (newAlpha);
-                    theGUI.color =  (newColor);
+                    newColor.a = theGUI.color.a - Time.deltaTime * guiSetup.opacitySpeed;
+                    theGUI.color = newColor;
                 }
                 else
                 {
-                    int noAlpha = 0;
                     Color clearColor = theGUI.color;
-                    clearColor.a =  (noAlpha);
-                    theGUI.color =  (clearColor);
+                    clearColor.a = 0f;
+                    theGUI.color = clearColor;
                 }
 
                 if (theGUI2.color.a > 0)
                 {
-                    float newAlpha = theGUI2.color.a - Time.deltaTime * guiSetup.opacitySpeed;
                     Color newColor = theGUI2.color;
-                    newColor.a =  (newAlpha);
-                    theGUI2.color =  (newColor);
+                    newColor.a = theGUI2.color.a - Time.deltaTime * guiSetup.opacitySpeed;
+                    theGUI2.color = newColor;
                 }
                 else
                 {
-                    int noAlpha = 0;
                     Color clearColor = theGUI2.color;
-                    clearColor.a =  (noAlpha);
-                    theGUI2.color =  (clearColor);
+                    clearColor.a = 0f;
+                    theGUI2.color = clearColor;
                 }
 
                 if (step == 4)
@@ -261,29 +245,25 @@ public class GameStatusUI : MonoBehaviour
     /// </summary>
     public virtual void UpdateGUI (GUITexture functionTheGUI)
     {
-        float newWidth = guiSetup.theWidth;
         Rect widthInset = functionTheGUI.pixelInset;
-        widthInset.width =  (newWidth);
-        functionTheGUI.pixelInset =  (widthInset);
-        float newHeight = guiSetup.theHeight;
+        widthInset.width = guiSetup.theWidth;
+        functionTheGUI.pixelInset = widthInset;
         Rect heightInset = functionTheGUI.pixelInset;
-        heightInset.height =  (newHeight);
-        functionTheGUI.pixelInset =  (heightInset);
-        float newX = guiSetup.theWidth / 2 * -1 + guiSetup.xOffset;
+        heightInset.height = guiSetup.theHeight;
+        functionTheGUI.pixelInset = heightInset;
         Rect xInset = functionTheGUI.pixelInset;
-        xInset.x =  (newX);
-        functionTheGUI.pixelInset =  (xInset);
-        float newY = guiSetup.theHeight / 2 * -1 + guiSetup.yOffset;
+        xInset.x = guiSetup.theWidth / 2 * -1 + guiSetup.xOffset;
+        functionTheGUI.pixelInset = xInset;
         Rect yInset = functionTheGUI.pixelInset;
-        yInset.y =  (newY);
-        functionTheGUI.pixelInset =  (yInset);
+        yInset.y = guiSetup.theHeight / 2 * -1 + guiSetup.yOffset;
+        functionTheGUI.pixelInset = yInset;
     }
 
     public virtual void OnEnd ()
     {
-        if (Extensions.get_length(createTheseObjectsOnDestroy) > 0)
+        if (createTheseObjectsOnDestroy.Length > 0)
         {
-            for (int i = 0; i < Extensions.get_length(createTheseObjectsOnDestroy); i = checked(i + 1))
+            for (int i = 0; i < createTheseObjectsOnDestroy.Length; i = i + 1)
             {
                 if (createTheseObjectsOnDestroy[i].createObject != null)
                 {
@@ -293,10 +273,10 @@ public class GameStatusUI : MonoBehaviour
                     if (createTheseObjectsOnDestroy[i].createLocation != null)
                         theLocation = createTheseObjectsOnDestroy[i].createLocation;
                         
-                    var theObect = (GameObject)(Instantiate(createTheseObjectsOnDestroy[i].createObject, theLocation.position, theLocation.rotation));
+                    var theObject = (GameObject)(Instantiate(createTheseObjectsOnDestroy[i].createObject, theLocation.position, theLocation.rotation));
                     
                     if (debug)
-                        print(string.Concat(gameObject.name, ": GameStatusUI.js - Created Object: ", theObect.name));
+                        print(string.Concat(gameObject.name, ": GameStatusUI.js - Created Object: ", theObject.name));
                 }
             }
         }
@@ -304,12 +284,12 @@ public class GameStatusUI : MonoBehaviour
 
     public virtual void DestroyObjects ()
     {
-        if (Extensions.get_length(destroyTheseObjectsOnBlack) > 0)
+        if (destroyTheseObjectsOnBlack.Length > 0)
         {
-            for (int i = 0; i < Extensions.get_length(destroyTheseObjectsOnBlack); i = checked(i + 1))
+            for (int i = 0; i < destroyTheseObjectsOnBlack.Length; i = i + 1)
             {
                 // An empty name still reaches GameObject.Find, and only null skips the lookup.
-                if (destroyTheseObjectsOnBlack[i].objectNameToFind != (string)null)
+                if (destroyTheseObjectsOnBlack[i].objectNameToFind != null)
                 {
                     if (debug)
                         print(string.Concat(gameObject.name, ": GameStatusUI.js - Finding Object By Name .."));
@@ -342,9 +322,9 @@ public class GameStatusUI : MonoBehaviour
 
                     GameObject[] theObjects = GameObject.FindGameObjectsWithTag(destroyTheseObjectsOnBlack[i].DestroyObjectsByTag);
 
-                    if (Extensions.get_length(theObjects) > 0)
+                    if (theObjects.Length > 0)
                     {
-                        for (int ox = 0; ox < Extensions.get_length(theObjects); ox = checked(ox + 1))
+                        for (int ox = 0; ox < theObjects.Length; ox = ox + 1)
                         {
                             if (theObjects[ox].gameObject != null)
                             {
