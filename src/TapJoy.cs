@@ -27,7 +27,7 @@ public class TapJoy : MonoBehaviour
 
 	public GameObject featuredAdPrefab;
 
-	public FeaturedAd adData = default(FeaturedAd);
+	public FeaturedAd adData;
 
 	public bool showBanners;
 
@@ -47,7 +47,7 @@ public class TapJoy : MonoBehaviour
 
 	public bool iAdSwitchToTapJoy;
 
-	public BannerPlacement bannerPlacement = default(BannerPlacement);
+	public BannerPlacement bannerPlacement;
 
 	private bool setup;
 
@@ -125,37 +125,37 @@ public class TapJoy : MonoBehaviour
 
 	public virtual void TJConnect()
 	{
-		string text = "IMMUNITY";
+		string publisher = "IMMUNITY";
 		if (PlayerPrefs.HasKey("PUBLISHER"))
 		{
-			text = PlayerPrefs.GetString("PUBLISHER");
+			publisher = PlayerPrefs.GetString("PUBLISHER");
 		}
 		// An absent or empty PUBLISHER key falls back to "IMMUNITY".
-		if (text == "IMMUNITY" || text == string.Empty)
+		if (publisher == "IMMUNITY" || publisher == string.Empty)
 		{
 			TapjoyAndroid.init("YOUR_TAPJOY_APP_ID", "YOUR_TAPJOY_SECRET_KEY", false);
-			print(RuntimeServices.op_Addition(RuntimeServices.op_Addition("TAPJOY (Android - Puublisher: ", text), "): Starting New Session .."));
+			print("TAPJOY (Android - Puublisher: " + publisher + "): Starting New Session ..");
 		}
-		else if (text == "CHINA_RENNETIX")
+		else if (publisher == "CHINA_RENNETIX")
 		{
 			TapjoyAndroid.init("YOUR_TAPJOY_APP_ID", "YOUR_TAPJOY_SECRET_KEY", false);
-			print(RuntimeServices.op_Addition(RuntimeServices.op_Addition("TAPJOY (Android - Puublisher: ", text), "): Starting New Session .."));
+			print("TAPJOY (Android - Puublisher: " + publisher + "): Starting New Session ..");
 		}
-		else if (text == "KOREA_ELVITEC")
+		else if (publisher == "KOREA_ELVITEC")
 		{
 			TapjoyAndroid.init("YOUR_TAPJOY_APP_ID", "YOUR_TAPJOY_SECRET_KEY", false);
-			print(RuntimeServices.op_Addition(RuntimeServices.op_Addition("TAPJOY (Android - Puublisher: ", text), "): Starting New Session .."));
+			print("TAPJOY (Android - Puublisher: " + publisher + "): Starting New Session ..");
 		}
 		else
 		{
 			TapjoyAndroid.init("YOUR_TAPJOY_APP_ID", "YOUR_TAPJOY_SECRET_KEY", false);
-			print(RuntimeServices.op_Addition(RuntimeServices.op_Addition("TAPJOY (Android - Puublisher: ", text), "): Starting New Session .."));
+			print("TAPJOY (Android - Puublisher: " + publisher + "): Starting New Session ..");
 		}
-		Dictionary<string, string> val = new Dictionary<string, string>();
+		Dictionary<string, string> parameters = new Dictionary<string, string>();
 		// The Flurry event key embeds the publisher name, so each publisher logs as a separate
 		// parameter.
-		val.Add(RuntimeServices.op_Addition(RuntimeServices.op_Addition("Connected to TapJoy's network - (", text), ")"), true.ToString());
-		FlurryAndroid.logEvent("TapJoy", val);
+		parameters.Add("Connected to TapJoy's network - (" + publisher + ")", true.ToString());
+		FlurryAndroid.logEvent("TapJoy", parameters);
 	}
 
 	public virtual void SetFeaturedAdData(Hashtable theHashtable)
@@ -169,52 +169,52 @@ public class TapJoy : MonoBehaviour
 				if (RuntimeServices.EqualityOperator(item.Key, "maxTimesToDisplayThisApp"))
 				{
 					adData.maxTimesToDisplayThisApp = RuntimeServices.UnboxInt32(item.Value);
-					print(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("TAPJOY - setting up: ", item.Key), " : "), item.Value));
+					print("TAPJOY - setting up: " + item.Key + " : " + item.Value);
 				}
 				else if (RuntimeServices.EqualityOperator(item.Key, "iconURL"))
 				{
 					adData.iconURL = item.Value.ToString();
-					print(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("TAPJOY - setting up: ", item.Key), " : "), item.Value));
+					print("TAPJOY - setting up: " + item.Key + " : " + item.Value);
 				}
 				else if (RuntimeServices.EqualityOperator(item.Key, "name"))
 				{
 					adData.name = item.Value.ToString();
-					print(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("TAPJOY - setting up: ", item.Key), " : "), item.Value));
+					print("TAPJOY - setting up: " + item.Key + " : " + item.Value);
 				}
 				else if (RuntimeServices.EqualityOperator(item.Key, "largeIconURL"))
 				{
 					adData.largeIconURL = item.Value.ToString();
-					print(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("TAPJOY - setting up: ", item.Key), " : "), item.Value));
+					print("TAPJOY - setting up: " + item.Key + " : " + item.Value);
 				}
 				else if (RuntimeServices.EqualityOperator(item.Key, "cost"))
 				{
 					adData.cost = (string)RuntimeServices.Coerce(item.Value, typeof(string));
-					print(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("TAPJOY - setting up: ", item.Key), " : "), item.Value));
+					print("TAPJOY - setting up: " + item.Key + " : " + item.Value);
 				}
 				else if (RuntimeServices.EqualityOperator(item.Key, "storeID"))
 				{
 					adData.storeID = item.Value.ToString();
-					print(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("TAPJOY - setting up: ", item.Key), " : "), item.Value));
+					print("TAPJOY - setting up: " + item.Key + " : " + item.Value);
 				}
 				else if (RuntimeServices.EqualityOperator(item.Key, "redirectURL"))
 				{
 					adData.redirectURL = item.Value.ToString();
-					print(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("TAPJOY - setting up: ", item.Key), " : "), item.Value));
+					print("TAPJOY - setting up: " + item.Key + " : " + item.Value);
 				}
 				else if (RuntimeServices.EqualityOperator(item.Key, "amount"))
 				{
 					adData.amount = RuntimeServices.UnboxInt32(item.Value);
-					print(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("TAPJOY - setting up: ", item.Key), " : "), item.Value));
+					print("TAPJOY - setting up: " + item.Key + " : " + item.Value);
 				}
 				else if (RuntimeServices.EqualityOperator(item.Key, "description"))
 				{
 					adData.description = item.Value.ToString();
-					print(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("TAPJOY - setting up: ", item.Key), " : "), item.Value));
+					print("TAPJOY - setting up: " + item.Key + " : " + item.Value);
 				}
 				else if (RuntimeServices.EqualityOperator(item.Key, "tapPointsReceived"))
 				{
 					adData.tapPointsReceived = RuntimeServices.UnboxInt32(item.Value);
-					print(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("TAPJOY - setting up: ", item.Key), " : "), item.Value));
+					print("TAPJOY - setting up: " + item.Key + " : " + item.Value);
 				}
 			}
 			// The large icon falls back to the small one. The ad only counts as ready when at
@@ -232,14 +232,14 @@ public class TapJoy : MonoBehaviour
 				// set the count above 0. Never show while an iAd banner is up.
 				if (featuredAdPrefab != null && !iAdIsShowing && ((showFeaturedAdsAtStart && featuredAdCount == 0) || (showFeaturedAdsOnResume && featuredAdCount > 0)))
 				{
-					GameObject val = (GameObject)Instantiate(featuredAdPrefab);
+					GameObject featuredAd = (GameObject)Instantiate(featuredAdPrefab);
 					// A prefab without a TapJoyFeaturedAd component is still instantiated, but it
 					// gets no data.
-					if (val.GetComponent(typeof(TapJoyFeaturedAd)) != null)
+					if (featuredAd.GetComponent(typeof(TapJoyFeaturedAd)) != null)
 					{
-						TapJoyFeaturedAd val2 = (TapJoyFeaturedAd)val.GetComponent(typeof(TapJoyFeaturedAd));
-						val2.adData = adData;
-						val2.tapJoy = this;
+						TapJoyFeaturedAd featuredAdScript = (TapJoyFeaturedAd)featuredAd.GetComponent(typeof(TapJoyFeaturedAd));
+						featuredAdScript.adData = adData;
+						featuredAdScript.tapJoy = this;
 						print("TAPJOY - Featured Ad Prefab Launched");
 					}
 				}
@@ -255,7 +255,7 @@ public class TapJoy : MonoBehaviour
 
 	public virtual void TapJoyReceivedPoints(int Credits)
 	{
-		print(RuntimeServices.op_Addition(RuntimeServices.op_Addition("TAPJOY: Recieved ", Credits), " Credits"));
+		print("TAPJOY: Recieved " + Credits + " Credits");
 		isReady = true;
 	}
 
@@ -331,13 +331,13 @@ public class TapJoy : MonoBehaviour
 		// banner at exactly the top-left corner therefore comes from the Top_Left preset instead.
 		if (bannerPlacement.customPos != new Vector2(0f, 0f))
 		{
-			print(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("TAPJOY: Positioning TapJoy Banner with CUSTOM: ", bannerPlacement.customPos.x), " , "), bannerPlacement.customPos.y));
+			print("TAPJOY: Positioning TapJoy Banner with CUSTOM: " + bannerPlacement.customPos.x + " , " + bannerPlacement.customPos.y);
 			TJBannerSetup((int)bannerPlacement.customPos.x, (int)bannerPlacement.customPos.y);
 			return;
 		}
 		// These are the assumed banner size in pixels: 320 wide by 50 high.
-		float num = 320f;
-		float num2 = 50f;
+		float bannerWidth = 320f;
+		float bannerHeight = 50f;
 		int theX = 0;
 		int theY = 0;
 		if (bannerPlacement.position == tjPos.Top_Left)
@@ -351,14 +351,14 @@ public class TapJoy : MonoBehaviour
 		{
 			// Screen.width / 2 is integer division before the float math. For example, width 801
 			// gives 400 - 160 = 240.
-			theX = (int)(Screen.width / 2 - num / 2f);
+			theX = (int)(Screen.width / 2 - bannerWidth / 2f);
 			theY = 0;
 			print("TAPJOY: Positioning TapJoy Banner .. (TOP)");
 			TJBannerSetup(theX, theY);
 		}
 		else if (bannerPlacement.position == tjPos.Top_Right)
 		{
-			theX = (int)((float)Screen.width - num);
+			theX = (int)(Screen.width - bannerWidth);
 			theY = 0;
 			print("TAPJOY: Positioning TapJoy Banner .. (TR)");
 			TJBannerSetup(theX, theY);
@@ -367,21 +367,21 @@ public class TapJoy : MonoBehaviour
 		{
 			theX = 0;
 			// Vertical centring works the same way. For example, height 480 gives 240 - 25 = 215.
-			theY = (int)(Screen.height / 2 - num2 / 2f);
+			theY = (int)(Screen.height / 2 - bannerHeight / 2f);
 			print("TAPJOY: Positioning TapJoy Banner .. (Left)");
 			TJBannerSetup(theX, theY);
 		}
 		else if (bannerPlacement.position == tjPos.Middle)
 		{
-			theX = (int)(Screen.width / 2 - num / 2f);
-			theY = (int)(Screen.height / 2 - num2 / 2f);
+			theX = (int)(Screen.width / 2 - bannerWidth / 2f);
+			theY = (int)(Screen.height / 2 - bannerHeight / 2f);
 			print("TAPJOY: Positioning TapJoy Banner .. (Middle)");
 			TJBannerSetup(theX, theY);
 		}
 		else if (bannerPlacement.position == tjPos.Right)
 		{
-			theX = (int)((float)Screen.width - num);
-			theY = (int)(Screen.height / 2 - num2 / 2f);
+			theX = (int)(Screen.width - bannerWidth);
+			theY = (int)(Screen.height / 2 - bannerHeight / 2f);
 			print("TAPJOY: Positioning TapJoy Banner .. (Right)");
 			TJBannerSetup(theX, theY);
 		}
@@ -389,21 +389,21 @@ public class TapJoy : MonoBehaviour
 		{
 			theX = 0;
 			// Bottom edge example: height 480 gives y = 430.
-			theY = (int)((float)Screen.height - num2);
+			theY = (int)(Screen.height - bannerHeight);
 			print("TAPJOY: Positioning TapJoy Banner .. (BL)");
 			TJBannerSetup(theX, theY);
 		}
 		else if (bannerPlacement.position == tjPos.Bottom)
 		{
-			theX = (int)(Screen.width / 2 - num / 2f);
-			theY = (int)((float)Screen.height - num2);
+			theX = (int)(Screen.width / 2 - bannerWidth / 2f);
+			theY = (int)(Screen.height - bannerHeight);
 			print("TAPJOY: Positioning TapJoy Banner .. (Bottom)");
 			TJBannerSetup(theX, theY);
 		}
 		else if (bannerPlacement.position == tjPos.Bottom_Right)
 		{
-			theX = (int)((float)Screen.width - num);
-			theY = (int)((float)Screen.height - num2);
+			theX = (int)(Screen.width - bannerWidth);
+			theY = (int)(Screen.height - bannerHeight);
 			print("TAPJOY: Positioning TapJoy Banner .. (BR)");
 			TJBannerSetup(theX, theY);
 		}
@@ -417,7 +417,7 @@ public class TapJoy : MonoBehaviour
 		{
 			if (!RuntimeServices.EqualityOperator(theX, null) && !RuntimeServices.EqualityOperator(theY, null))
 			{
-				print(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("TAPJOY: Setting up TapJoy Banner at: ", theX), " , "), theY));
+				print("TAPJOY: Setting up TapJoy Banner at: " + theX + " , " + theY);
 				TapjoyAndroid.showDisplayAd(theX, theY);
 				TJBannerIsShowing = true;
 			}
