@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 [Serializable]
@@ -110,7 +109,7 @@ public class Flurry : MonoBehaviour
 			{
 				if (startupEvents)
 				{
-					print(RuntimeServices.op_Addition(RuntimeServices.op_Addition("FLURRY: Starting Flurry Session + ( ", key.currentKey), " )"));
+					print("FLURRY: Starting Flurry Session + ( " + key.currentKey + " )");
 					FlurryAndroid.onStartSession(key.currentKey);
 					bool isJailBroken = EtceteraTwoBinding.isJailBroken();
 					bool isPlistPatched = EtceteraTwoBinding.isInfoPlistPatched();
@@ -146,7 +145,7 @@ public class Flurry : MonoBehaviour
 					levelInfo.Add("Level", Application.loadedLevelName);
 					levelInfo.Add("Resumed From Pause", ResumedFromPause.ToString());
 					FlurryAndroid.logEvent("Level Loaded", levelInfo);
-					print(RuntimeServices.op_Addition("FLURRY: Logged Event - Level Loaded: ", Application.loadedLevelName));
+					print("FLURRY: Logged Event - Level Loaded: " + Application.loadedLevelName);
 				}
 				// Cleared so only the first level report after a resume is marked as resumed.
 				ResumedFromPause = false;
@@ -156,10 +155,10 @@ public class Flurry : MonoBehaviour
 
 	public virtual void Setup()
 	{
-		string text = null;
+		string buildMessage = null;
 		if (ImmunityEngine.buildForAndroid)
 		{
-			text = "FLURRY: Android Build Detected";
+			buildMessage = "FLURRY: Android Build Detected";
 			key.currentKey = key.android;
 		}
 		// If no analytics setting is stored, analytics defaults to allowed and that choice is
@@ -173,7 +172,7 @@ public class Flurry : MonoBehaviour
 			analyticsAllowed = true;
 			SaveBool("SETTINGS_ANALYTICS", true);
 		}
-		print(RuntimeServices.op_Addition(RuntimeServices.op_Addition(text, " - analytics allowed: "), analyticsAllowed));
+		print(buildMessage + " - analytics allowed: " + analyticsAllowed);
 	}
 
 	public static void SaveBool(string name, bool value)
@@ -203,7 +202,7 @@ public class Flurry : MonoBehaviour
 	/// </summary>
 	public static void LogEvent(string eventGroup, string eventName, string theValue)
 	{
-		print(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("Flurry: Recieved Remote LogEvent Function For ", eventGroup), " / "), eventName), " / "), theValue));
+		print("Flurry: Recieved Remote LogEvent Function For " + eventGroup + " / " + eventName + " / " + theValue);
 		if (ImmunityEngine.buildForAndroid)
 		{
 			string apiKey = "YOUR_FLURRY_ANDROID_KEY";

@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 /// <summary>
 /// Shifts this object's GUITexture or GUIText by a screen-width offset whenever the Tapjoy banner
@@ -90,28 +89,25 @@ public class TJ_BannerGUIPositioning : MonoBehaviour
 
 	public virtual void Update()
 	{
-		bool flag = true;
 		if (this.tj != null && this.TJBannerIsShowing != this.tj.TJBannerIsShowing)
 		{
 			this.TJBannerIsShowing = this.tj.TJBannerIsShowing;
 			// Showing moves the element down by the offset, for example 50 pixels at width 480;
 			// hiding adds the same amount back, so every shift is undone by the next one.
-			if (this.TJBannerIsShowing == flag)
+			if (this.TJBannerIsShowing)
 			{
 				if (this.theGUITexture != null)
 				{
-					float _ = this.theGUITexture.pixelInset.y - this.currentOffset;
 					Rect theInset = this.theGUITexture.pixelInset;
-					theInset.y = _;
+					theInset.y = this.theGUITexture.pixelInset.y - this.currentOffset;
 					this.theGUITexture.pixelInset = theInset;
 				}
 				else
 				{
 					if (this.theGUIText != null)
 					{
-						float _ = this.theGUIText.pixelOffset.y - this.currentOffset;
 						Vector2 thePixelOffset = this.theGUIText.pixelOffset;
-						thePixelOffset.y = _;
+						thePixelOffset.y = this.theGUIText.pixelOffset.y - this.currentOffset;
 						this.theGUIText.pixelOffset = thePixelOffset;
 					}
 				}
@@ -120,18 +116,16 @@ public class TJ_BannerGUIPositioning : MonoBehaviour
 			{
 				if (this.theGUITexture != null)
 				{
-					float _ = this.theGUITexture.pixelInset.y + this.currentOffset;
 					Rect theInset = this.theGUITexture.pixelInset;
-					theInset.y = _;
+					theInset.y = this.theGUITexture.pixelInset.y + this.currentOffset;
 					this.theGUITexture.pixelInset = theInset;
 				}
 				else
 				{
 					if (this.theGUIText != null)
 					{
-						float _ = this.theGUIText.pixelOffset.y + this.currentOffset;
 						Vector2 thePixelOffset = this.theGUIText.pixelOffset;
-						thePixelOffset.y = _;
+						thePixelOffset.y = this.theGUIText.pixelOffset.y + this.currentOffset;
 						this.theGUIText.pixelOffset = thePixelOffset;
 					}
 				}
@@ -139,26 +133,24 @@ public class TJ_BannerGUIPositioning : MonoBehaviour
 		}
 		// If the manager disappears after the first 5 seconds while the banner was shown, the last
 		// downward shift is reversed once before the component removes itself.
-		if (!(Time.time <= 5) && this.tj == null && this.TJBannerIsShowing == flag)
+		if (!(Time.time <= 5) && this.tj == null && this.TJBannerIsShowing)
 		{
 			if (this.theGUITexture != null)
 			{
-				float _ = this.theGUITexture.pixelInset.y + this.currentOffset;
 				Rect theInset = this.theGUITexture.pixelInset;
-				theInset.y = _;
+				theInset.y = this.theGUITexture.pixelInset.y + this.currentOffset;
 				this.theGUITexture.pixelInset = theInset;
 			}
 			else
 			{
 				if (this.theGUIText != null)
 				{
-					float _ = this.theGUIText.pixelOffset.y + this.currentOffset;
 					Vector2 thePixelOffset = this.theGUIText.pixelOffset;
-					thePixelOffset.y = _;
+					thePixelOffset.y = this.theGUIText.pixelOffset.y + this.currentOffset;
 					this.theGUIText.pixelOffset = thePixelOffset;
 				}
 			}
-			print(RuntimeServices.op_Addition(RuntimeServices.op_Addition("NOTE: ", (this.gameObject).name), " - TJ Manager has been deleted, re-positioning GUI elements and deleting component!"));
+			print("NOTE: " + this.gameObject.name + " - TJ Manager has been deleted, re-positioning GUI elements and deleting component!");
 			UnityEngine.Object.Destroy(this);
 		}
 	}

@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 /// <summary>
 /// Same as the banner version, but for the iAd, and the direction depends on whether the iAd is
@@ -88,31 +87,28 @@ public class TJ_IAdGUIPositioning : MonoBehaviour
 
 	public virtual void Update()
 	{
-		bool flag = true;
 		if (this.tj != null && this.iAdIsShowing != this.tj.iAdIsShowing)
 		{
 			this.iAdIsShowing = this.tj.iAdIsShowing;
 			this.onTheBottom = this.tj.bannerPlacement.showIAdOnTheBottom;
 			// With the iAd at the bottom the element is raised while it shows and lowered when it
 			// hides, the reverse of top placement.
-			if (this.tj.bannerPlacement.showIAdOnTheBottom == flag)
+			if (this.tj.bannerPlacement.showIAdOnTheBottom)
 			{
-				if (this.iAdIsShowing == flag)
+				if (this.iAdIsShowing)
 				{
 					if (this.theGUITexture != null)
 					{
-						float _ = this.theGUITexture.pixelInset.y + this.currentOffset;
 						Rect theInset = this.theGUITexture.pixelInset;
-						theInset.y = _;
+						theInset.y = this.theGUITexture.pixelInset.y + this.currentOffset;
 						this.theGUITexture.pixelInset = theInset;
 					}
 					else
 					{
 						if (this.theGUIText != null)
 						{
-							float _ = this.theGUIText.pixelOffset.y + this.currentOffset;
 							Vector2 thePixelOffset = this.theGUIText.pixelOffset;
-							thePixelOffset.y = _;
+							thePixelOffset.y = this.theGUIText.pixelOffset.y + this.currentOffset;
 							this.theGUIText.pixelOffset = thePixelOffset;
 						}
 					}
@@ -121,18 +117,16 @@ public class TJ_IAdGUIPositioning : MonoBehaviour
 				{
 					if (this.theGUITexture != null)
 					{
-						float _ = this.theGUITexture.pixelInset.y - this.currentOffset;
 						Rect theInset = this.theGUITexture.pixelInset;
-						theInset.y = _;
+						theInset.y = this.theGUITexture.pixelInset.y - this.currentOffset;
 						this.theGUITexture.pixelInset = theInset;
 					}
 					else
 					{
 						if (this.theGUIText != null)
 						{
-							float _ = this.theGUIText.pixelOffset.y - this.currentOffset;
 							Vector2 thePixelOffset = this.theGUIText.pixelOffset;
-							thePixelOffset.y = _;
+							thePixelOffset.y = this.theGUIText.pixelOffset.y - this.currentOffset;
 							this.theGUIText.pixelOffset = thePixelOffset;
 						}
 					}
@@ -142,22 +136,20 @@ public class TJ_IAdGUIPositioning : MonoBehaviour
 			// an iAd is showing makes the hide step undo the wrong direction.
 			if (this.tj.bannerPlacement.showIAdOnTheBottom == false)
 			{
-				if (this.iAdIsShowing == flag)
+				if (this.iAdIsShowing)
 				{
 					if (this.theGUITexture != null)
 					{
-						float _ = this.theGUITexture.pixelInset.y - this.currentOffset;
 						Rect theInset = this.theGUITexture.pixelInset;
-						theInset.y = _;
+						theInset.y = this.theGUITexture.pixelInset.y - this.currentOffset;
 						this.theGUITexture.pixelInset = theInset;
 					}
 					else
 					{
 						if (this.theGUIText != null)
 						{
-							float _ = this.theGUIText.pixelOffset.y - this.currentOffset;
 							Vector2 thePixelOffset = this.theGUIText.pixelOffset;
-							thePixelOffset.y = _;
+							thePixelOffset.y = this.theGUIText.pixelOffset.y - this.currentOffset;
 							this.theGUIText.pixelOffset = thePixelOffset;
 						}
 					}
@@ -166,18 +158,16 @@ public class TJ_IAdGUIPositioning : MonoBehaviour
 				{
 					if (this.theGUITexture != null)
 					{
-						float _ = this.theGUITexture.pixelInset.y + this.currentOffset;
 						Rect theInset = this.theGUITexture.pixelInset;
-						theInset.y = _;
+						theInset.y = this.theGUITexture.pixelInset.y + this.currentOffset;
 						this.theGUITexture.pixelInset = theInset;
 					}
 					else
 					{
 						if (this.theGUIText != null)
 						{
-							float _ = this.theGUIText.pixelOffset.y + this.currentOffset;
 							Vector2 thePixelOffset = this.theGUIText.pixelOffset;
-							thePixelOffset.y = _;
+							thePixelOffset.y = this.theGUIText.pixelOffset.y + this.currentOffset;
 							this.theGUIText.pixelOffset = thePixelOffset;
 						}
 					}
@@ -186,27 +176,25 @@ public class TJ_IAdGUIPositioning : MonoBehaviour
 		}
 		// The restore undoes the shift of the placement that was applied: down for a bottom iAd,
 		// up for a top one.
-		if (!(Time.time <= 5) && this.tj == null && this.iAdIsShowing == flag)
+		if (!(Time.time <= 5) && this.tj == null && this.iAdIsShowing)
 		{
 			int restore = this.onTheBottom ? -this.currentOffset : this.currentOffset;
 			if (this.theGUITexture != null)
 			{
-				float _ = this.theGUITexture.pixelInset.y + restore;
 				Rect theInset = this.theGUITexture.pixelInset;
-				theInset.y = _;
+				theInset.y = this.theGUITexture.pixelInset.y + restore;
 				this.theGUITexture.pixelInset = theInset;
 			}
 			else
 			{
 				if (this.theGUIText != null)
 				{
-					float _ = this.theGUIText.pixelOffset.y + restore;
 					Vector2 thePixelOffset = this.theGUIText.pixelOffset;
-					thePixelOffset.y = _;
+					thePixelOffset.y = this.theGUIText.pixelOffset.y + restore;
 					this.theGUIText.pixelOffset = thePixelOffset;
 				}
 			}
-			print(RuntimeServices.op_Addition(RuntimeServices.op_Addition("NOTE: ", (this.gameObject).name), " - TJ Manager has been deleted, re-positioning GUI elements and deleting component!"));
+			print("NOTE: " + this.gameObject.name + " - TJ Manager has been deleted, re-positioning GUI elements and deleting component!");
 			UnityEngine.Object.Destroy(this);
 		}
 	}

@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 /// <summary>
@@ -51,14 +50,11 @@ public class TapJoyFeaturedAd : MonoBehaviour
 
 	public TapJoyFeaturedAd()
 	{
-		speed = 5.0E-1f;
+		speed = 0.5f;
 	}
 
 	public virtual IEnumerator Start()
 	{
-		// Set true by the limiter check below only when tapJoy is not null; otherwise it keeps its
-		// default false.
-		bool isLimiterSetup = default(bool);
 		if (ImmunityEngine.purchaseInProgress)
 		{
 			print("TAPJOY FEATURED AD: A purchase is in progress, destroying the featured Ad!");
@@ -73,23 +69,21 @@ public class TapJoyFeaturedAd : MonoBehaviour
 			guiSkin = hiResSkin;
 			smallText = hiResSmallText;
 		}
-		transform.position = default(Vector3);
+		transform.position = Vector3.zero;
 		GUI.depth = 1;
-		// The assignment always yields true, so this simply tests whether the limiter is already
-		// set.
-		if (tapJoy != null && tapJoy.featuredAdLimiter == (isLimiterSetup = true))
+		if (tapJoy != null && tapJoy.featuredAdLimiter)
 		{
 			print("TAPJOY FEATURED AD: Limiter is already set, destroying the Featured Ad!");
-			UnityEngine.Object.Destroy(gameObject);
+			Destroy(gameObject);
 			yield break;
 		}
 		if (tapJoy == null)
 		{
 			// The editor falls back to a scene object named "TapJoy" and fills in test ad data, so
 			// the ad can be seen without a live offer.
-			if (Application.isEditor && UnityEngine.GameObject.Find("TapJoy") != null)
+			if (Application.isEditor && GameObject.Find("TapJoy") != null)
 			{
-				tapJoy = (TapJoy)UnityEngine.GameObject.Find("TapJoy").GetComponent(typeof(TapJoy));
+				tapJoy = (TapJoy)GameObject.Find("TapJoy").GetComponent(typeof(TapJoy));
 				tapJoy.adData.ready = true;
 				tapJoy.featuredAdCount++;
 				tapJoy.featuredAdLimiter = true;
@@ -103,7 +97,7 @@ public class TapJoyFeaturedAd : MonoBehaviour
 			else
 			{
 				print("TAPJOY FEATURED AD: References are not set, destroying the ad!");
-				UnityEngine.Object.Destroy(gameObject);
+				Destroy(gameObject);
 				yield break;
 			}
 		}
@@ -114,9 +108,9 @@ public class TapJoyFeaturedAd : MonoBehaviour
 		yield return www;
 		if (www.error != null)
 		{
-			Debug.Log(RuntimeServices.op_Addition(RuntimeServices.op_Addition("TAPJOY FEATURED AD - ERROR!! -> ", www.error), " - Destroying Object!"));
+			Debug.Log("TAPJOY FEATURED AD - ERROR!! -> " + www.error + " - Destroying Object!");
 			tapJoy.featuredAdIsShowing = false;
-			UnityEngine.Object.Destroy(gameObject);
+			Destroy(gameObject);
 			yield break;
 		}
 		// The ad only starts when a texture arrived; on failure startAd stays false, so the game
@@ -147,17 +141,17 @@ public class TapJoyFeaturedAd : MonoBehaviour
 		// Runs once: dTime is nonzero after the first capture.
 		if (startAd && !(dTime != 0f))
 		{
-			float currentTime = UnityEngine.Time.time;
+			float currentTime = Time.time;
 			// Waits until two seconds of game time have passed and the clock is running, so the
 			// captured frame step is nonzero.
-			if (!(currentTime <= 2f) && !(UnityEngine.Time.deltaTime <= 0f) && !(UnityEngine.Time.timeScale <= 0f))
+			if (!(currentTime <= 2f) && !(Time.deltaTime <= 0f) && !(Time.timeScale <= 0f))
 			{
 				// Once timeScale is 0, Time.deltaTime reads 0, so the last real step is kept here
 				// as a fixed step for the fades.
-				dTime = UnityEngine.Time.deltaTime;
-				oldTimeScale = UnityEngine.Time.timeScale;
-				UnityEngine.Time.timeScale = 0f;
-				print(RuntimeServices.op_Addition("TAPJOY FEATURED AD: Setup TimeScale! dTime = ", dTime));
+				dTime = Time.deltaTime;
+				oldTimeScale = Time.timeScale;
+				Time.timeScale = 0f;
+				print("TAPJOY FEATURED AD: Setup TimeScale! dTime = " + dTime);
 				if (Application.isEditor)
 				{
 					dTime = 5E-3f;
@@ -209,7 +203,7 @@ public class TapJoyFeaturedAd : MonoBehaviour
 				// grow 1.
 				xWindowSize = Screen.width / 100 * 92 * grow;
 				yWindowSize = Screen.height / 100 * 90 * grow;
-				GUI.BeginGroup(new Rect((float)(Screen.width / 2) - xWindowSize / 2f, (float)(Screen.height / 2) - yWindowSize / 2f, xWindowSize, yWindowSize));
+				GUI.BeginGroup(new Rect(Screen.width / 2 - xWindowSize / 2f, Screen.height / 2 - yWindowSize / 2f, xWindowSize, yWindowSize));
 				DrawWindow();
 				GUI.EndGroup();
 				color = GUI.color;
@@ -254,7 +248,7 @@ public class TapJoyFeaturedAd : MonoBehaviour
 				GUI.color = color;
 				xWindowSize = Screen.width / 100 * 92 * grow;
 				yWindowSize = Screen.height / 100 * 90 * grow;
-				GUI.BeginGroup(new Rect((float)(Screen.width / 2) - xWindowSize / 2f, (float)(Screen.height / 2) - yWindowSize / 2f, xWindowSize, yWindowSize));
+				GUI.BeginGroup(new Rect(Screen.width / 2 - xWindowSize / 2f, Screen.height / 2 - yWindowSize / 2f, xWindowSize, yWindowSize));
 				DrawWindow();
 				GUI.EndGroup();
 				color = GUI.color;
@@ -267,10 +261,10 @@ public class TapJoyFeaturedAd : MonoBehaviour
 			{
 				tapJoy.featuredAdIsShowing = false;
 				tapJoy.adData.ready = false;
-				UnityEngine.Time.timeScale = oldTimeScale;
+				Time.timeScale = oldTimeScale;
 				ImmunityEngine.pauseGame = wasImmunityEnginePaused;
 				ImmunityEngine.pauseScreenVisible = false;
-				UnityEngine.Object.Destroy(gameObject);
+				Destroy(gameObject);
 			}
 		}
 	}
@@ -282,10 +276,10 @@ public class TapJoyFeaturedAd : MonoBehaviour
 		float unitX = xWindowSize / 100f;
 		float unitY = yWindowSize / 100f;
 		int margin = (int)(2f * unitX);
-		int imageAreaWidth = (int)(xWindowSize / 100f * 67f - (float)margin - (float)margin);
-		int imageHeight = (int)(yWindowSize / 100f * 100f - (float)margin - (float)margin);
-		int textWidth = (int)(xWindowSize / 100f * 33f - (float)margin - (float)margin);
-		int textHeight = (int)(yWindowSize / 100f * 100f - (float)margin - (float)margin);
+		int imageAreaWidth = (int)(xWindowSize / 100f * 67f - margin - margin);
+		int imageHeight = (int)(yWindowSize / 100f * 100f - margin - margin);
+		int textWidth = (int)(xWindowSize / 100f * 33f - margin - margin);
+		int textHeight = (int)(yWindowSize / 100f * 100f - margin - margin);
 		// The clamp comes after the sizes above, so they still use the unclamped margin.
 		if (margin < 1)
 		{
@@ -295,23 +289,23 @@ public class TapJoyFeaturedAd : MonoBehaviour
 		GUI.DrawTexture(new Rect(xWindowSize / 100f * 67f, 0f, xWindowSize / 100f * 33f, yWindowSize), gradientTex, ScaleMode.StretchToFill, true, 10f);
 		GUI.BeginGroup(new Rect(0f, 0f, xWindowSize / 100f * 67f, yWindowSize));
 		// The ratio is width over height, so imageWidth keeps the image's proportions.
-		float aspect = (float)adTex.width * 1f / ((float)adTex.height * 1f);
-		int imageWidth = (int)((float)imageHeight * 1f * (aspect * 1f));
-		GUI.DrawTexture(new Rect((float)(margin + 2 + imageAreaWidth / 2 - imageWidth / 2), (float)margin, (float)imageWidth, (float)imageHeight), adTex, ScaleMode.ScaleToFit);
+		float aspect = (float)adTex.width / adTex.height;
+		int imageWidth = (int)(imageHeight * aspect);
+		GUI.DrawTexture(new Rect(margin + 2 + imageAreaWidth / 2 - imageWidth / 2, margin, imageWidth, imageHeight), adTex, ScaleMode.ScaleToFit);
 		GUI.EndGroup();
-		GUI.BeginGroup(new Rect(xWindowSize / 100f * 67f + (float)margin, (float)margin, (float)textWidth, (float)textHeight));
-		GUI.Label(new Rect(0f, 0f, (float)textWidth, unitY * 28f), adData.name);
+		GUI.BeginGroup(new Rect(xWindowSize / 100f * 67f + margin, margin, textWidth, textHeight));
+		GUI.Label(new Rect(0f, 0f, textWidth, unitY * 28f), adData.name);
 		// The description, cost and "No Thanks" use the small skin, and the main skin is restored
 		// for "GET IT!".
 		GUI.skin = smallText;
-		GUI.Label(new Rect(0f, unitY * 30f, (float)textWidth, unitY * 30f), adData.description);
-		GUI.Label(new Rect(0f, unitY * 60f, (float)textWidth, unitY * 10f), adData.cost);
-		if (GUI.Button(new Rect(0f, unitY * 70f, (float)textWidth, unitY * 12f), "No Thanks"))
+		GUI.Label(new Rect(0f, unitY * 30f, textWidth, unitY * 30f), adData.description);
+		GUI.Label(new Rect(0f, unitY * 60f, textWidth, unitY * 10f), adData.cost);
+		if (GUI.Button(new Rect(0f, unitY * 70f, textWidth, unitY * 12f), "No Thanks"))
 		{
 			endAd = true;
 		}
 		GUI.skin = guiSkin;
-		if (GUI.Button(new Rect(0f, unitY * 82f, (float)textWidth, unitY * 12f), "GET IT!"))
+		if (GUI.Button(new Rect(0f, unitY * 82f, textWidth, unitY * 12f), "GET IT!"))
 		{
 			Application.OpenURL(adData.redirectURL);
 			endAd = true;
