@@ -1,4 +1,4 @@
-// Stand-in for the UnityScript runtime (Boo.Lang / UnityScript.Lang): only the helpers that the
+// Stand-in for the UnityScript runtime (Boo.Lang): only the helpers that the
 // decompiled scripts call. No registry serves it.
 using System;
 
@@ -7,8 +7,6 @@ namespace Boo.Lang.Runtime
     public static class RuntimeServices
     {
         public static string op_Addition(string a, string b) { return a + b; }
-        public static string op_Addition(string a, object b) { return a + b; }
-        public static string op_Addition(object a, string b) { return a + b; }
 
         public static bool EqualityOperator(object a, object b)
         {
@@ -18,8 +16,6 @@ namespace Boo.Lang.Runtime
             return a.Equals(b);
         }
 
-        public static bool op_Equality(object a, object b) { return EqualityOperator(a, b); }
-
         public static int UnboxInt32(object value) { return Convert.ToInt32(value); }
 
         public static object Coerce(object value, Type toType)
@@ -27,13 +23,5 @@ namespace Boo.Lang.Runtime
             if (value == null || toType.IsInstanceOfType(value)) return value;
             return Convert.ChangeType(value, toType);
         }
-    }
-}
-
-namespace UnityScript.Lang
-{
-    public static class Extensions
-    {
-        public static int get_length(Array a) { return a.Length; }
     }
 }
